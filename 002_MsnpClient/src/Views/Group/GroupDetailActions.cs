@@ -1,0 +1,44 @@
+using WindowsClient.Presentation.Views;
+using System.ComponentModel;
+
+namespace MsnpClient.Views.Group
+{
+    public class GroupDetailActions : SimpleActionBar
+    {
+        #region Constructors
+
+        private System.ComponentModel.IContainer components;
+
+        public GroupDetailActions()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose( bool disposing )
+        {
+            if( disposing && components != null )
+            {
+                components.Dispose();
+            }
+            base.Dispose( disposing );
+        }
+        #endregion
+
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+        }
+
+        #endregion
+    }
+}

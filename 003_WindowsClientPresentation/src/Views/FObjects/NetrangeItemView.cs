@@ -1,0 +1,36 @@
+using System;
+
+namespace WindowsClient.Presentation.Views.FObjects {
+	/// <summary>
+	/// Editor for address ranges, written as "first-last".
+	/// </summary>
+	public class NetrangeItemView : FObjectItemView {
+		public NetrangeItemView() {
+			Separator = "-";
+		}
+
+		protected override bool IncludeInRefList(MilaRo.FilterObject instance) {
+			// && binds before ||, so Ip objects pass even when the base check excludes them.
+			return base.IncludeInRefList(instance) && instance.FilterObjectType == MilaRo.FilterObjectTypes.Iprange || instance.FilterObjectType == MilaRo.FilterObjectTypes.Ip;
+		}
+
+		protected override bool ValidateEntryData() {
+			bool isValid = validateIpAddr(txtData1.Text) && validateIpAddr(txtData2.Text);
+			Add.Enabled = isValid;
+			return isValid && base.ValidateEntryData();
+		}
+
+		private bool validateIpAddr(string p) {
+			string[] IpAddr = p.Trim().Split('.');
+			if (IpAddr.Length != 4) return false;
+			string s;
+			byte result;
+			for (int i = 0; i < 4; i++) {
+				s = IpAddr[i];
+				if (s == "" || s.Contains(" ")) return false;
+				if (!byte.TryParse(s, out result)) return false;
+			}
+			return true;
+		}
+	}
+}
