@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using WindowsClient.Properties;
 using WindowsClient.Presentation.Controls;
-using WindowsClient.Codification;
-using WindowsClient.Presentation.Views.Hosts;
 using WindowsClient.Presentation.Views.Rules;
 
 using MilaRo;

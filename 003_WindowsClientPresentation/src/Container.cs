@@ -49,7 +49,7 @@ namespace WindowsClient.Presentation
         void UnregisterView(IView view);
 
         void NavigateTo(IView view, object[] parameters);
-        void NavigateTo(Type viewType, object[] parameters);
+        void NavigateTo(Type viewType, params object[] parameters);
 
         void AttachToServer(RemoteServer connection);
         void SelectContext(string contextName);

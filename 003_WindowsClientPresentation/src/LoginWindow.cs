@@ -5,7 +5,6 @@ using System.IO;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using MilaRo;
-using WindowsClient.Helpers.LocalizationHelper;
 
 namespace WindowsClient.Presentation
 {

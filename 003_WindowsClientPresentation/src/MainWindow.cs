@@ -951,12 +951,12 @@ namespace WindowsClient.Presentation
                     login.SAVersion = login.ConnectionObject.ServerVersion;
                     login.Version = Program.Version;
 
-                    License licEntry = login.ConnectionObject.LicenseInformation;
+                    MilaRo.License licEntry = login.ConnectionObject.LicenseInformation;
                     // A licence without an owner is shown as the "Unlicensed" token.
                     login.License = licEntry.Owner != null ? login.ConnectionObject.LicenseInformation.Owner : LocalizationProvider.GetToken("Unlicensed");
                     // A valid licence counts as expired only when it has a real expiration date
                     // (not MinValue) that is already in the past.
-                    login.LicenseStatus = (licEntry.Valid ? (licEntry.Expiration != DateTime.MinValue && licEntry.Expiration < DateTime.Now ? LicenseState.Expired : LicenseState.Ok) : LicenseState.Invalid);
+                    login.LicenseStatus = (licEntry.Valid ? (licEntry.Expiration != DateTime.MinValue && licEntry.Expiration < DateTime.Now ? LicenseState.Expired : LicenseState.Valid) : LicenseState.Invalid);
 
                     login.Show();// modal = false
                     login.Refresh();

@@ -8,6 +8,7 @@ namespace WindowsClient.Presentation.Controls
         Default = None,
 
         None = 0,
+        Normal = None,
         Added = 1,
         Removed = 2,
         Frozen = 3,

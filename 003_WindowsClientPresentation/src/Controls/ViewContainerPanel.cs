@@ -7,7 +7,6 @@ namespace WindowsClient.Presentation.Controls
 
     using MilaRo;
 
-    using WindowsClient.Presentation.Instruments;
     using WindowsClient.Presentation.Views;
 
     /// <summary>

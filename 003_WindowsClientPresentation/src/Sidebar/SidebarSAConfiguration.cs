@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using WindowsClient.Presentation.Controls;
-using WindowsClient.Presentation.Container;
 
 namespace WindowsClient.Presentation.Sidebar
 {

@@ -2,8 +2,6 @@ using System;
 
 using System.Windows.Forms;
 
-using WindowsClient.Common;
-using WindowsClient.Presentation.Container;
 using WindowsClient.Presentation.Controls;
 using WindowsClient.Presentation.Views.FObjects;
 

@@ -190,7 +190,7 @@ namespace WindowsClient.Presentation.Views
             this.ViewContainer.RegisterView(view);
         }
 
-        void IViewContainer.WrapServerCall(MilaRo.TaskHandler task, MilaRo.TaskHandler onError, ServiceWrapperBehaviorFlags flags)
+        void IViewContainer.WrapServerCall(TaskHandler task, TaskHandler onError, ServiceWrapperBehaviorFlags flags)
         {
             this.ViewContainer.WrapServerCall(task, onError, flags);
         }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using SAAPI;
 using WindowsClient.Presentation;
 
 namespace WindowsClient.Presentation.Views

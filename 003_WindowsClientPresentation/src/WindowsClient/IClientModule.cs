@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using WindowsClient.Graph;
 using WindowsClient.Presentation.Controls;
 using WindowsClient.Presentation.Views;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MilaRo;
 using WindowsClient.Presentation.Controls;
-using WindowsClient.Presentation.Events;
 using WindowsClient.Presentation.Sidebar;
 using WindowsClient.Presentation.Views;
 using WindowsClient.Presentation.Views.FObjects;

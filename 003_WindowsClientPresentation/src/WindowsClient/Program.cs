@@ -54,7 +54,7 @@ namespace WindowsClient
 		private static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
 		{
 			if (mainWindow != null)
-				mainWindow.NavigateTo(null, null);
+				mainWindow.NavigateTo((WindowsClient.Presentation.Views.IView)null, null);
 			WindowsClient.Presentation.ExceptionWindow win = new WindowsClient.Presentation.ExceptionWindow(e.Exception, false);
 			win.ShowDialog();
 			Application.Exit();

@@ -1,8 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using WindowsClient.Helpers;
-using WindowsClient.Helpers.LocalizationHelper;
-using WindowsClient.Presentation.Widgets;
 
 namespace WindowsClient.Presentation.Views.Plugins
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using MilaRo;
 using WindowsClient.Properties;
-using WindowsClient.Resources;
 
 namespace WindowsClient.Presentation.Views.Rules
 {

@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Forms;
 
-using WindowsClient.Business;
-using WindowsClient.Presentation.Container;
 using WindowsClient.Presentation.Controls;
-using WindowsClient.Presentation.Views.Logs;
 
 namespace WindowsClient.Presentation.Views.Rules
 {

@@ -2,9 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ContentFilter.Core.Activity;
 using WindowsClient.Presentation.Controls;
-using WindowsClient.Presentation.Helpers;
 using WindowsClient.Properties;
 using MilaRo;
 

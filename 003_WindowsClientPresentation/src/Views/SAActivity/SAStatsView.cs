@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using MilaRo;
 using WindowsClient.Presentation.Controls;
-using WindowsClient.Presentation.Helpers;
 using WindowsClient.Properties;
 using Microsoft.Win32;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using WindowsClient.Properties;
-using WindowsClient.Configuration;
 
 namespace WindowsClient.Presentation.Views.SAConfig {
 	public class SAConfigView1 : SinglePanelView<SAConfigHeader, SAConfigDetailView> {

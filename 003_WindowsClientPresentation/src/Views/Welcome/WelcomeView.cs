@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Library.ConfigRules;
 
 using MilaRo;
 
@@ -12,7 +11,6 @@ using WindowsClient.Presentation.Views.Rules;
 using WindowsClient.Presentation.Views.Users;
 using WindowsClient.Presentation.Views.FObjects;
 using WindowsClient.Presentation.Views.SAConfig;
-using WindowsClient.Connections;
 
 namespace WindowsClient.Presentation.Views.Welcome {
     public partial class WelcomeView : WelcomeViewBase {
