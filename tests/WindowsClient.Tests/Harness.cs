@@ -73,3 +73,68 @@ namespace WindowsClient.Tests
 		}
 	}
 }
+
+namespace WindowsClient.Tests
+{
+	using System.Collections.Generic;
+	using System.Windows.Forms;
+
+	/// <summary>
+	/// Acts on the program's windows as a user would: each registered step runs once, on the UI
+	/// thread, when an open window matches it (modal dialogs included).
+	/// </summary>
+	public class Robot : IDisposable
+	{
+		private readonly List<KeyValuePair<Predicate<Form>, Action<Form>>> mySteps = new List<KeyValuePair<Predicate<Form>, Action<Form>>>();
+		private readonly Timer myTimer = new Timer();
+
+		public Robot()
+		{
+			myTimer.Interval = 100;
+			myTimer.Tick += delegate { Step(); };
+			myTimer.Start();
+		}
+
+		public void When(Predicate<Form> match, Action<Form> act)
+		{
+			mySteps.Add(new KeyValuePair<Predicate<Form>, Action<Form>>(match, act));
+		}
+
+		public void When<T>(Action<T> act) where T : Form
+		{
+			When(delegate(Form f) { return f is T; }, delegate(Form f) { act((T)f); });
+		}
+
+		/// <summary>Types the path into an open or save file dialog and accepts it.</summary>
+		public void ChooseFile(string path)
+		{
+			When(delegate(Form f) { return f.GetType().Name == "DialogForm"; }, delegate(Form f)
+			{
+				foreach (Control c in f.Controls)
+					if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList)
+						c.Text = path;
+				((Button)f.AcceptButton).PerformClick();
+			});
+		}
+
+		private void Step()
+		{
+			foreach (KeyValuePair<Predicate<Form>, Action<Form>> step in mySteps)
+				foreach (Form form in Application.OpenForms)
+					if (form.Visible && step.Key(form))
+					{
+						// Posted, so that a step that opens a modal dialog does not hold up the
+						// timer (Mono does not tick a timer again while its handler runs).
+						mySteps.Remove(step);
+						Form target = form;
+						form.BeginInvoke(new MethodInvoker(delegate { step.Value(target); }));
+						return;
+					}
+		}
+
+		public void Dispose()
+		{
+			myTimer.Dispose();
+		}
+	}
+}
