@@ -45,6 +45,16 @@ namespace WindowsClient.Tests
 				throw new Exception("UI thread failed", error);
 		}
 
+		/// <summary>Fills the login fields as a user types them and presses Conectar.</summary>
+		public static string Login(WindowsClient.Presentation.LoginWindow login, string server, string user, string password)
+		{
+			Get<System.Windows.Forms.ComboBox>(login, "cboServerName").Text = server;
+			Get<System.Windows.Forms.TextBox>(login, "txtUsername").Text = user;
+			Get<System.Windows.Forms.TextBox>(login, "txtPassword").Text = password;
+			Call(login, "Connect_Click", login, EventArgs.Empty);
+			return login.StatusLine;
+		}
+
 		public static T Get<T>(object target, string name)
 		{
 			return (T)Member(target.GetType(), name).GetValue(target);

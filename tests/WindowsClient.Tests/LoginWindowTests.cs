@@ -18,16 +18,6 @@ namespace WindowsClient.Tests
 			Program.LoadConfig();
 		}
 
-		/// <summary>Fills the login fields as a user types them and presses Conectar.</summary>
-		private static string Login(LoginWindow login, string server, string user, string password)
-		{
-			Harness.Get<ComboBox>(login, "cboServerName").Text = server;
-			Harness.Get<TextBox>(login, "txtUsername").Text = user;
-			Harness.Get<TextBox>(login, "txtPassword").Text = password;
-			Harness.Call(login, "Connect_Click", login, System.EventArgs.Empty);
-			return login.StatusLine;
-		}
-
 		[Fact]
 		public void GoodLoginConnectsAndRecordsTheServer()
 		{
@@ -35,7 +25,7 @@ namespace WindowsClient.Tests
 			{
 				using (LoginWindow login = new LoginWindow(new string[0]))
 				{
-					Login(login, "localhost:" + myServer.Port, "admin", "admin");
+					Harness.Login(login, "localhost:" + myServer.Port, "admin", "admin");
 					Assert.Equal(DialogResult.OK, login.DialogResult);
 					Assert.True(login.ConnectionObject.IsConnected);
 					Assert.Equal(myServer.Port, login.ConnectionObject.RemotePort);
@@ -59,11 +49,11 @@ namespace WindowsClient.Tests
 				using (LoginWindow login = new LoginWindow(new string[0]))
 				{
 					string server = "localhost:" + myServer.Port;
-					Assert.Equal(LocalizationProvider.GetToken("AuthenticationFailedStatus"), Login(login, server, "admin", "wrong"));
+					Assert.Equal(LocalizationProvider.GetToken("AuthenticationFailedStatus"), Harness.Login(login, server, "admin", "wrong"));
 					Assert.True(Harness.Get<Button>(login, "Connect").Enabled);
 					Assert.True(Harness.Get<TextBox>(login, "txtUsername").Enabled);
-					Assert.Equal(LocalizationProvider.GetToken("AuthenticationRequiredStatus"), Login(login, server, "", ""));
-					Assert.Equal(LocalizationProvider.GetToken("SocketErrorStatus"), Login(login, "localhost:" + closedPort, "admin", "admin"));
+					Assert.Equal(LocalizationProvider.GetToken("AuthenticationRequiredStatus"), Harness.Login(login, server, "", ""));
+					Assert.Equal(LocalizationProvider.GetToken("SocketErrorStatus"), Harness.Login(login, "localhost:" + closedPort, "admin", "admin"));
 					Assert.True(Harness.Get<ComboBox>(login, "cboServerName").Enabled);
 					Assert.Null(login.ConnectionObject);
 				}

@@ -25,14 +25,6 @@ namespace WindowsClient.Tests
 			get { return "localhost:" + myServer.Port; }
 		}
 
-		private static void TypeAndConnect(LoginWindow login, string server, string user, string password)
-		{
-			Harness.Get<ComboBox>(login, "cboServerName").Text = server;
-			Harness.Get<TextBox>(login, "txtUsername").Text = user;
-			Harness.Get<TextBox>(login, "txtPassword").Text = password;
-			Harness.Call(login, "Connect_Click", login, EventArgs.Empty);
-		}
-
 		/// <summary>
 		/// Runs one main window as Program.Main does: logs in as admin, then runs atMain on the
 		/// open main window.
@@ -40,7 +32,7 @@ namespace WindowsClient.Tests
 		private MainWindow Run(Robot robot, Action<MainWindow> atMain)
 		{
 			MainWindow main = new MainWindow(new string[0]);
-			robot.When(delegate(LoginWindow login) { TypeAndConnect(login, Server, "admin", "admin"); });
+			robot.When(delegate(LoginWindow login) { Harness.Login(login, Server, "admin", "admin"); });
 			robot.When(delegate(MainWindow m) { atMain(m); });
 			Application.Run(main);
 			return main;
