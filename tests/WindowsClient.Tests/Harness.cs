@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using StandInServer;
 
 namespace WindowsClient.Tests
@@ -32,7 +34,7 @@ namespace WindowsClient.Tests
 		public static void OnUiThread(Action action)
 		{
 			Exception error = null;
-			Thread thread = new Thread(delegate()
+			System.Threading.Thread thread = new System.Threading.Thread(delegate()
 			{
 				try { action(); }
 				catch (Exception e) { error = e; }
@@ -82,12 +84,6 @@ namespace WindowsClient.Tests
 			throw new MissingFieldException(name);
 		}
 	}
-}
-
-namespace WindowsClient.Tests
-{
-	using System.Collections.Generic;
-	using System.Windows.Forms;
 
 	/// <summary>
 	/// Acts on the program's windows as a user would: each registered step runs once, on the UI
@@ -96,7 +92,7 @@ namespace WindowsClient.Tests
 	public class Robot : IDisposable
 	{
 		private readonly List<KeyValuePair<Predicate<Form>, Action<Form>>> mySteps = new List<KeyValuePair<Predicate<Form>, Action<Form>>>();
-		private readonly Timer myTimer = new Timer();
+		private readonly System.Windows.Forms.Timer myTimer = new System.Windows.Forms.Timer();
 
 		public Robot()
 		{

@@ -1,7 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using MilaRo;
 using WindowsClient.Presentation;
 using Xunit;
 
