@@ -235,7 +235,7 @@ td.rptImage { text-align: center; }
                     {
                         // Errors are ignored so that a missing or locked old image does not stop
                         // the report. Save below then overwrites or creates the file.
-                        System.IO.File.Delete(@"report\report.png");
+                        System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, System.IO.Path.Combine("Report", "report.png")));
                     }
                     catch
                     {
@@ -243,7 +243,7 @@ td.rptImage { text-align: center; }
                     // The axes must be recalculated after the data is bound and before rendering,
                     // or the image uses stale scales.
                     graphControl.AxisChange();
-                    graphControl.GetImage().Save(@"report\report.png", System.Drawing.Imaging.ImageFormat.Png);
+                    graphControl.GetImage().Save(System.IO.Path.Combine(Application.StartupPath, System.IO.Path.Combine("Report", "report.png")), System.Drawing.Imaging.ImageFormat.Png);
                 }
 
                 // get the users
