@@ -253,6 +253,12 @@ namespace MilaRo
 		/// <summary>A new, detached instance to load a stored element into.</summary>
 		protected abstract T CreateItem();
 
+		/// <summary>A new, detached instance for a stored element (collections of mixed kinds pick by it).</summary>
+		protected virtual T CreateItem(XmlElement e)
+		{
+			return CreateItem();
+		}
+
 		/// <summary>The cached object, otherwise read from the server; null when it does not exist (code 27).</summary>
 		public T this[string name]
 		{
@@ -292,7 +298,7 @@ namespace MilaRo
 					XmlElement e = n as XmlElement;
 					if (e != null)
 					{
-						T item = Find(e.GetAttribute("name")) ?? CreateItem();
+						T item = Find(e.GetAttribute("name")) ?? CreateItem(e);
 						item.Attach(myServer, e);
 						fresh.Add(item);
 					}
@@ -356,7 +362,7 @@ namespace MilaRo
 				T item = myItems.Find(delegate(T i) { return i.ServerName == e.GetAttribute("name"); });
 				if (item == null)
 				{
-					item = CreateItem();
+					item = CreateItem(e);
 					myItems.Add(item);
 				}
 				item.Attach(myServer, e);
