@@ -341,6 +341,20 @@ namespace MilaRo
 			}
 		}
 
+		/// <summary>Drops the cached object (it is gone on the server).</summary>
+		protected void Forget(string name)
+		{
+			T item = Find(name);
+			lock (myItems)
+			{
+				myItems.Remove(item);
+			}
+			if (item != null)
+			{
+				item.Detach();
+			}
+		}
+
 		private T Find(string name)
 		{
 			lock (myItems)
@@ -349,7 +363,8 @@ namespace MilaRo
 			}
 		}
 
-		private T Store(XmlElement e)
+		/// <summary>Caches (or reloads) the object of a stored element.</summary>
+		protected T Store(XmlElement e)
 		{
 			lock (myItems)
 			{

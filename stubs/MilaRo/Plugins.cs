@@ -5,12 +5,14 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
+using MilaRo.PluginFramework;
 
 namespace MilaRo
 {
 	public class Plugin
 	{
 		private readonly RemoteServer myServer;
+		private IPluginInterface myInterface;
 
 		internal Plugin(RemoteServer server, string name)
 		{
@@ -30,12 +32,33 @@ namespace MilaRo
 		public bool Tasklet { get; private set; }
 
 		/// <summary>
-		/// The client-side interface of the plug-in. Plug-in hook: a later issue builds it here
-		/// (once per connection, null while !InUse or when no client library exists); for now none.
+		/// The client-side interface of the plug-in (an IPluginInterface): one per connection, made and
+		/// attached on first use; null while !InUse or when no interface class is registered or found.
 		/// </summary>
 		public object Interface
 		{
-			get { return null; }
+			get
+			{
+				if (!InUse)
+				{
+					return null;
+				}
+				lock (this)
+				{
+					if (myInterface == null)
+					{
+						Type t = RemoteServer.FindPluginInterface(Name);
+						if (t == null)
+						{
+							return null;
+						}
+						IPluginInterface i = (IPluginInterface)Activator.CreateInstance(t, true);
+						i.Attach(myServer, this);
+						myInterface = i;
+					}
+					return myInterface;
+				}
+			}
 		}
 
 		public void Load()

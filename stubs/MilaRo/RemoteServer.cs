@@ -1,10 +1,13 @@
 // Stand-in for the outside MilaRo client library (the connection to a server), written for this
 // project. Protocol: see AsyncMessenger.cs and stubs/README.md.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Net.Sockets;
 using System.Xml;
 using AsyncMessenger;
+using MilaRo.PluginFramework;
 
 namespace MilaRo
 {
@@ -24,6 +27,12 @@ namespace MilaRo
 		private readonly ServerInformation myInformation;
 		private readonly PluginCollection myPlugins;
 		private readonly UserCollection myUsers;
+		private readonly RuleCollection myRules;
+		private readonly FilterObjectCollection myFilterObjects;
+		private readonly ThreadCollection myThreads;
+		private readonly ProxyUserCollection myProxyUsers;
+		private readonly Statistics myStatistics;
+		private static readonly Dictionary<string, Type> myInterfaces = new Dictionary<string, Type>();
 		private readonly WatchCollection myWatches = new WatchCollection();
 
 		/// <summary>The meaning of the flag is unknown (taken as "events on"); it is ignored.</summary>
@@ -33,6 +42,11 @@ namespace MilaRo
 			myInformation = new ServerInformation(this);
 			myPlugins = new PluginCollection(this);
 			myUsers = new UserCollection(this);
+			myRules = new RuleCollection(this);
+			myFilterObjects = new FilterObjectCollection(this);
+			myThreads = new ThreadCollection(this);
+			myProxyUsers = new ProxyUserCollection(this);
+			myStatistics = new Statistics(this);
 		}
 
 		public bool IsConnected
@@ -72,7 +86,88 @@ namespace MilaRo
 
 		public UserCollection Users { get { return myUsers; } }
 
+		public RuleCollection Rules { get { return myRules; } }
+
+		public FilterObjectCollection FilterObjects { get { return myFilterObjects; } }
+
+		public ThreadCollection Threads { get { return myThreads; } }
+
+		/// <summary>The users of the rfc1929 (proxy authentication) plug-in.</summary>
+		public ProxyUserCollection ProxyUsers { get { return myProxyUsers; } }
+
+		/// <summary>Core counters (namespace "milaro").</summary>
+		public Statistics Statistics { get { return myStatistics; } }
+
 		public WatchCollection Watches { get { return myWatches; } }
+
+		/// <summary>Names the IPluginInterface class of a plug-in (else it is looked up by PluginInterfaceAttribute).</summary>
+		public static void RegisterPluginInterface(string plugin, Type type)
+		{
+			lock (myInterfaces)
+			{
+				myInterfaces[plugin] = type;
+			}
+		}
+
+		/// <summary>The registered class, else one marked [PluginInterface(name)] in a loaded assembly or in MilaRo.Plugins.&lt;Name&gt;; else null.</summary>
+		internal static Type FindPluginInterface(string plugin)
+		{
+			lock (myInterfaces)
+			{
+				if (myInterfaces.ContainsKey(plugin))
+				{
+					return myInterfaces[plugin];
+				}
+			}
+			Type t = Scan(plugin);
+			if (t == null && plugin.Length > 0)
+			{
+				try
+				{
+					Assembly.Load("MilaRo.Plugins." + char.ToUpperInvariant(plugin[0]) + plugin.Substring(1));
+					t = Scan(plugin);
+				}
+				catch (Exception)
+				{
+				}
+			}
+			return t;
+		}
+
+		private static Type Scan(string plugin)
+		{
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try
+				{
+					types = a.GetTypes();
+				}
+				catch (ReflectionTypeLoadException e)
+				{
+					types = e.Types;
+				}
+				catch (Exception)
+				{
+					continue;
+				}
+				foreach (Type t in types)
+				{
+					if (t == null || !typeof(IPluginInterface).IsAssignableFrom(t))
+					{
+						continue;
+					}
+					foreach (PluginInterfaceAttribute attr in t.GetCustomAttributes(typeof(PluginInterfaceAttribute), false))
+					{
+						if (attr.Name == plugin)
+						{
+							return t;
+						}
+					}
+				}
+			}
+			return null;
+		}
 
 		/// <summary>
 		/// Opens the connection and logs in. Raw SocketException (refused), TimeoutException (no
