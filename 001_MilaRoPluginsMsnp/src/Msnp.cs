@@ -6,10 +6,6 @@ using System.Xml;
 namespace MilaRo.Plugins.Msnp
 {
     using AsyncMessenger;
-    using MilaRo.Plugin.Engine;
-    using MilaRo.Plugin.Interface;
-    using MilaRo.Plugin.Interface.Eventing;
-    using MilaRo.Plugin.Interface.RPC;
 
     // An ordered list of objects
     public class MsnpGroup : MsnpObjectBase, IHintLoadable, IEnumerable<MsnpObjectBase>
@@ -233,7 +229,8 @@ namespace MilaRo.Plugins.Msnp
         /// <summary>
         /// Logging both messages and user activity
         /// </summary>
-        All = 3
+        All = 3,
+        File = Activity
     }
     /// <summary>
     /// Whether to log blocks or not
@@ -251,7 +248,8 @@ namespace MilaRo.Plugins.Msnp
         /// <summary>
         /// Only log things which are not blocked
         /// </summary>
-        NoBlocked = 0
+        NoBlocked = 0,
+        None = All
     }
     /// <summary>
     /// The types of activity messages in the log
@@ -277,7 +275,10 @@ namespace MilaRo.Plugins.Msnp
         /// A timed activity (joins and leaves) were parsed
         /// </summary>
         Activity=4,
-        Unknown=5
+        Unknown=5,
+        Invitation=6,
+        AuthorizationRequest=7,
+        Notification=8
     }
     #endregion
 
@@ -363,7 +364,12 @@ namespace MilaRo.Plugins.Msnp
         Unknown,
         Profile,
         Contact,
-        User
+        User,
+        Role = Profile,
+        Super = Profile,
+        Normal = User,
+        Person = User,
+        Targeted = User
     }
     #endregion
 
@@ -371,7 +377,10 @@ namespace MilaRo.Plugins.Msnp
     public enum MsnpTimeTypes {
         Referential=0,
         Absolute=1,
-        Relative=2
+        Relative=2,
+        Fixed=Relative,
+        Between=Absolute,
+        Cron=Relative
     }
     #endregion
 
