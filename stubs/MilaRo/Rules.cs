@@ -178,7 +178,7 @@ namespace MilaRo
 		/// <summary>Moves the rule to that place in the order (0 = first) and re-reads the list.</summary>
 		public void Move(Rule rule, int index)
 		{
-			Server.Request("milaro", "rule-move", new string[] { "rule", rule.ServerName, index.ToString() }, null);
+			Server.Request("milaro", "rule-move", new string[] { rule.ServerName, index.ToString() }, null);
 			List();
 		}
 	}

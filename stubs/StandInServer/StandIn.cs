@@ -1,7 +1,9 @@
 // Stand-in for the outside MilaRo server, written for this project: a plain in-memory server that
 // speaks the protocol of stubs/MilaRo (AsyncMessenger frames) on 127.0.0.1 only. It is seeded from a
-// data file, keeps what clients change in memory and answers from that. The licence is always
-// invalid and license-import is always refused (code 60).
+// data file, keeps what clients change in memory (config-save writes it back) and answers from that.
+// The licence is always invalid and license-import is always refused (code 60).
+// Objects: one generic store per kind (user, rule, filter, thread; proxyuser under target rfc1929);
+// target msnp goes to HandleMsnp (StandIn.Msnp.cs).
 // Codes: 1 unknown verb, 19 not logged in, 24 insufficient level, 26 bad credentials, 27 not found,
 // 28 bad argument or body, 46 name in use, 60 licence required, 1000 internal error.
 using System;
@@ -17,7 +19,7 @@ using AsyncMessenger;
 
 namespace StandInServer
 {
-	public class StandIn
+	public partial class StandIn
 	{
 		private class Session
 		{
@@ -39,6 +41,7 @@ namespace StandInServer
 			}
 		}
 
+		/// <summary>A server event, sent after the reply to every logged-in session (see Broadcast).</summary>
 		private class Event
 		{
 			public string Type;
@@ -49,28 +52,94 @@ namespace StandInServer
 
 		private static readonly Regex myNamePattern = new Regex("^[A-Za-z0-9_]+$");
 
+		/// <summary>How a kind of object is stored: its request target, scalar and list fields, data-file section.</summary>
+		private class KindSpec
+		{
+			public string Target;
+			public string Section;
+			public string[] Fields;
+			public string[] Lists;
+			public bool ServerNames;
+			public bool ReadOnly;
+
+			public KindSpec(string target, string section, string[] fields, string[] lists)
+			{
+				Target = target;
+				Section = section;
+				Fields = fields;
+				Lists = lists;
+			}
+		}
+
+		/// <summary>A counter sample: Time in Unix seconds, namespace (milaro, msnp), optional person.</summary>
+		private class Sample
+		{
+			public long Time;
+			public string Ns;
+			public string Person;
+			public string Key;
+			public ulong Value;
+		}
+
+		private static readonly Dictionary<string, KindSpec> myKinds = new Dictionary<string, KindSpec>();
+
+		static StandIn()
+		{
+			myKinds["user"] = new KindSpec("milaro", "users", new string[] { "password", "realname", "level", "description" }, new string[] { "plugin" });
+			myKinds["rule"] = new KindSpec("milaro", "rules", new string[] { "action", "modifiers", "srcaddr", "srcport", "dstaddr", "dstport", "plugin", "description" }, new string[0]);
+			myKinds["rule"].ServerNames = true;
+			myKinds["filter"] = new KindSpec("milaro", "filters", new string[] { "type", "description" }, new string[] { "entry", "ref" });
+			myKinds["thread"] = new KindSpec("milaro", "threads", new string[] { "id", "creation", "srcaddr", "srcport", "dstaddr", "dstport" }, new string[] { "plugin", "stat", "plugin-data" });
+			myKinds["thread"].ReadOnly = true;
+			myKinds["proxyuser"] = new KindSpec("rfc1929", "proxyusers", new string[] { "password", "description" }, new string[0]);
+		}
+
 		private readonly object myStore = new object();
 		private readonly XmlDocument myDoc = new XmlDocument();
 		private readonly string myVersion;
-		private readonly List<XmlElement> myUsers = new List<XmlElement>();
+		private readonly string myDataFile;
+		/// <summary>The root element of the data file as loaded (for seeding other parts).</summary>
+		private readonly XmlElement mySeedRoot;
+		/// <summary>Unix seconds at start; "ago" attributes in the data file count back from it.</summary>
+		private readonly long myStartTime = Now();
+		private readonly Dictionary<string, List<XmlElement>> myObjects = new Dictionary<string, List<XmlElement>>();
+		private readonly List<Sample> mySamples = new List<Sample>();
 		private readonly List<XmlElement> myPlugins = new List<XmlElement>();
 		private readonly XmlElement myLicense;
 		private readonly List<Session> mySessions = new List<Session>();
 		private TcpListener myListener;
 		private int myNextSession;
 
-		/// <summary>Loads the seed data (users, plug-ins, licence, version) from the data file.</summary>
+		/// <summary>Loads the seed data (objects, plug-ins, licence, counter samples, version) from the data file.</summary>
 		public StandIn(string dataFile)
 		{
+			myDataFile = dataFile;
 			XmlDocument seed = new XmlDocument();
 			seed.Load(dataFile);
 			XmlElement root = seed.DocumentElement;
+			mySeedRoot = root;
 			myVersion = root.GetAttribute("version");
 			if (myVersion.Length == 0)
 			{
 				myVersion = "1.21.0";
 			}
-			myUsers.AddRange(ReadUsers(root["users"]));
+			foreach (string kind in myKinds.Keys)
+			{
+				myObjects[kind] = ReadSection(kind, root[myKinds[kind].Section]);
+			}
+			if (root["statistics"] != null)
+			{
+				foreach (XmlElement e in root["statistics"].GetElementsByTagName("sample"))
+				{
+					Sample x = new Sample();
+					x.Time = e.HasAttribute("ago") ? myStartTime - long.Parse(e.GetAttribute("ago")) : long.Parse(e.GetAttribute("time"));
+					x.Ns = e.GetAttribute("ns");
+					x.Person = e.HasAttribute("person") ? e.GetAttribute("person") : null;
+					x.Key = e.GetAttribute("key");
+					x.Value = ulong.Parse(e.GetAttribute("value"));
+					mySamples.Add(x);
+				}
+			}
 			if (root["plugins"] != null)
 			{
 				foreach (XmlElement p in root["plugins"].GetElementsByTagName("plugin"))
@@ -93,7 +162,14 @@ namespace StandInServer
 			}
 			// Never valid: there is no setting that changes this.
 			myLicense.SetAttribute("valid", "0");
+			LoadMsnp(root);
 		}
+
+		/// <summary>Seeds the msnp part from the data file root (StandIn.Msnp.cs may implement it).</summary>
+		partial void LoadMsnp(XmlElement root);
+
+		/// <summary>Adds the msnp part to an export / saved data file root (StandIn.Msnp.cs may implement it).</summary>
+		partial void ExportMsnp(XmlElement root);
 
 		/// <summary>Listens on 127.0.0.1:port (0 = a free port) and returns the bound port.</summary>
 		public int Start(int port)
@@ -271,6 +347,41 @@ namespace StandInServer
 			}
 			if (target != "milaro")
 			{
+				RequirePlugin(s, target);
+			}
+			if (verb == "statistics" && (target == "milaro" || target == "msnp"))
+			{
+				return Statistics(target, null, Arg(args, 0)).OuterXml;
+			}
+			if (target == "msnp")
+			{
+				return HandleMsnp(s, verb, args, body, events);
+			}
+			switch (verb)
+			{
+				case "list":
+					XmlElement all = myDoc.CreateElement("list");
+					foreach (XmlElement o in Objects(target, Arg(args, 0)))
+					{
+						all.AppendChild(Public(o));
+					}
+					return all.OuterXml;
+				case "get":
+					return Public(Find(Objects(target, Arg(args, 0)), Arg(args, 1), true)).OuterXml;
+				case "create":
+					RequireWrite(s, target, Arg(args, 0));
+					return Create(Arg(args, 0), Arg(args, 1), ParseBody(body));
+				case "commit":
+					RequireWrite(s, target, Arg(args, 0));
+					return Commit(Arg(args, 0), Arg(args, 1), ParseBody(body));
+				case "delete":
+					RequireWrite(s, target, Arg(args, 0));
+					List<XmlElement> list = Objects(target, Arg(args, 0));
+					list.Remove(Find(list, Arg(args, 1), true));
+					return "";
+			}
+			if (target != "milaro")
+			{
 				throw new Fail(1, "Unknown command: " + target + " " + verb);
 			}
 			switch (verb)
@@ -290,49 +401,39 @@ namespace StandInServer
 				case "license-import":
 					throw new Fail(60, "License refused: this stand-in server accepts no licence");
 				case "plugins":
-					XmlElement list = myDoc.CreateElement("plugins");
+					XmlElement plugins = myDoc.CreateElement("plugins");
 					foreach (XmlElement p in myPlugins)
 					{
-						list.AppendChild(p.CloneNode(true));
+						plugins.AppendChild(p.CloneNode(true));
 					}
-					return list.OuterXml;
+					return plugins.OuterXml;
 				case "plugin-load":
 				case "plugin-unload":
 				case "plugin-reload":
 					return PluginCommand(s, verb, Arg(args, 0), events);
-				case "list":
-					CheckKind(Arg(args, 0));
-					XmlElement all = myDoc.CreateElement("list");
-					foreach (XmlElement u in myUsers)
-					{
-						all.AppendChild(Public(u));
-					}
-					return all.OuterXml;
-				case "get":
-					CheckKind(Arg(args, 0));
-					return Public(FindUser(Arg(args, 1), true)).OuterXml;
-				case "create":
-					CheckKind(Arg(args, 0));
-					RequireWrite(s);
-					return Create(Arg(args, 1), ParseBody(body));
-				case "commit":
-					CheckKind(Arg(args, 0));
-					RequireWrite(s);
-					return Commit(Arg(args, 1), ParseBody(body));
-				case "delete":
-					CheckKind(Arg(args, 0));
-					RequireWrite(s);
-					myUsers.Remove(FindUser(Arg(args, 1), true));
+				case "rule-move":
+					RequireWrite(s, target, "rule");
+					MoveRule(Arg(args, 0), Arg(args, 1));
+					return "";
+				case "thread-cancel":
+					RequireWrite(s, target, null);
+					List<XmlElement> threads = myObjects["thread"];
+					XmlElement t = Find(threads, Arg(args, 0), true);
+					threads.Remove(t);
+					events.Add(ThreadEvent("ThreadDestroyed", t, false));
 					return "";
 				case "config-export":
-					RequireWrite(s);
-					return Export();
+					RequireWrite(s, target, null);
+					return Export().OuterXml;
 				case "config-import":
-					RequireWrite(s);
-					Import(ParseBody(body));
+					RequireWrite(s, target, null);
+					Import(ParseBody(body), events);
 					return "";
 				case "config-save":
-					RequireWrite(s);
+					RequireWrite(s, target, null);
+					XmlDocument d = new XmlDocument();
+					d.AppendChild(d.ImportNode(Export(), true));
+					d.Save(myDataFile);
 					return "";
 				default:
 					throw new Fail(1, "Unknown command: " + target + " " + verb);
@@ -345,7 +446,7 @@ namespace StandInServer
 			{
 				throw new Fail(19, "Authentication required: no user name");
 			}
-			XmlElement u = FindUser(user, false);
+			XmlElement u = Find(myObjects["user"], user, false);
 			if (u == null || Text(u, "password") != (password ?? ""))
 			{
 				throw new Fail(26, "Authentication failed");
@@ -367,7 +468,7 @@ namespace StandInServer
 			{
 				throw new Fail(27, "Plug-in not found: " + name);
 			}
-			RequireWrite(s);
+			RequireWrite(s, "milaro", null);
 			bool loaded = verb != "plugin-unload";
 			p.SetAttribute("loaded", loaded ? "1" : "0");
 			XmlElement ev = myDoc.CreateElement("event");
@@ -383,31 +484,60 @@ namespace StandInServer
 			return "";
 		}
 
-		private string Create(string name, XmlElement src)
+		private string Create(string kind, string name, XmlElement src)
 		{
-			if (src.Name != "user")
+			if (src.Name != kind)
 			{
-				throw new Fail(28, "Expected a <user> element");
+				throw new Fail(28, "Expected a <" + kind + "> element");
 			}
-			if (string.IsNullOrEmpty(name))
+			List<XmlElement> list = myObjects[kind];
+			if (myKinds[kind].ServerNames)
+			{
+				name = NextName(kind, list);
+			}
+			else if (string.IsNullOrEmpty(name))
 			{
 				name = src.GetAttribute("name");
 			}
-			CheckNewName(name);
-			XmlElement u = NormalizeUser(src, name);
-			myUsers.Add(u);
-			return Public(u).OuterXml;
+			CheckNewName(list, name);
+			XmlElement o = Normalize(kind, src, name);
+			list.Add(o);
+			return Public(o).OuterXml;
 		}
 
-		/// <summary>Applies &lt;ops&gt; in order to a copy; the user is replaced only if all apply.</summary>
-		private string Commit(string name, XmlElement ops)
+		/// <summary>Applies &lt;ops&gt; to a copy; the object is replaced only if all apply. A rename rewrites references.</summary>
+		private string Commit(string kind, string name, XmlElement ops)
 		{
-			XmlElement old = FindUser(name, true);
+			List<XmlElement> list = myObjects[kind];
+			XmlElement old = Find(list, name, true);
+			KindSpec spec = myKinds[kind];
+			XmlElement o = ApplyOps(old, ops, spec.Fields, spec.Lists);
+			string newName = o.GetAttribute("name");
+			if (newName != name)
+			{
+				CheckNewName(list, newName);
+			}
+			o = Normalize(kind, o, newName);
+			list[list.IndexOf(old)] = o;
+			if (newName != name)
+			{
+				Renamed(kind, name, newName);
+			}
+			return Public(o).OuterXml;
+		}
+
+		/// <summary>
+		/// The generic ops applier (server.md §4.3) on a copy of obj: &lt;set field&gt; (name = rename, only the
+		/// attribute changes), &lt;add field [type]&gt; and &lt;del field&gt; (matched on the text) on the list fields;
+		/// an added member of type data is wrapped as &lt;member type="data"&gt;&lt;KIND&gt;spec&lt;/KIND&gt;&lt;/member&gt;.
+		/// </summary>
+		private XmlElement ApplyOps(XmlElement obj, XmlElement ops, string[] fields, string[] lists)
+		{
 			if (ops.Name != "ops")
 			{
 				throw new Fail(28, "Expected an <ops> element");
 			}
-			XmlElement u = (XmlElement)old.CloneNode(true);
+			XmlElement o = (XmlElement)obj.CloneNode(true);
 			foreach (XmlNode n in ops.ChildNodes)
 			{
 				XmlElement op = n as XmlElement;
@@ -419,30 +549,46 @@ namespace StandInServer
 				string value = op.InnerText;
 				if (op.Name == "set" && field == "name")
 				{
-					if (value != u.GetAttribute("name"))
+					o.SetAttribute("name", value);
+				}
+				else if (op.Name == "set" && Array.IndexOf(fields, field) >= 0)
+				{
+					SetText(o, field, value);
+				}
+				else if (op.Name == "add" && Array.IndexOf(lists, field) >= 0)
+				{
+					if (HasChild(o, field, value))
 					{
-						CheckNewName(value);
-						u.SetAttribute("name", value);
+						continue;
 					}
-				}
-				else if (op.Name == "set" && (field == "realname" || field == "level" || field == "description" || field == "password"))
-				{
-					SetText(u, field, value);
-				}
-				else if (op.Name == "add" && field == "plugin")
-				{
-					if (!HasChild(u, field, value))
+					XmlElement c = myDoc.CreateElement(field);
+					if (op.HasAttribute("type"))
 					{
-						AddText(u, field, value);
+						c.SetAttribute("type", op.GetAttribute("type"));
 					}
+					if (field == "member" && op.GetAttribute("type") == "data")
+					{
+						XmlElement lit = myDoc.CreateElement(o.Name);
+						if (o.Name == "time")
+						{
+							lit.SetAttribute("type", Regex.IsMatch(value, "^\\d+-\\d+$") ? "absolute" : "relative");
+						}
+						lit.InnerText = value;
+						c.AppendChild(lit);
+					}
+					else
+					{
+						c.InnerText = value;
+					}
+					o.AppendChild(c);
 				}
-				else if (op.Name == "del" && field == "plugin")
+				else if (op.Name == "del" && Array.IndexOf(lists, field) >= 0)
 				{
-					foreach (XmlNode c in u.SelectNodes(field))
+					foreach (XmlNode c in o.SelectNodes(field))
 					{
 						if (c.InnerText == value)
 						{
-							u.RemoveChild(c);
+							o.RemoveChild(c);
 							break;
 						}
 					}
@@ -452,163 +598,368 @@ namespace StandInServer
 					throw new Fail(28, "Bad change: " + op.Name + " " + field);
 				}
 			}
-			u = NormalizeUser(u, u.GetAttribute("name"));
-			myUsers[myUsers.IndexOf(old)] = u;
-			if (u.GetAttribute("name") != name)
+			return o;
+		}
+
+		/// <summary>After a rename: sessions of a user, rule fields and filter refs naming a filter follow.</summary>
+		private void Renamed(string kind, string oldName, string newName)
+		{
+			if (kind == "user")
 			{
 				lock (mySessions)
 				{
 					foreach (Session x in mySessions)
 					{
-						if (x.User == name)
+						if (x.User == oldName)
 						{
-							x.User = u.GetAttribute("name");
+							x.User = newName;
 						}
 					}
 				}
 			}
-			return Public(u).OuterXml;
+			if (kind != "filter")
+			{
+				return;
+			}
+			foreach (XmlElement r in myObjects["rule"])
+			{
+				foreach (string f in new string[] { "srcaddr", "srcport", "dstaddr", "dstport" })
+				{
+					if (Text(r, f) == oldName)
+					{
+						SetText(r, f, newName);
+					}
+				}
+			}
+			foreach (XmlElement f in myObjects["filter"])
+			{
+				foreach (XmlNode c in f.SelectNodes("ref"))
+				{
+					if (c.InnerText == oldName)
+					{
+						c.InnerText = newName;
+					}
+				}
+			}
 		}
 
-		private string Export()
+		/// <summary>rule-move NAME INDEX: puts the rule at that place in the order (clamped).</summary>
+		private void MoveRule(string name, string index)
+		{
+			List<XmlElement> rules = myObjects["rule"];
+			XmlElement r = Find(rules, name, true);
+			int i;
+			if (!int.TryParse(index, out i))
+			{
+				throw new Fail(28, "Bad index: " + index);
+			}
+			rules.Remove(r);
+			rules.Insert(Math.Max(0, Math.Min(i, rules.Count)), r);
+		}
+
+		/// <summary>
+		/// The counters of namespace ns (and of that person, when not null) summed over "start:end" in
+		/// Unix seconds, an open side unbounded: &lt;statistics&gt;&lt;stat name value/&gt;*&lt;/statistics&gt;.
+		/// </summary>
+		private XmlElement Statistics(string ns, string person, string range)
+		{
+			string[] sides = (range ?? "").Split(':');
+			long start = long.MinValue;
+			long end = long.MaxValue;
+			if (sides.Length != 2 || (sides[0].Length > 0 && !long.TryParse(sides[0], out start)) || (sides[1].Length > 0 && !long.TryParse(sides[1], out end)))
+			{
+				throw new Fail(28, "Bad range: " + range);
+			}
+			SortedDictionary<string, ulong> sums = new SortedDictionary<string, ulong>();
+			foreach (Sample x in mySamples)
+			{
+				if (x.Ns == ns && (person == null || x.Person == person) && x.Time >= start && x.Time <= end)
+				{
+					ulong v;
+					sums.TryGetValue(x.Key, out v);
+					sums[x.Key] = v + x.Value;
+				}
+			}
+			XmlElement e = myDoc.CreateElement("statistics");
+			foreach (KeyValuePair<string, ulong> kv in sums)
+			{
+				XmlElement stat = myDoc.CreateElement("stat");
+				stat.SetAttribute("name", kv.Key);
+				stat.SetAttribute("value", kv.Value.ToString());
+				e.AppendChild(stat);
+			}
+			return e;
+		}
+
+		/// <summary>A thread event: created/changed carry the thread, destroyed only its name.</summary>
+		private Event ThreadEvent(string code, XmlElement thread, bool full)
+		{
+			XmlElement ev = myDoc.CreateElement("event");
+			XmlElement t = full ? Public(thread) : myDoc.CreateElement("thread");
+			t.SetAttribute("name", thread.GetAttribute("name"));
+			ev.AppendChild(t);
+			Event e = new Event();
+			e.Type = "thread";
+			e.Code = code;
+			e.Plugin = "milaro";
+			e.Body = ev.OuterXml;
+			return e;
+		}
+
+		/// <summary>The running data in data-file shape (passwords included; sample times as "ago" from now).</summary>
+		private XmlElement Export()
 		{
 			XmlElement root = myDoc.CreateElement("standin");
 			root.SetAttribute("version", myVersion);
-			XmlElement users = myDoc.CreateElement("users");
-			foreach (XmlElement u in myUsers)
+			foreach (KeyValuePair<string, KindSpec> k in myKinds)
 			{
-				users.AppendChild(u.CloneNode(true));
+				XmlElement section = myDoc.CreateElement(k.Value.Section);
+				foreach (XmlElement o in myObjects[k.Key])
+				{
+					section.AppendChild(o.CloneNode(true));
+				}
+				root.AppendChild(section);
 			}
-			root.AppendChild(users);
 			XmlElement plugins = myDoc.CreateElement("plugins");
 			foreach (XmlElement p in myPlugins)
 			{
 				plugins.AppendChild(p.CloneNode(true));
 			}
 			root.AppendChild(plugins);
-			return root.OuterXml;
+			XmlElement lic = (XmlElement)myLicense.CloneNode(true);
+			lic.RemoveAttribute("valid");
+			root.AppendChild(lic);
+			XmlElement stats = myDoc.CreateElement("statistics");
+			long now = Now();
+			foreach (Sample x in mySamples)
+			{
+				XmlElement e = myDoc.CreateElement("sample");
+				e.SetAttribute("ago", (now - x.Time).ToString());
+				e.SetAttribute("ns", x.Ns);
+				if (x.Person != null)
+				{
+					e.SetAttribute("person", x.Person);
+				}
+				e.SetAttribute("key", x.Key);
+				e.SetAttribute("value", x.Value.ToString());
+				stats.AppendChild(e);
+			}
+			root.AppendChild(stats);
+			ExportMsnp(root);
+			return root;
 		}
 
-		/// <summary>Replaces the users with those of a data-file shaped body (or a bare &lt;users&gt;).</summary>
-		private void Import(XmlElement root)
+		/// <summary>
+		/// Replaces the kinds whose section is in a data-file shaped body (or a bare &lt;users&gt;); all
+		/// sections are checked before any is replaced. Threads that appear, change or go send thread events.
+		/// </summary>
+		private void Import(XmlElement root, List<Event> events)
 		{
-			XmlElement users = root.Name == "users" ? root : root["users"];
-			if (users == null)
+			Dictionary<string, List<XmlElement>> fresh = new Dictionary<string, List<XmlElement>>();
+			foreach (KeyValuePair<string, KindSpec> k in myKinds)
 			{
-				throw new Fail(28, "Expected <users>");
+				XmlElement section = root.Name == k.Value.Section ? root : root[k.Value.Section];
+				if (section != null)
+				{
+					fresh[k.Key] = ReadSection(k.Key, section);
+				}
 			}
-			List<XmlElement> fresh = ReadUsers(users);
-			myUsers.Clear();
-			myUsers.AddRange(fresh);
+			if (fresh.Count == 0)
+			{
+				throw new Fail(28, "Expected <users>, <rules>, <filters>, <threads> or <proxyusers>");
+			}
+			if (fresh.ContainsKey("thread"))
+			{
+				List<XmlElement> threads = fresh["thread"];
+				foreach (XmlElement t in myObjects["thread"])
+				{
+					if (Find(threads, t.GetAttribute("name"), false) == null)
+					{
+						events.Add(ThreadEvent("ThreadDestroyed", t, false));
+					}
+				}
+				foreach (XmlElement t in threads)
+				{
+					XmlElement old = Find(myObjects["thread"], t.GetAttribute("name"), false);
+					if (old == null || old.OuterXml != t.OuterXml)
+					{
+						events.Add(ThreadEvent(old == null ? "ThreadCreated" : "ThreadChanged", t, true));
+					}
+				}
+			}
+			foreach (KeyValuePair<string, List<XmlElement>> k in fresh)
+			{
+				myObjects[k.Key] = k.Value;
+			}
 		}
 
 		// ---- helpers ----
 
-		private List<XmlElement> ReadUsers(XmlElement users)
+		/// <summary>Reads the stored objects of one kind from a data-file section (names checked).</summary>
+		private List<XmlElement> ReadSection(string kind, XmlElement section)
 		{
 			List<XmlElement> result = new List<XmlElement>();
-			if (users == null)
+			if (section == null)
 			{
 				return result;
 			}
-			foreach (XmlNode n in users.ChildNodes)
+			foreach (XmlNode n in section.ChildNodes)
 			{
-				XmlElement u = n as XmlElement;
-				if (u == null || u.Name != "user")
+				XmlElement o = n as XmlElement;
+				if (o == null || o.Name != kind)
 				{
 					continue;
 				}
-				string name = u.GetAttribute("name");
-				if (!myNamePattern.IsMatch(name))
-				{
-					throw new Fail(28, "Invalid name: " + name);
-				}
-				if (result.Exists(delegate(XmlElement x) { return x.GetAttribute("name") == name; }))
-				{
-					throw new Fail(46, "Name in use: " + name);
-				}
-				result.Add(NormalizeUser(u, name));
+				string name = o.GetAttribute("name");
+				CheckNewName(result, name);
+				result.Add(Normalize(kind, o, name));
 			}
 			return result;
 		}
 
-		/// <summary>A stored user in canonical shape (password kept), level checked.</summary>
-		private XmlElement NormalizeUser(XmlElement src, string name)
+		/// <summary>
+		/// A stored object in canonical shape: its scalar fields, then its list fields (password kept).
+		/// A user's level must be 0..65535; a "creation" with an "ago" attribute becomes Unix seconds.
+		/// </summary>
+		private XmlElement Normalize(string kind, XmlElement src, string name)
 		{
-			int level = 0;
-			string levelText = Text(src, "level");
-			if (levelText.Length > 0 && (!int.TryParse(levelText, out level) || level < 0 || level > 65535))
-			{
-				throw new Fail(28, "Invalid level: " + levelText);
-			}
-			XmlElement u = myDoc.CreateElement("user");
-			u.SetAttribute("name", name);
+			KindSpec spec = myKinds[kind];
+			XmlElement o = myDoc.CreateElement(kind);
+			o.SetAttribute("name", name);
 			if (src.GetAttribute("internal") == "1")
 			{
-				u.SetAttribute("internal", "1");
+				o.SetAttribute("internal", "1");
 			}
-			AddText(u, "password", Text(src, "password"));
-			AddText(u, "realname", Text(src, "realname"));
-			AddText(u, "level", level.ToString());
-			AddText(u, "description", Text(src, "description"));
-			foreach (XmlNode p in src.SelectNodes("plugin"))
+			foreach (string f in spec.Fields)
 			{
-				if (!HasChild(u, "plugin", p.InnerText))
+				string v = Text(src, f);
+				if (f == "level")
 				{
-					AddText(u, "plugin", p.InnerText);
+					int level = 0;
+					if (v.Length > 0 && (!int.TryParse(v, out level) || level < 0 || level > 65535))
+					{
+						throw new Fail(28, "Invalid level: " + v);
+					}
+					v = level.ToString();
+				}
+				if (f == "creation" && src[f] != null && src[f].HasAttribute("ago"))
+				{
+					v = (myStartTime - long.Parse(src[f].GetAttribute("ago"))).ToString();
+				}
+				AddText(o, f, v);
+			}
+			foreach (XmlNode c in src.ChildNodes)
+			{
+				if (c is XmlElement && Array.IndexOf(spec.Lists, c.Name) >= 0 && !(c.Name == "plugin" && HasChild(o, "plugin", c.InnerText)))
+				{
+					o.AppendChild(myDoc.ImportNode(c, true));
 				}
 			}
-			return u;
+			return o;
 		}
 
-		/// <summary>The user as sent to clients: without the password.</summary>
-		private static XmlElement Public(XmlElement u)
+		/// <summary>The object as sent to clients: without the password; a filter ref carries its target's type.</summary>
+		private XmlElement Public(XmlElement o)
 		{
-			XmlElement c = (XmlElement)u.CloneNode(true);
+			XmlElement c = (XmlElement)o.CloneNode(true);
 			XmlElement p = c["password"];
 			if (p != null)
 			{
 				c.RemoveChild(p);
 			}
+			if (c.Name == "filter")
+			{
+				foreach (XmlElement r in c.SelectNodes("ref"))
+				{
+					XmlElement target = Find(myObjects["filter"], r.InnerText, false);
+					if (target != null)
+					{
+						r.SetAttribute("type", Text(target, "type"));
+					}
+				}
+			}
 			return c;
 		}
 
-		private XmlElement FindUser(string name, bool required)
+		/// <summary>The stored objects of a kind that belongs to that target (else code 28).</summary>
+		private List<XmlElement> Objects(string target, string kind)
 		{
-			XmlElement u = myUsers.Find(delegate(XmlElement x) { return x.GetAttribute("name") == name; });
-			if (u == null && required)
+			if (kind == null || !myKinds.ContainsKey(kind) || myKinds[kind].Target != target)
+			{
+				throw new Fail(28, "Unknown kind: " + kind);
+			}
+			return myObjects[kind];
+		}
+
+		private static XmlElement Find(List<XmlElement> list, string name, bool required)
+		{
+			XmlElement o = list.Find(delegate(XmlElement x) { return x.GetAttribute("name") == name; });
+			if (o == null && required)
 			{
 				throw new Fail(27, "Object not found: " + name);
 			}
-			return u;
+			return o;
 		}
 
-		private void CheckNewName(string name)
+		private static void CheckNewName(List<XmlElement> list, string name)
 		{
 			if (name == null || !myNamePattern.IsMatch(name))
 			{
 				throw new Fail(28, "Invalid name: " + name);
 			}
-			if (FindUser(name, false) != null)
+			if (Find(list, name, false) != null)
 			{
 				throw new Fail(46, "Name in use: " + name);
 			}
 		}
 
-		private static void CheckKind(string kind)
+		/// <summary>A server-assigned name: KIND_N, N one above the highest in use.</summary>
+		private static string NextName(string kind, List<XmlElement> list)
 		{
-			if (kind != "user")
+			int max = 0;
+			foreach (XmlElement o in list)
 			{
-				throw new Fail(28, "Unknown kind: " + kind);
+				int n;
+				string name = o.GetAttribute("name");
+				if (name.StartsWith(kind + "_") && int.TryParse(name.Substring(kind.Length + 1), out n) && n > max)
+				{
+					max = n;
+				}
 			}
+			return kind + "_" + (max + 1);
 		}
 
-		private static void RequireWrite(Session s)
+		/// <summary>Writes need level 1 or more (24); read-only kinds refuse them (28). Kind null: no kind check.</summary>
+		private void RequireWrite(Session s, string target, string kind)
 		{
+			if (kind != null && Objects(target, kind) != null && myKinds[kind].ReadOnly)
+			{
+				throw new Fail(28, "Read-only kind: " + kind);
+			}
 			if (s.Level < 1)
 			{
 				throw new Fail(24, "Insufficient permissions");
 			}
+		}
+
+		/// <summary>A plug-in command needs the plug-in loaded (1) and in the user's plug-ins (24).</summary>
+		private void RequirePlugin(Session s, string plugin)
+		{
+			XmlElement p = myPlugins.Find(delegate(XmlElement x) { return x.GetAttribute("name") == plugin; });
+			if (p == null || p.GetAttribute("loaded") != "1")
+			{
+				throw new Fail(1, "Plug-in not loaded: " + plugin);
+			}
+			XmlElement u = Find(myObjects["user"], s.User, false);
+			if (u == null || !HasChild(u, "plugin", plugin))
+			{
+				throw new Fail(24, "Insufficient permissions: plug-in " + plugin);
+			}
+		}
+
+		private static long Now()
+		{
+			return (long)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
 		}
 
 		private static string Arg(List<string> args, int i)
