@@ -109,7 +109,16 @@ namespace MilaRo
 		/// <summary>The wire token of a type: host, cidir, netrange, port, portrange or innate.</summary>
 		internal static string TypeToken(FilterObjectTypes type)
 		{
-			return type.ToString().ToLowerInvariant();
+			// Not ToString(): the aliases (Ip, Netmask, Iprange, PortRange) may come out instead.
+			switch (type)
+			{
+				case FilterObjectTypes.Host: return "host";
+				case FilterObjectTypes.Cidir: return "cidir";
+				case FilterObjectTypes.Netrange: return "netrange";
+				case FilterObjectTypes.Port: return "port";
+				case FilterObjectTypes.Portrange: return "portrange";
+				default: return "innate";
+			}
 		}
 
 		internal static FilterObjectTypes ParseType(string token)
