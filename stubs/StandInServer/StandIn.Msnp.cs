@@ -371,8 +371,13 @@ namespace StandInServer
 				{
 					result.SetAttribute(a.Name, a.Value);
 				}
-				foreach (XmlElement d in c.GetElementsByTagName("detail"))
+				foreach (XmlNode n in c.ChildNodes)
 				{
+					XmlElement d = n as XmlElement;
+					if (d == null || d.Name != "detail")
+					{
+						continue;
+					}
 					long time = long.Parse(d.GetAttribute("time"));
 					bool isBlocked = d.GetAttribute("blocked") == "1";
 					bool kind = content == "all" || content == ""
