@@ -137,7 +137,9 @@ namespace MilaRo.Plugins.Msnp
 
         public override string ToString()
         {
-            return ACL.ToString().ToLower().Replace(" ", "");
+            // Flag names may come with a "None, " or "Default, " prefix (the zero members), as
+            // ImbitmapDetailView also finds; the literal leaves it out.
+            return ACL.ToString().ToLower().Replace("none, ", "").Replace("default, ", "").Replace(" ", "");
         }
     }
 

@@ -15,6 +15,7 @@ namespace MilaRo.Plugins.Msnp
         private MsnpVariables myVariables;
         private MsnpLogs myLogs;
         private MsnpStatisticsCollection myStatistics;
+        private bool myListed;
 
         public void Attach(RemoteServer server, Plugin plugin)
         {
@@ -24,7 +25,6 @@ namespace MilaRo.Plugins.Msnp
             myStatistics = new MsnpStatisticsCollection();
             myStatistics.AttachToServer(server);
             myObjects = new MsnpObjectCollection(server, this);
-            myObjects.List();
         }
 
         /// <summary>A thread's &lt;plugin-data plugin="msnp"&gt; element as MsnpThreadData.</summary>
@@ -33,7 +33,22 @@ namespace MilaRo.Plugins.Msnp
             return new MsnpThreadData(data);
         }
 
-        public MsnpObjectCollection Objects { get { return myObjects; } }
+        /// <summary>Every msnp object; read from the server on first use.</summary>
+        public MsnpObjectCollection Objects
+        {
+            get
+            {
+                lock (myObjects)
+                {
+                    if (!myListed)
+                    {
+                        myObjects.List();
+                        myListed = true;
+                    }
+                }
+                return myObjects;
+            }
+        }
 
         /// <summary>The plug-in variables, read afresh.</summary>
         public MsnpVariables Variables
@@ -52,7 +67,7 @@ namespace MilaRo.Plugins.Msnp
         /// <summary>The root of the sector tree.</summary>
         public MsnpNode Root
         {
-            get { return myObjects[myServer.Request("msnp", "info", new string[0], null).Element.GetAttribute("root")] as MsnpNode; }
+            get { return Objects[myServer.Request("msnp", "info", new string[0], null).Element.GetAttribute("root")] as MsnpNode; }
         }
     }
 
