@@ -193,13 +193,17 @@ namespace MilaRo.Plugins.Msnp
         {
             Both,
             In,
-            Out
+            Out,
+            toENDPOINT = In,
+            fromENDPOINT = Out
         }
         public enum StatType
         {
             Both,
             Pass,
-            Block
+            Block,
+            PASSED = Pass,
+            BLOCKED = Block
         }
 
         internal MsnpStatistics() { }
