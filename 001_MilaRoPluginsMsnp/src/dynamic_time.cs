@@ -394,9 +394,7 @@ namespace MilaRo.Plugins.Msnp
             {
                 MsnpRelationObject.MsnpRelationEntry entry = this.myEntries.Find(delegate(MsnpRelationObject.MsnpRelationEntry item)
                 {
-                    // This cast assumes Data is a string. The entries added by Add hold
-                    // MsnpTimeData or MsnpTime, so the cast throws on those.
-                    return (string)item.Data == time.ToString();
+                    return item.Data.ToString() == time.ToString();
                 });
 
                 if (entry != null) this.myEntries.Remove(entry);
@@ -410,7 +408,7 @@ namespace MilaRo.Plugins.Msnp
             {
                 MsnpRelationObject.MsnpRelationEntry entry = this.myEntries.Find(delegate(MsnpRelationObject.MsnpRelationEntry item)
                 {
-                    return (string)item.Data == data;
+                    return item.Data.ToString() == data;
                 });
 
                 if (entry != null) this.myEntries.Remove(entry);
