@@ -253,6 +253,12 @@ namespace MilaRo
 		/// <summary>A new, detached instance to load a stored element into.</summary>
 		protected abstract T CreateItem();
 
+		/// <summary>A new, detached instance for a stored element (collections of mixed kinds pick by it).</summary>
+		protected virtual T CreateItem(XmlElement e)
+		{
+			return CreateItem();
+		}
+
 		/// <summary>The cached object, otherwise read from the server; null when it does not exist (code 27).</summary>
 		public T this[string name]
 		{
@@ -292,7 +298,7 @@ namespace MilaRo
 					XmlElement e = n as XmlElement;
 					if (e != null)
 					{
-						T item = Find(e.GetAttribute("name")) ?? CreateItem();
+						T item = Find(e.GetAttribute("name")) ?? CreateItem(e);
 						item.Attach(myServer, e);
 						fresh.Add(item);
 					}
@@ -341,6 +347,20 @@ namespace MilaRo
 			}
 		}
 
+		/// <summary>Drops the cached object (it is gone on the server).</summary>
+		protected void Forget(string name)
+		{
+			T item = Find(name);
+			lock (myItems)
+			{
+				myItems.Remove(item);
+			}
+			if (item != null)
+			{
+				item.Detach();
+			}
+		}
+
 		private T Find(string name)
 		{
 			lock (myItems)
@@ -349,14 +369,15 @@ namespace MilaRo
 			}
 		}
 
-		private T Store(XmlElement e)
+		/// <summary>Caches (or reloads) the object of a stored element.</summary>
+		protected T Store(XmlElement e)
 		{
 			lock (myItems)
 			{
 				T item = myItems.Find(delegate(T i) { return i.ServerName == e.GetAttribute("name"); });
 				if (item == null)
 				{
-					item = CreateItem();
+					item = CreateItem(e);
 					myItems.Add(item);
 				}
 				item.Attach(myServer, e);
