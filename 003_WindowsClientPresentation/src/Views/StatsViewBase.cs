@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using System.Threading;
+using Thread = System.Threading.Thread;
 using System.Runtime.Remoting.Messaging;
 
 using MilaRo;

@@ -337,7 +337,7 @@ namespace WindowsClient.Presentation.Views.SAActivity
             this.ActionBar.Size = new System.Drawing.Size(780, 36);
             this.ActionBar.TabIndex = 1;
             this.ActionBar.UsePageBackground = true;
-            this.ActionBar.Action += new System.EventHandler<WindowsClient.Presentation.Views.SAActivity.ActionEventArgs>(this.ActionBar_Action);
+            this.ActionBar.Action += new System.EventHandler<WindowsClient.Presentation.Views.ActionEventArgs>(this.ActionBar_Action);
             // 
             // tmrUpdate
             // 

@@ -8,7 +8,9 @@ namespace WindowsClient.Graph
     {
         Line,
         Bar,
-        Pie
+        Pie,
+        Day,
+        Hour
     }
 
     /// <summary>
