@@ -17,7 +17,7 @@ namespace WindowsClient.Presentation.Views
         private System.ComponentModel.IContainer components = null;
         protected CustomPanel Item;
         protected ComboBox cboGraph;
-        protected Label loadingLabel;
+        protected System.Windows.Forms.Label loadingLabel;
         protected ZedGraphControl zedGraphControl1;
 
         protected System.Threading.Thread myWorker;
