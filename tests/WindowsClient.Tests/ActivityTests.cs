@@ -204,11 +204,12 @@ namespace WindowsClient.Tests
 			Run(new SAActivityView(), delegate(MainWindow main, SAActivityView view, Robot robot)
 			{
 				CustomListView list = ThreadList(view);
-				Until(delegate { return list.Items.Count > 0; });
+				SAThreadsActions actions = Harness.Get<SAThreadsActions>(Harness.Get<SAThreadsView>(view, "listView1"), "ActionBar");
+				Until(delegate { return actions.IsActionEnabled("ExportToExcel"); });
 				foreach (ListViewItem item in list.Items)
 					names.Add(item.SubItems[12].Text);
 				robot.ChooseFile(file);
-				Assert.True(Harness.Get<SAThreadsActions>(Harness.Get<SAThreadsView>(view, "listView1"), "ActionBar").DoAction("ExportToExcel"));
+				Assert.True(actions.DoAction("ExportToExcel"));
 			});
 			using (XLWorkbook book = new XLWorkbook(file))
 			{

@@ -1,12 +1,14 @@
+using System;
 using System.Windows.Forms;
 
 namespace WindowsClient.Presentation.Views
 {
    /// <summary>
    /// Places two views side by side, split by a movable bar; both are created by the parameterless
-   /// constructor and forward every lifecycle call.
+   /// constructor and forward every lifecycle call. As their container it passes every request on
+   /// to its own container.
    /// </summary>
-   public class SbsPanelView< TLeft, TRight > : ViewBase
+   public class SbsPanelView< TLeft, TRight > : ViewBase, IViewContainer
       where TLeft: ViewBase, new()
       where TRight: ViewBase, new()
    {
@@ -85,5 +87,30 @@ namespace WindowsClient.Presentation.Views
          LeftPanel.FilterChanged();
          RightPanel.FilterChanged();
       }
+
+      #region IViewContainer Members
+
+      IView IViewContainer.CurrentView { get { return ParentContainer.CurrentView; } }
+      void IViewContainer.RegisterView( IView view ) { ParentContainer.RegisterView( view ); }
+      void IViewContainer.UnregisterView( IView view ) { ParentContainer.UnregisterView( view ); }
+      void IViewContainer.NavigateTo( IView view, object[] parameters ) { ParentContainer.NavigateTo( view, parameters ); }
+      void IViewContainer.NavigateTo( Type viewType, params object[] parameters ) { ParentContainer.NavigateTo( viewType, parameters ); }
+      void IViewContainer.AttachToServer( MilaRo.RemoteServer connection ) { ParentContainer.AttachToServer( connection ); }
+      void IViewContainer.SelectContext( string contextName ) { ParentContainer.SelectContext( contextName ); }
+      void IViewContainer.SelectContext( string contextName, Type viewType ) { ParentContainer.SelectContext( contextName, viewType ); }
+      void IViewContainer.Notify( object[] parameters ) { ParentContainer.Notify( parameters ); }
+      void IViewContainer.RegisterHelpSupport( Control ctl, HelpNavigator navigator, string topic ) { ParentContainer.RegisterHelpSupport( ctl, navigator, topic ); }
+      void IViewContainer.RegisterHelpSupport( Control ctl, HelpNavigator navigator, string topic, string tooltip ) { ParentContainer.RegisterHelpSupport( ctl, navigator, topic, tooltip ); }
+      void IViewContainer.UnregisterHelpSupport( Control ctl ) { ParentContainer.UnregisterHelpSupport( ctl ); }
+      void IViewContainer.Back() { ParentContainer.Back(); }
+      void IViewContainer.Forward() { ParentContainer.Forward(); }
+      bool IViewContainer.CheckFilter( ListViewItem lvi ) { return ParentContainer.CheckFilter( lvi ); }
+      string IViewContainer.GetFilter() { return ParentContainer.GetFilter(); }
+      void IViewContainer.SetFilter( string filter ) { ParentContainer.SetFilter( filter ); }
+      bool IViewContainer.IsPluginLoaded( string plugin ) { return ParentContainer.IsPluginLoaded( plugin ); }
+      void IViewContainer.DoAction( ContainerActions action ) { ParentContainer.DoAction( action ); }
+      void IViewContainer.WrapServerCall( TaskHandler task, TaskHandler onError, ServiceWrapperBehaviorFlags flags ) { ParentContainer.WrapServerCall( task, onError, flags ); }
+
+      #endregion
    }
 }
