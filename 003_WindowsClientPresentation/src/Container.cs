@@ -33,7 +33,12 @@ namespace WindowsClient.Presentation
         None = 0x00,
 
         DoRequestCredentials = 1,
-        ThrowAuthExceptions = 2
+        ThrowAuthExceptions = 2,
+
+        /// <summary>
+        /// Errors are shown in a message box, as with Default: credentials are requested too.
+        /// </summary>
+        ShowMessageBox = DoRequestCredentials
     }
 
     #endregion
