@@ -1,6 +1,5 @@
 using WindowsClient.Presentation;
 using WindowsClient.Presentation.Views;
-using WindowsClient.Presentation.Media;
 
 using MsnpClient.Properties;
 using MsnpClient.Views.Node;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Presentation = WindowsClient.Presentation.Views;
 using MilaRo.Plugins.Msnp;
-using Msnp;
 
 namespace MsnpClient.Views.Person {
     partial class PersonDetailView {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Presentation = WindowsClient.Presentation.Views;
 using MilaRo.Plugins.Msnp;
-using Msnp;
 using MsnpClient.Properties;
 
 namespace MsnpClient.Views.Person {

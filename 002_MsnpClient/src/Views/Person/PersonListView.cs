@@ -8,10 +8,9 @@ namespace MsnpClient.Views.Person
     using MilaRo.Plugins.Msnp;
     using WindowsClient.Presentation;
     using WindowsClient.Presentation.Controls;
-    using WindowsClient.Presentation.Messages;
     using WindowsClient.Presentation.Views;
 
-    public partial class PersonListView : ListViewBase
+    public partial class PersonListView : MsnpClient.Views.ListViewBase
     {
         #region Custom Members
 

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BusinessLogic.BOs;
-using BusinessLogic;
-using WindowsClient.Presentation.Forms;
 using WindowsClient.Presentation.Views;
 using MilaRo.Plugins.Msnp;
 using MsnpClient.Properties;

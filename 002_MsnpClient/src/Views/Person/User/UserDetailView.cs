@@ -8,11 +8,8 @@ using System.Windows.Forms;
 using WindowsClient.Presentation;
 using WindowsClient.Presentation.Views;
 
-using Msnp;
-using Msnp.Addin;
 
 using MsnpClient.Views.Person.Profile;
-using MsnpClient.Views.Person.Base;
 
 using MilaRo;
 using MilaRo.Plugins.Msnp;
