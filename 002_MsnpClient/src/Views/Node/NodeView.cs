@@ -65,6 +65,7 @@ namespace MsnpClient.Views.Node {
 		}
 
 		private void Right_ActionEditRelations(object sender, EventArgs e) {
+			ParentContainer.NavigateTo(typeof(MsnpClient.Views.Relation.RelationView), Plugin.Objects[Detail.RightPanel.CurrentObjectName]);
 		}
 
 		private void Right_ActionCancel(object sender, EventArgs e) {

@@ -281,8 +281,7 @@ namespace MsnpClient.Views.Objects.Bitmap
                 switch (_enum)
                 {
                     case MsnpImBitmapType.None:
-                    case MsnpImBitmapType.Default:
-                        // The None and Default cases only need command_receive_message. The guard
+                        // None (Default is the same value) only needs command_receive_message. The guard
                         // stops a redundant set, although setting Checked to its current value
                         // raises no event anyway.
                         if (command_receive_message.Checked)
