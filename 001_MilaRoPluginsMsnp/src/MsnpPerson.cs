@@ -107,7 +107,7 @@ namespace MilaRo.Plugins.Msnp
     }
 
     /// <summary>A sector of the organisation tree; its members are persons and sectors.</summary>
-    public class MsnpNode : MsnpObjectBase
+    public class MsnpNode : MsnpObjectBase, IRelationContainer
     {
         public MsnpNode() : this(null) { }
         public MsnpNode(string name) : base(name) { }
@@ -137,6 +137,17 @@ namespace MilaRo.Plugins.Msnp
         public void Remove(MsnpObjectBase item)
         {
             Delete(item.Name);
+        }
+
+        /// <summary>This sector's relations, read afresh (NodeView edits them as a person's).</summary>
+        public MsnpRelationCollection Relations
+        {
+            get
+            {
+                MsnpRelationCollection relations = new MsnpRelationCollection(Server, myPlugin, Name);
+                relations.List();
+                return relations;
+            }
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using WindowsClient.Presentation.Containers;
 using WindowsClient.Presentation.Views;
 
 using MilaRo.Plugins.Msnp;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WindowsClient.Presentation;
-using WindowsClient.Presentation.Containers;
 using WindowsClient.Presentation.Views;
 
 using MilaRo.Plugins.Msnp;

@@ -118,7 +118,7 @@ namespace MsnpClient.Views.Relation {
             if (result == DialogResult.Yes) {
                 OnActionRemove(new EventArgs());
                 WrapServerCall(delegate() {
-                    myContainer.Relations.Remove(relation);
+                    myContainer.Relations.Remove(relation.Name);
                 });
                 RefreshView();
             }

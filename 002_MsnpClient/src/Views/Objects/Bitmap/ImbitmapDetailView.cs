@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using WindowsClient.Presentation.Model;
 using MilaRo.Plugins.Msnp;
 using MilaRo;
-using WindowsClient.Security;
 
 namespace MsnpClient.Views.Objects.Bitmap
 {
