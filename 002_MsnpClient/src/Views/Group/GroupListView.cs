@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using Thread = System.Threading.Thread;
 using System.Windows.Forms;
 using WindowsClient.Presentation;
 using WindowsClient.Presentation.Controls;
