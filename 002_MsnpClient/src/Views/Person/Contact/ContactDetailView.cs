@@ -176,7 +176,7 @@ namespace MsnpClient.Views.Person.Contact
 
             MsnpPerson oMsnpPerson = ((MsnpPerson)myObject);
 
-            if (oMsnpPerson.Handle != null && oMsnpPerson.Handle.Substring(0, 1) == "/" && 
+            if (!string.IsNullOrEmpty(oMsnpPerson.Handle) && oMsnpPerson.Handle.Substring(0, 1) == "/" && 
                         oMsnpPerson.Handle.Substring(oMsnpPerson.Handle.Length - 1, 1) == "/")
                 this.txtHandle.Text = oMsnpPerson.Handle.Substring(1, oMsnpPerson.Handle.Length - 2);
 

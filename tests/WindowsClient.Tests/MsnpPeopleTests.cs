@@ -1,0 +1,227 @@
+using System;
+using System.Windows.Forms;
+using MilaRo;
+using MilaRo.Plugins.Msnp;
+using MsnpClient.Views.Group;
+using MsnpClient.Views.Person;
+using WindowsClient.Presentation;
+using WindowsClient.Presentation.Views;
+using Xunit;
+
+namespace WindowsClient.Tests
+{
+	/// <summary>
+	/// The msnp people screens (C2-C6), each opened behind the licence gate with NavigateTo(IView)
+	/// in a main window logged in as admin; every change is read back by a second session.
+	/// </summary>
+	[Collection("UI")]
+	public class MsnpPeopleTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture myServer;
+
+		public MsnpPeopleTests(ServerFixture server)
+		{
+			myServer = server;
+		}
+
+		private void InView(IView view, Action<Robot> act)
+		{
+			Exception error = null;
+			Harness.OnUiThread(delegate
+			{
+				Program.LoadConfig();
+				using (Robot robot = new Robot())
+				{
+					MainWindow main = new MainWindow(new string[0]);
+					robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + myServer.Port, "admin", "admin"); });
+					robot.When(delegate(MainWindow m)
+					{
+						try
+						{
+							m.RegisterView(view);
+							m.NavigateTo(view, null);
+							act(robot);
+						}
+						catch (Exception e) { error = e; }
+						Harness.Call(m, "DoExit", true);
+					});
+					Application.Run(main);
+				}
+			});
+			if (error != null)
+				throw new Exception("view failed", error);
+		}
+
+		/// <summary>The object as a second session reads it, null when it does not exist.</summary>
+		private MsnpObjectBase Read(string name)
+		{
+			RemoteServer client = new RemoteServer(true);
+			client.Connect("127.0.0.1", myServer.Port, "admin", "admin");
+			MsnpObjectBase found = ((MsnpPlugin)client.Plugins["msnp"].Interface).Objects[name];
+			client.Disconnect();
+			return found;
+		}
+
+		private static bool Do(object view, string action)
+		{
+			return Harness.Get<ActionBarBase>(view, "ActionBar").DoAction(action);
+		}
+
+		private static void Type(object view, string box, string text)
+		{
+			Harness.Get<TextBox>(view, box).Text = text;
+			Harness.Call(view, box + "_Leave", view, EventArgs.Empty);
+		}
+
+		/// <summary>Selects the row of that name, after the server's events have reached the list.</summary>
+		private static void Select(object list, string name)
+		{
+			ListView items = Harness.Get<ListView>(list, "ItemList");
+			DateTime end = DateTime.Now.AddSeconds(5);
+			while (items.Items.Find(name, false).Length == 0 && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				((ViewBase)list).RefreshView();
+			}
+			items.SelectedItems.Clear();
+			items.Items.Find(name, false)[0].Selected = true;
+		}
+
+		/// <summary>Answers the next prompt with the button of that result (Mono gives it no DialogResult, only its text).</summary>
+		private static void Answer(Robot robot, DialogResult answer)
+		{
+			robot.When(delegate(Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate(Form f)
+			{
+				foreach (Control c in f.Controls)
+					if (c is Button && (((Button)c).DialogResult == answer || c.Text == answer.ToString()))
+						((Button)c).PerformClick();
+			});
+		}
+
+		/// <summary>Answers the removal prompt No, which keeps the rows, then Yes.</summary>
+		private static void RemoveAfterNo(Robot robot, object list, Func<bool> kept)
+		{
+			Answer(robot, DialogResult.No);
+			Do(list, "Remove");
+			Assert.True(kept(), "kept after No");
+			Answer(robot, DialogResult.Yes);
+			Do(list, "Remove");
+		}
+
+		[Fact]
+		public void UsersAreListedAddedWithTheirChecksClonedEditedAndRemoved()
+		{
+			UserView view = new UserView();
+			InView(view, delegate(Robot robot)
+			{
+				UserListView list = Harness.Get<UserListView>(view, "listView1");
+				ViewBase item = Harness.Get<ViewBase>(view, "detailView1");
+				Select(list, "carla");
+				Do(list, "Add");
+				Type(item, "txtName", "diego");
+				Type(item, "txtHandle", "diego@");
+				Assert.False(CanApply(item));
+				Type(item, "txtHandle", "diego@example.com");
+				Type(item, "txtNetworkSource", "10.0.0.300");
+				Assert.False(CanApply(item));
+				Type(item, "txtNetworkSource", "10.0.0.1/10.0.0.9");
+				NoSectorsWarning(robot);
+				Assert.True(Do(item, "Apply"), "apply 1");
+				Select(list, "diego");
+				Do(list, "Clone");
+				Type(item, "txtName", "diego2");
+				Type(item, "txtFriendly", "Diego 2");
+				NoSectorsWarning(robot);
+				Assert.True(Do(item, "Apply"), "apply 2");
+				Select(list, "diego2");
+				Type(item, "txtDescription", "editado");
+				Assert.True(Do(item, "Apply"), "apply 3");
+				Select(list, "diego");
+				RemoveAfterNo(robot, list, delegate { return Read("diego") != null; });
+			});
+			Assert.Null(Read("diego"));
+			MsnpPerson clone = (MsnpPerson)Read("diego2");
+			Assert.Equal("Diego 2", clone.Friendly);
+			Assert.Equal("editado", clone.Description);
+			Assert.Equal("10.0.0.1/10.0.0.9", clone.NetworkSource);
+			Assert.Equal(MsnpPersonTypes.User, clone.PersonType);
+		}
+
+		[Fact]
+		public void ProfilesAreListedAddedAndRemoved()
+		{
+			ProfileView view = new ProfileView();
+			InView(view, delegate(Robot robot)
+			{
+				ProfileListView list = Harness.Get<ProfileListView>(view, "listView1");
+				ViewBase item = Harness.Get<ViewBase>(view, "detailView1");
+				Select(list, "padrao");
+				Do(list, "Clone");
+				Type(item, "txtName", "gerencia");
+				Assert.True(Do(item, "Apply"), "apply 4");
+				Assert.Equal(new string[0], ((MsnpPerson)Read("gerencia")).Supers);
+				Select(list, "gerencia");
+				RemoveAfterNo(robot, list, delegate { return Read("gerencia") != null; });
+			});
+			Assert.Null(Read("gerencia"));
+			Assert.NotNull(Read("padrao"));
+		}
+
+		[Fact]
+		public void AContactNeedsAHandleWithAnAtAndNoSpace()
+		{
+			ContactView view = new ContactView();
+			InView(view, delegate(Robot robot)
+			{
+				ViewBase item = Harness.Get<ViewBase>(view, "detailView1");
+				Do(Harness.Get<ContactListView>(view, "listView1"), "Add");
+				Type(item, "txtName", "fornecedor");
+				Type(item, "txtHandle", "fornecedor example.net");
+				Assert.False(Do(item, "Apply"));
+				Type(item, "txtHandle", "fornecedor@example.net");
+				Assert.True(Do(item, "Apply"), "apply 5");
+			});
+			MsnpPerson contact = (MsnpPerson)Read("fornecedor");
+			Assert.Equal(MsnpPersonTypes.Contact, contact.PersonType);
+			Assert.Contains("fornecedor@example.net", contact.Handle);
+		}
+
+		[Fact]
+		public void GroupsListTheirMembersAndAreAddedWithMembersAndRemoved()
+		{
+			GroupView view = new GroupView();
+			string members = null;
+			MsnpGroup clone = null;
+			InView(view, delegate(Robot robot)
+			{
+				GroupListView list = Harness.Get<GroupListView>(view, "listView1");
+				ViewBase item = Harness.Get<ViewBase>(view, "detailView1");
+				Select(list, "equipe_comercial");
+				members = Harness.Get<ListView>(list, "ItemList").SelectedItems[0].SubItems[1].Text;
+				Do(list, "Clone");
+				Type(item, "txtName", "equipe_b");
+				CheckedListBox member = Harness.Get<CheckedListBox>(item, "MemberList");
+				member.SetItemChecked(member.FindStringExact("carla"), true);
+				Assert.True(Do(item, "Apply"), "apply 6");
+				clone = (MsnpGroup)Read("equipe_b");
+				Select(list, "equipe_b");
+				RemoveAfterNo(robot, list, delegate { return Read("equipe_b") != null; });
+			});
+			Assert.Contains("ana", members);
+			Assert.Contains("cliente_x", members);
+			Assert.Equal(4, clone.Count);
+			Assert.Null(Read("equipe_b"));
+		}
+
+		private static bool CanApply(ViewBase item)
+		{
+			return (bool)Harness.Call(item, "ValidateEntryData");
+		}
+
+		/// <summary>A new user saved without a sector gets a warning, then is saved.</summary>
+		private static void NoSectorsWarning(Robot robot)
+		{
+			robot.When(delegate(Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate(Form f) { f.Close(); });
+		}
+	}
+}
