@@ -358,6 +358,7 @@ namespace StandInServer
 			string content = search.GetAttribute("content");
 			string blocked = search.GetAttribute("blocked");
 			string text = search.GetAttribute("text").ToLowerInvariant();
+			MsnpReportPattern(ref content, ref text);
 			XmlElement logs = myDoc.CreateElement("logs");
 			foreach (XmlElement c in myMsnpLogs)
 			{
@@ -380,7 +381,7 @@ namespace StandInServer
 					}
 					long time = long.Parse(d.GetAttribute("time"));
 					bool isBlocked = d.GetAttribute("blocked") == "1";
-					bool kind = content == "all" || content == ""
+					bool kind = content == "all" || content == "" || content == "none"
 						|| (content == "message" && d.GetAttribute("type") == "message")
 						|| (content == "file" && d.GetAttribute("activity") == "file_transfer");
 					if (time >= start && time <= end && kind

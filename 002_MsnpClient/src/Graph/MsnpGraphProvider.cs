@@ -3,7 +3,6 @@ using WindowsClient.Graph;
 using MsnpClient.Views.MsnpActivity;
 using MilaRo;
 using MilaRo.Plugins.Msnp;
-using WindowsClient.Libraries;
 using Presentation = WindowsClient.Presentation;
 
 namespace MsnpClient.Graph {

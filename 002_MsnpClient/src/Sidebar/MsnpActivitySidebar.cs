@@ -5,8 +5,6 @@ using MilaRo.Plugins.Msnp;
 using MsnpClient.Views.MsnpActivity;
 using MsnpClient.Views.Report;
 using MsnpClient.Views.Search;
-using MsnpClient.Views.MsnpAlerts;
-using MsnpClient.Views.Configuration.Plugins;
 
 namespace MsnpClient.Sidebar
 {

@@ -99,7 +99,27 @@ namespace MsnpClient.Views.MsnpActivity
         WhiteboardSessionsPass,
         WhiteboardSessionsBlock,
         SlideshowsPass,
-        SlideshowsBlock
+        SlideshowsBlock,
+        /// <summary>
+        /// Rows MsnpStatsPanel names but never shows (its switch skips them); they follow the
+        /// shown rows so that those keep their positions.
+        /// </summary>
+        MessagesIn,
+        MessagesOut,
+        MsgVolumeIn,
+        MsgVolumeOut,
+        FtDataIn,
+        FtDataOut,
+        FtFileIn,
+        FtFileOut,
+        AsDataIn,
+        AsDataOut,
+        AsFileIn,
+        AsFileOut,
+        AsFolderIn,
+        AsFolderOut,
+        VcBytesInOut,
+        VcMsgVolInOut
     }
     public enum MetricPeriod
     {

@@ -9,7 +9,10 @@ namespace WindowsClient.Presentation.Controls
         SingleValue,
         InOut,
 
-        Default = SingleValue
+        Default = SingleValue,
+        /// <summary>The names MsnpStatsPanel uses for one value and for an in/out pair.</summary>
+        Numeric = SingleValue,
+        Transfer = InOut
     }
 
     /// <summary>

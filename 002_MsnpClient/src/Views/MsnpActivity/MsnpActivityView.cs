@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 using WindowsClient.Presentation.Views;
 using WindowsClient.Presentation;
-using WindowsClient.Core;
 using System.ComponentModel;
 using System.Drawing;
-using SGrape;
 
 namespace MsnpClient.Views.MsnpActivity
 {

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 
 using WindowsClient.Presentation.Controls;
-using WindowsClient.Presentation.Dialogs;
 using WindowsClient.Presentation;
-using WindowsClient.Services;
 using WindowsClient.Presentation.Views;
 
 namespace MsnpClient.Views.MsnpActivity

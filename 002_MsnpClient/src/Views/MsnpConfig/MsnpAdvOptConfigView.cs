@@ -6,18 +6,10 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 
-using MsnpClient.Resources;
-using MsnpClient.PMPlugins;
 using WindowsClient.Presentation;
-using WindowsClient.Presentation.Menus;
 using WindowsClient.Presentation.Views;
-using WindowsClient.Extensibility;
-using WindowsClient.Presentation.Simple;
 using WindowsClient.Presentation.Controls;
-using Norlalor.Services.Aruba;
 using Microsoft.Win32;
-using SAAPI;
-using SAAPI.ACL;
 using MilaRo.Plugins.Msnp;
 
 namespace MsnpClient.Views.MsnpConfig

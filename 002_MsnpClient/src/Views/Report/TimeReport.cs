@@ -222,11 +222,11 @@ td.rptImage { text-align: center; }
 
                 // The image row is added only when the graph has data points, so an empty chart
                 // leaves no broken image in the report.
-                if (graphData.Item1.Count > 0)
+                if (graphData.Data.Count > 0)
                 {
                     // append a row holding the chart image
                     XmlElement tr = document.CreateElement("tr");
-                    tr.InnerXml = "<td class=\"rptImage\"><img src=\"" + Application.StartupPath + "\\Report\\report.png\" /></td>";
+                    tr.InnerXml = "<td class=\"rptImage\"><img src=\"" + System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.IO.Path.Combine("Report", "report.png")) + "\" /></td>";
                     tbody.AppendChild(tr);
 
                     ZedGraph.ZedGraphControl graphControl = (ZedGraph.ZedGraphControl)graphProvider.CreateGraphControl(config, graphData);
@@ -235,7 +235,7 @@ td.rptImage { text-align: center; }
                     {
                         // Errors are ignored so that a missing or locked old image does not stop
                         // the report. Save below then overwrites or creates the file.
-                        System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, System.IO.Path.Combine("Report", "report.png")));
+                        System.IO.File.Delete(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.IO.Path.Combine("Report", "report.png")));
                     }
                     catch
                     {
@@ -243,7 +243,7 @@ td.rptImage { text-align: center; }
                     // The axes must be recalculated after the data is bound and before rendering,
                     // or the image uses stale scales.
                     graphControl.AxisChange();
-                    graphControl.GetImage().Save(System.IO.Path.Combine(Application.StartupPath, System.IO.Path.Combine("Report", "report.png")), System.Drawing.Imaging.ImageFormat.Png);
+                    graphControl.GetImage().Save(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.IO.Path.Combine("Report", "report.png")), System.Drawing.Imaging.ImageFormat.Png);
                 }
 
                 // get the users

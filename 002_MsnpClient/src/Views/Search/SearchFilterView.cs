@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using WindowsClient.Presentation.Views;
-using MsnpClient.Process;
 using MilaRo.Plugins.Msnp;
 
 namespace MsnpClient.Views.Search
