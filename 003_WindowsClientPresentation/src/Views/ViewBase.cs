@@ -108,7 +108,7 @@ namespace WindowsClient.Presentation.Views
 		/// Marks the view active before RefreshView, so an override of RefreshView already sees
 		/// IsActive as true. The base ignores parameters.
 		/// </summary>
-		public virtual void EnterView(object[] parameters) {
+		public virtual void EnterView(params object[] parameters) {
 			myIsActive = true;
 			RefreshView();
 		}

@@ -42,7 +42,7 @@ namespace WindowsClient.Presentation.Views.Rules
 		/// <summary>
 		/// Gets the list view within this <see cref="IView"/>.
 		/// </summary>
-		protected new RuleListView ListView
+		protected RuleListView ListView
 			{
 			get	{	return listView1;	}
 			}
@@ -50,7 +50,7 @@ namespace WindowsClient.Presentation.Views.Rules
 		/// <summary>
 		/// Gets the item view within this <see cref="IView"/>.
 		/// </summary>
-		protected new RuleItemView ItemView
+		protected RuleItemView ItemView
 			{
 			get	{	return detailView1;	}
 			}
@@ -68,7 +68,6 @@ namespace WindowsClient.Presentation.Views.Rules
 
 			Name = "RuleView";
 
-			// Move handlers are wired even though their bodies do nothing.
 			ListView.ActionAdd += new System.EventHandler(ListView_ActionAdd);
 			ListView.SelectionChanged += new System.EventHandler(ListView_SelectionChanged);
             ListView.ActionClone += new EventHandler(ListView_ActionClone);
@@ -220,18 +219,47 @@ namespace WindowsClient.Presentation.Views.Rules
 
 		private void ListView_ActionMoveUp(object sender, System.EventArgs e)
 			{
+			MoveSelected(delegate(int place, int count) { return place - 1; });
 			}
 
 		private void ListView_ActionMoveDown(object sender, System.EventArgs e)
 			{
+			MoveSelected(delegate(int place, int count) { return place + 1; });
 			}
 
 		private void ListView_ActionMoveLast(object sender, System.EventArgs e)
 			{
+			MoveSelected(delegate(int place, int count) { return count - 1; });
 			}
 
 		private void ListView_ActionMoveFirst(object sender, System.EventArgs e)
 			{
+			MoveSelected(delegate(int place, int count) { return 0; });
+			}
+
+		// Moves the one selected rule to the place the handler picks from its place and the rule
+		// count (kept inside the list), then reloads the list with the moved rule selected.
+		private void MoveSelected(Func<int, int, int> target)
+			{
+			if(ListView.SelectedItemNames.Count != 1)
+				return;
+
+			string name = ListView.SelectedItemNames[0].Name;
+			int index = -1;
+			WrapServerCall(delegate
+				{
+				List<Rule> rules = new List<Rule>(Server.Rules);
+				int place = rules.FindIndex(delegate(Rule r) { return r.Name == name; });
+				index = Math.Max(0, Math.Min(target(place, rules.Count), rules.Count - 1));
+				if(place >= 0 && index != place)
+					Server.Rules.Move(rules[place], index);
+				});
+
+			// Rows are ordered by their place, so the moved rule's row is at its new place.
+			ListView.RefreshView();
+			ListView.SelectedItemIndices.Clear();
+			if(index >= 0)
+				ListView.SelectedItemIndices.Add(index);
 			}
 
 		#endregion
