@@ -99,15 +99,16 @@ namespace WindowsClient.Tests
 			Harness.Call(view, box + "_Leave", view, EventArgs.Empty);
 		}
 
-		/// <summary>Answers the next prompt first with its default button (Enter), then with Yes.</summary>
+		/// <summary>Answers the prompt first with its default (focused) button, as Enter does, then with Yes.</summary>
 		private static void AnswerDefaultThenYes(Robot robot, Action ask)
 		{
-			robot.When(delegate(Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate(Form f) { ((Button)f.AcceptButton).PerformClick(); });
+			robot.When(delegate(Form f) { return f.GetType().Name == "MessageBoxForm" && f.ActiveControl is Button; }, delegate(Form f) { ((Button)f.ActiveControl).PerformClick(); });
 			ask();
-			robot.When(delegate(Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate(Form f)
+			// Mono's message box buttons carry no DialogResult: Yes is the one that is not the default.
+			robot.When(delegate(Form f) { return f.GetType().Name == "MessageBoxForm" && f.ActiveControl is Button; }, delegate(Form f)
 			{
 				foreach (Control c in f.Controls)
-					if (c is Button && ((Button)c).DialogResult == DialogResult.Yes)
+					if (c is Button && c != f.ActiveControl)
 						((Button)c).PerformClick();
 			});
 			ask();
@@ -183,6 +184,7 @@ namespace WindowsClient.Tests
 				RemoteServer other = Client();
 				afterApply = other.Rules[name].Description;
 				other.Disconnect();
+				list.RefreshView();
 				AnswerDefaultThenYes(robot, delegate
 				{
 					SelectRow(list, "editada");
