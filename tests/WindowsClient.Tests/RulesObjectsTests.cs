@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ClosedXML.Excel;
 using MilaRo;
 using WindowsClient.Presentation;
+using WindowsClient.Presentation.Sidebar;
 using WindowsClient.Presentation.Views;
 using WindowsClient.Presentation.Views.FObjects;
 using WindowsClient.Presentation.Views.ProxyUsers;
@@ -21,6 +22,7 @@ namespace WindowsClient.Tests
 	public class RulesObjectsTests : IClassFixture<ServerFixture>
 	{
 		private readonly ServerFixture myServer;
+		private MainWindow myMain;
 
 		public RulesObjectsTests(ServerFixture server)
 		{
@@ -42,6 +44,7 @@ namespace WindowsClient.Tests
 					{
 						try
 						{
+							myMain = m;
 							m.RegisterView(view);
 							m.NavigateTo(view, null);
 							act(robot);
@@ -68,20 +71,14 @@ namespace WindowsClient.Tests
 			Assert.True(Harness.Get<ActionBarBase>(view, "ActionBar").DoAction(action), action);
 		}
 
-		private static void Select(object list, int row)
-		{
-			ListView items = Harness.Get<ListView>(list, "ItemList");
-			items.SelectedItems.Clear();
-			items.Items[row].Selected = true;
-		}
-
 		private static void SelectRow(object list, string text)
 		{
 			ListView items = Harness.Get<ListView>(list, "ItemList");
 			items.SelectedItems.Clear();
 			foreach (ListViewItem row in items.Items)
-				if (row.SubItems[1].Text == text)
-					row.Selected = true;
+				foreach (ListViewItem.ListViewSubItem cell in row.SubItems)
+					if (cell.Text == text)
+						row.Selected = true;
 		}
 
 		private bool RuleExists(string name)
@@ -246,7 +243,7 @@ namespace WindowsClient.Tests
 						((ViewBase)list).RefreshView();
 						AnswerDefaultThenYes(robot, delegate
 						{
-							Select(list, 0);
+							SelectRow(list, "portas");
 							Do(list, "Remove");
 							if (!keptAfterNo)
 							{
@@ -312,13 +309,13 @@ namespace WindowsClient.Tests
 				Do(item, "Apply");
 				first = ExportedPassword("socks1");
 				list.RefreshView();
-				Select(list, 0);
+				SelectRow(list, "socks1");
 				Password(robot, "dois");
 				Do(list, "ChangePassword");
 				second = ExportedPassword("socks1");
 				AnswerDefaultThenYes(robot, delegate
 				{
-					Select(list, 0);
+					SelectRow(list, "socks1");
 					Do(list, "Remove");
 					if (!keptAfterNo)
 						keptAfterNo = ExportedPassword("socks1") != null;
@@ -328,6 +325,38 @@ namespace WindowsClient.Tests
 			Assert.Equal("dois", second);
 			Assert.True(keptAfterNo);
 			Assert.Null(ExportedPassword("socks1"));
+		}
+
+		[Fact]
+		public void ProxyUsersLinkFollowsTheRfc1929PlugIn()
+		{
+			List<bool> enabled = new List<bool>();
+			InView(new ProxyUserView(), delegate(Robot robot)
+			{
+				SidebarSAConfiguration bar = new SidebarSAConfiguration();
+				Harness.Get<Control>(myMain, "Sidebar").Controls.Add(bar);
+				bar.EnterContext();
+				LinkLabel link = Harness.Get<LinkLabel>(bar, "ProxyUsers");
+				enabled.Add(link.Enabled);
+				RemoteServer other = Client();
+				List<WatchEventArgs> events = new List<WatchEventArgs>();
+				Watch watch = other.Watches.Create();
+				watch.Type = WatchTypes.EventMessage;
+				watch.ServerEvent += delegate(object s, WatchEventArgs e) { lock (events) events.Add(e); };
+				foreach (bool load in new[] { false, true })
+				{
+					if (load)
+						other.Plugins["rfc1929"].Load();
+					else
+						other.Plugins["rfc1929"].Unload();
+					for (int i = 0; i < 50 && events.Count < (load ? 2 : 1); i++)
+						System.Threading.Thread.Sleep(100);
+					bar.DispatchServerEvent(events[events.Count - 1]);
+					enabled.Add(link.Enabled);
+				}
+				other.Disconnect();
+			});
+			Assert.Equal(new[] { true, false, true }, enabled.ToArray());
 		}
 
 		/// <summary>The proxy user's password as the server's configuration export holds it.</summary>

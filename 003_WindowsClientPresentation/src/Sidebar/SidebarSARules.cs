@@ -41,7 +41,7 @@ namespace WindowsClient.Presentation.Sidebar {
         #region Methods
         protected override void InitializeSideBar() {
             myLinkLabel.Clear();
-            Rules = NewLinkLabel("Gerenciamento de Regras", "Rules", new LinkLabelLinkClickedEventHandler(Rules_LinkClicked));
+            Rules = NewLinkLabel("Gerenciamento de Regras", "management_rules", new LinkLabelLinkClickedEventHandler(Rules_LinkClicked));
             myLinkLabel.Add(Rules);
             base.InitializeSideBar();
         }
