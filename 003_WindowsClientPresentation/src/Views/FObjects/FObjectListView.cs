@@ -23,6 +23,8 @@ namespace WindowsClient.Presentation.Views.FObjects {
 			DescriptionColumn.Name = "DescriptionColumn";
 			EntriesColumn.Name = "EntriesColumn";
 			ReferencesColumn.Name = "ReferencesColumn";
+			// Objects applied in the detail panel show up on the next tick.
+			tmrUpdate.Tick += delegate { RefreshView(); };
 		}
 
 		/// <summary>

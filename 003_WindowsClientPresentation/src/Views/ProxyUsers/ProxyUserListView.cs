@@ -24,6 +24,8 @@ namespace WindowsClient.Presentation.Views.ProxyUsers
 			ItemList.Name = "ProxyUserList";
 			NameColumn.Name = "NameColumn";
 			DescriptionColumn.Name = "DescriptionColumn";
+			// Users applied in the detail panel show up on the next tick.
+			tmrUpdate.Tick += delegate { RefreshView(); };
 		}
 
 		/// <summary>

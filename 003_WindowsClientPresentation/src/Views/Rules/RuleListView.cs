@@ -42,6 +42,8 @@ namespace WindowsClient.Presentation.Views.Rules
 			ActionColumn.Name = "ActionColumn";
 			PluginColumn.Name = "PluginColumn";
 			ItemList.ListViewItemSorter = new RuleItemSorter();
+			// Rules applied, moved or removed in the panels below show up on the next tick.
+			tmrUpdate.Tick += delegate { RefreshView(); };
 		}
 
 		/// <summary>
