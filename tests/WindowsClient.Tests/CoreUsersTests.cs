@@ -157,8 +157,8 @@ namespace WindowsClient.Tests
 			{
 				UserListView list = Harness.Get<UserListView>(view, "listView1");
 				Select(list, "removido");
-				// Enter answers the prompt with its default button.
-				robot.When(delegate(Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate(Form f) { prompt = f.Controls.Count > 0 ? FindText(f) : null; ((Button)f.AcceptButton).PerformClick(); });
+				// Enter answers the prompt with the button that has the focus, its default.
+				robot.When(delegate(Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate(Form f) { prompt = MessageText(f); ((Button)f.ActiveControl).PerformClick(); });
 				Bar(list).DoAction("Remove");
 				keptAfterNo = Connect("admin", "admin").Users["removido"] != null;
 				Select(list, "removido");
@@ -264,12 +264,10 @@ namespace WindowsClient.Tests
 			Assert.Contains(string.Format(LocalizationProvider.GetToken("StatusUser"), "admin"), text);
 		}
 
-		private static string FindText(Control c)
+		/// <summary>The text of Mono's message box, which paints it rather than using a label.</summary>
+		private static string MessageText(Form f)
 		{
-			foreach (Control child in c.Controls)
-				if (child is Label && child.Text.Length > 0)
-					return child.Text;
-			return null;
+			return (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
 		}
 
 		private static void ClickButton(Form f, string text)
