@@ -132,6 +132,10 @@ namespace MilaRo.Plugins.Msnp
         {
             SendObjectRegister(item);
             base.Add(item.Name);
+            // A sector's name is its path, so one added to another sector moves under it.
+            string path = (Name == "/" ? "" : Name) + "/" + item.Name.Substring(item.Name.LastIndexOf('/') + 1);
+            if (item is MsnpNode && item.Name != path)
+                item.Name = path;
         }
 
         public void Remove(MsnpObjectBase item)

@@ -276,7 +276,7 @@ namespace StandInServer
 			{
 				name = NextName(kind, myMsnpObjects);
 			}
-			CheckNewName(myMsnpObjects, name);
+			MsnpCheckNewName(kind, name);
 			XmlElement o = MsnpStore(src, name);
 			MsnpCheckLicence(null, o);
 			myMsnpObjects.Add(o);
@@ -293,20 +293,89 @@ namespace StandInServer
 			string newName = o.GetAttribute("name");
 			if (newName != name)
 			{
-				CheckNewName(myMsnpObjects, newName);
+				MsnpCheckNewName(o.Name, newName);
 			}
 			myMsnpObjects[myMsnpObjects.IndexOf(old)] = o;
+			if (o.Name == "node")
+			{
+				MsnpMoveNodes(o, events);
+			}
 			if (newName != name)
 			{
-				MsnpRenamed(name, newName);
-				XmlElement ev = myDoc.CreateElement("event");
-				ev.SetAttribute("old", name);
-				ev.SetAttribute("new", newName);
-				ev.AppendChild(o.CloneNode(true));
-				events.Add(new Event { Type = "object", Code = "ObjectRenamed", Plugin = "msnp", Body = ev.OuterXml });
+				MsnpRename(o, name, newName, events);
+				// A sector's sub-sectors follow it: "/a/x/y" becomes "/b/x/y" when "/a/x" becomes "/b/x".
+				foreach (XmlElement child in myMsnpObjects.ToArray())
+				{
+					string childName = child.GetAttribute("name");
+					if (o.Name == "node" && child.Name == "node" && childName.StartsWith(name + "/"))
+					{
+						child.SetAttribute("name", newName + childName.Substring(name.Length));
+						MsnpRename(child, childName, child.GetAttribute("name"), events);
+					}
+				}
 			}
 			events.Add(MsnpEvent("ObjectChanged", o));
 			return o.OuterXml;
+		}
+
+		private void MsnpRename(XmlElement o, string name, string newName, List<Event> events)
+		{
+			MsnpRenamed(name, newName);
+			XmlElement ev = myDoc.CreateElement("event");
+			ev.SetAttribute("old", name);
+			ev.SetAttribute("new", newName);
+			ev.AppendChild(o.CloneNode(true));
+			events.Add(new Event { Type = "object", Code = "ObjectRenamed", Plugin = "msnp", Body = ev.OuterXml });
+		}
+
+		/// <summary>
+		/// Sector names are paths ("/a/b", the root "/"), each part a plain name; other objects have
+		/// plain names.
+		/// </summary>
+		private void MsnpCheckNewName(string kind, string name)
+		{
+			if (kind == "node" && name != null && name.StartsWith("/"))
+			{
+				foreach (string part in name.Substring(1).Split('/'))
+				{
+					CheckNewName(new List<XmlElement>(), part);
+				}
+				if (Find(myMsnpObjects, name, false) != null)
+				{
+					throw new Fail(46, "Name in use: " + name);
+				}
+				return;
+			}
+			CheckNewName(myMsnpObjects, name);
+		}
+
+		/// <summary>A sector is a member of one sector only: one added to a sector leaves the others.</summary>
+		private void MsnpMoveNodes(XmlElement parent, List<Event> events)
+		{
+			foreach (XmlNode m in parent.ChildNodes)
+			{
+				XmlElement child = m.Name == "member" ? Find(myMsnpObjects, m.InnerText, false) : null;
+				if (child == null || child.Name != "node")
+				{
+					continue;
+				}
+				foreach (XmlElement other in myMsnpObjects.ToArray())
+				{
+					XmlNode stale = null;
+					foreach (XmlNode c in other.ChildNodes)
+					{
+						if (other != parent && other.Name == "node" && c.Name == "member" && c.InnerText == m.InnerText)
+						{
+							stale = c;
+						}
+					}
+					if (stale != null)
+					{
+						other.RemoveChild(stale);
+						events.Add(MsnpEvent("ObjectChanged", other));
+					}
+				}
+			}
 		}
 
 		/// <summary>A person may not be licensed while the licence is invalid, and it always is.</summary>
