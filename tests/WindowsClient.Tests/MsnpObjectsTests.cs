@@ -35,6 +35,7 @@ namespace WindowsClient.Tests
 		/// </summary>
 		private void Open<T>(Func<MsnpPlugin, object[]> parameters, Action<T, Robot> act) where T : ViewBase, new()
 		{
+			Exception error = null;
 			Harness.OnUiThread(delegate
 			{
 				Program.LoadConfig();
@@ -44,16 +45,25 @@ namespace WindowsClient.Tests
 					robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + myServer.Port, "admin", "admin"); });
 					robot.When(delegate(MainWindow m)
 					{
-						T view = new T();
-						m.RegisterView(view);
-						MsnpPlugin msnp = (MsnpPlugin)Harness.Get<RemoteServer>(m, "myConnection").Plugins["msnp"].Interface;
-						m.NavigateTo(view, parameters == null ? null : parameters(msnp));
-						act(view, robot);
+						try
+						{
+							T view = new T();
+							m.RegisterView(view);
+							MsnpPlugin msnp = (MsnpPlugin)Harness.Get<RemoteServer>(m, "myConnection").Plugins["msnp"].Interface;
+							m.NavigateTo(view, parameters == null ? null : parameters(msnp));
+							act(view, robot);
+						}
+						catch (Exception e)
+						{
+							error = e;
+						}
 						Harness.Call(m, "DoExit", true);
 					});
 					Application.Run(main);
 				}
 			});
+			if (error != null)
+				throw new Exception("View failed", error);
 		}
 
 		/// <summary>A second session's fresh view of the msnp objects.</summary>
@@ -86,6 +96,12 @@ namespace WindowsClient.Tests
 		{
 			Harness.Get<TextBox>(view, box).Text = text;
 			Harness.Call(view, box + "_Leave", view, EventArgs.Empty);
+		}
+
+		/// <summary>Opens the editor's entries tab, as a user clicks it.</summary>
+		private static void ShowEntries(Control detail)
+		{
+			Harness.Get<TabControl>(detail, "Info").SelectedTab = Harness.Get<TabPage>(detail, "DataTab");
 		}
 
 		private static List<string> Members(MsnpNode node)
@@ -121,7 +137,8 @@ namespace WindowsClient.Tests
 				rootAfterMove = Members(second.Root);
 
 				tree.RefreshView();
-				control.SelectedNode = control.Nodes.Find("/comercial/vendas", true)[0];
+				TreeNode moved = control.Nodes.Find("/comercial/vendas", true)[0];
+				Harness.Call(tree, "treeView1_MouseUp", control, new MouseEventArgs(MouseButtons.Left, 1, moved.Bounds.X + 1, moved.Bounds.Y + 1, 0));
 				Yes(robot);
 				Click(tree, "Remove");
 			});
@@ -139,9 +156,9 @@ namespace WindowsClient.Tests
 			{
 				RelationDetailView detail = Harness.Get<RelationDetailView>(view, "detailView1");
 				Click(Harness.Get<RelationListView>(view, "listView1"), "Add");
+				applyBeforeFields = Enabled(detail, "Apply");
 				ComboBox contact = Harness.Get<ComboBox>(detail, "cboContact");
 				contact.SelectedIndex = contact.FindString("bruno");
-				applyBeforeFields = Enabled(detail, "Apply");
 				Harness.Get<ComboBox>(detail, "cboAction").SelectedIndex = (int)RelationActionType.Block;
 				Harness.Get<ComboBox>(detail, "cboDirection").SelectedIndex = (int)RelationDirectionType.Out;
 				foreach (string box in new string[] { "cboContact", "cboAction", "cboDirection" })
@@ -195,9 +212,11 @@ namespace WindowsClient.Tests
 			AddCloneRemove<TimeView>("plantao", delegate(Control detail)
 			{
 				Button add = Harness.Get<Button>(detail, "Add");
-				Harness.Get<ComboBox>(detail, "cboType").SelectedIndex = 0;
+				ShowEntries(detail);
+				Harness.Get<Control>(detail, "txtStartTime").Text = "";
+				CheckedListBox days = Harness.Get<CheckedListBox>(detail, "cblDays");
 				Assert.False(add.Enabled);
-				Harness.Get<CheckedListBox>(detail, "cblDays").SetItemChecked(6, true);
+				days.SetItemChecked(6, true);
 				Assert.True(add.Enabled);
 				add.PerformClick();
 			});
@@ -209,6 +228,8 @@ namespace WindowsClient.Tests
 			AddCloneRemove<ExprView>("proibidas", delegate(Control detail)
 			{
 				Button add = Harness.Get<Button>(detail, "Add");
+				ShowEntries(detail);
+				Harness.Get<TextBox>(detail, "txtContent").Text = "x";
 				Harness.Get<TextBox>(detail, "txtContent").Text = "";
 				Assert.False(add.Enabled);
 				Harness.Get<TextBox>(detail, "txtContent").Text = "*senha*";

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace WindowsClient.Presentation.Views
@@ -6,7 +7,7 @@ namespace WindowsClient.Presentation.Views
    /// Places two views side by side, split by a movable bar; both are created by the parameterless
    /// constructor and forward every lifecycle call.
    /// </summary>
-   public class SbsPanelView< TLeft, TRight > : ViewBase
+   public class SbsPanelView< TLeft, TRight > : ViewBase, IViewContainer
       where TLeft: ViewBase, new()
       where TRight: ViewBase, new()
    {
@@ -85,5 +86,28 @@ namespace WindowsClient.Presentation.Views
          LeftPanel.FilterChanged();
          RightPanel.FilterChanged();
       }
+
+      // The two panes reach the hosting container through this view (a pane's ParentContainer is
+      // its SbsPanelView), so every request goes on to this view's own container.
+      IView IViewContainer.CurrentView { get { return ParentContainer.CurrentView; } }
+      void IViewContainer.RegisterView( IView view ) { ParentContainer.RegisterView( view ); }
+      void IViewContainer.UnregisterView( IView view ) { ParentContainer.UnregisterView( view ); }
+      void IViewContainer.NavigateTo( IView view, object[] parameters ) { ParentContainer.NavigateTo( view, parameters ); }
+      void IViewContainer.NavigateTo( Type viewType, params object[] parameters ) { ParentContainer.NavigateTo( viewType, parameters ); }
+      void IViewContainer.AttachToServer( MilaRo.RemoteServer connection ) { ParentContainer.AttachToServer( connection ); }
+      void IViewContainer.SelectContext( string contextName ) { ParentContainer.SelectContext( contextName ); }
+      void IViewContainer.SelectContext( string contextName, Type viewType ) { ParentContainer.SelectContext( contextName, viewType ); }
+      void IViewContainer.Notify( object[] parameters ) { ParentContainer.Notify( parameters ); }
+      void IViewContainer.RegisterHelpSupport( Control ctl, HelpNavigator navigator, string topic ) { ParentContainer.RegisterHelpSupport( ctl, navigator, topic ); }
+      void IViewContainer.RegisterHelpSupport( Control ctl, HelpNavigator navigator, string topic, string tooltip ) { ParentContainer.RegisterHelpSupport( ctl, navigator, topic, tooltip ); }
+      void IViewContainer.UnregisterHelpSupport( Control ctl ) { ParentContainer.UnregisterHelpSupport( ctl ); }
+      void IViewContainer.Back() { ParentContainer.Back(); }
+      void IViewContainer.Forward() { ParentContainer.Forward(); }
+      bool IViewContainer.CheckFilter( ListViewItem lvi ) { return ParentContainer.CheckFilter( lvi ); }
+      string IViewContainer.GetFilter() { return ParentContainer.GetFilter(); }
+      void IViewContainer.SetFilter( string filter ) { ParentContainer.SetFilter( filter ); }
+      bool IViewContainer.IsPluginLoaded( string plugin ) { return ParentContainer.IsPluginLoaded( plugin ); }
+      void IViewContainer.DoAction( ContainerActions action ) { ParentContainer.DoAction( action ); }
+      void IViewContainer.WrapServerCall( TaskHandler task, TaskHandler onError, ServiceWrapperBehaviorFlags flags ) { ParentContainer.WrapServerCall( task, onError, flags ); }
    }
 }
