@@ -58,9 +58,9 @@ namespace WindowsClient.Tests
 				msnp.Objects["ana"].Name = "ana_souza";
 
 				Assert.True(renamed.WaitOne(5000));
-				MsnpNode sector = (MsnpNode)other.Objects["comercial"];
+				MsnpNode sector = (MsnpNode)other.Objects["/comercial"];
 				Assert.Same(other.Objects["ana_souza"], sector[0]);
-				Assert.Contains("comercial", ((MsnpPerson)other.Objects["ana_souza"]).BackReferences);
+				Assert.Contains("/comercial", ((MsnpPerson)other.Objects["ana_souza"]).BackReferences);
 			}
 		}
 
