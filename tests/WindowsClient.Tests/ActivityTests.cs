@@ -157,8 +157,9 @@ namespace WindowsClient.Tests
 		}
 
 		[Fact]
-		public void TheStatisticsSummaryShowsTheDayWeekAndMonthTotals()
+		public void TheStatisticsSummaryShowsTheDayWeekAndMonthTotalsAndExportsThem()
 		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".xlsx");
 			RemoteServer other = Other();
 			string key = "milaro:stats-conn-bytes-in";
 			ulong day = other.Statistics.GetAggregatedData(DateTime.Today, DateTime.MinValue, false)[key];
@@ -172,7 +173,17 @@ namespace WindowsClient.Tests
 				Assert.Equal(day, Harness.Get<StatisticsData>(view.Detail, "daily")[key]);
 				Assert.Equal(week, Harness.Get<StatisticsData>(view.Detail, "weekly")[key]);
 				Assert.Equal(month, Harness.Get<StatisticsData>(view.Detail, "monthly")[key]);
+				robot.ChooseFile(file);
+				view.Detail.ExportToExcel();
 			});
+			using (XLWorkbook book = new XLWorkbook(file))
+			{
+				string text = "";
+				foreach (IXLCell cell in book.Worksheet(1).CellsUsed())
+					text += cell.GetString() + "\n";
+				Assert.Contains("Resumo de movimentação", text);
+				Assert.Contains(LocalizationProvider.GetToken("GraphUnitProxyThreads"), text);
+			}
 		}
 
 		[Fact]

@@ -120,6 +120,36 @@ namespace WindowsClient.Presentation.Controls
 				ItemAdded(this, new ItemAddedEventArgs(e.Data));
 			}
 		}
+
+		protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
+		{
+			e.DrawDefault = true;
+			base.OnDrawColumnHeader(e);
+		}
+
+		protected override void OnDrawItem(DrawListViewItemEventArgs e)
+		{
+			e.DrawDefault = View != View.Details;
+			base.OnDrawItem(e);
+		}
+
+		/// <summary>
+		/// An owner-drawn list paints each unselected row in the colour of its state (new rows
+		/// green, removed rows red, search results yellow).
+		/// </summary>
+		protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
+		{
+			CustomListViewItem item = e.Item as CustomListViewItem;
+			if (item == null || item.Selected) {
+				e.DrawDefault = true;
+			} else {
+				using (SolidBrush brush = new SolidBrush(item.ColorForItemState())) {
+					e.Graphics.FillRectangle(brush, e.Bounds);
+				}
+				e.DrawText(TextFormatFlags.EndEllipsis | TextFormatFlags.VerticalCenter);
+			}
+			base.OnDrawSubItem(e);
+		}
 	}
 
 	/// <summary>

@@ -91,7 +91,9 @@ namespace WindowsClient.Presentation.Views
             if (GraphProvider == null)
                 return;
 
+            // The provider's control is sized like this view's, so its pane fits when moved here.
             ZedGraphControl graph = (ZedGraphControl)GraphProvider.CreateGraphControl(config, data);
+            graph.Size = GetGraphSize();
             zedGraphControl1.GraphPane = graph.GraphPane;
             zedGraphControl1.Location = GetGraphLocation();
             zedGraphControl1.Size = GetGraphSize();
