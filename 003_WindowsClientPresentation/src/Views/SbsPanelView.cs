@@ -5,7 +5,8 @@ namespace WindowsClient.Presentation.Views
 {
    /// <summary>
    /// Places two views side by side, split by a movable bar; both are created by the parameterless
-   /// constructor and forward every lifecycle call.
+   /// constructor and forward every lifecycle call. As their container it passes every request on
+   /// to its own container.
    /// </summary>
    public class SbsPanelView< TLeft, TRight > : ViewBase, IViewContainer
       where TLeft: ViewBase, new()
@@ -87,8 +88,8 @@ namespace WindowsClient.Presentation.Views
          RightPanel.FilterChanged();
       }
 
-      // The two panes reach the hosting container through this view (a pane's ParentContainer is
-      // its SbsPanelView), so every request goes on to this view's own container.
+      #region IViewContainer Members
+
       IView IViewContainer.CurrentView { get { return ParentContainer.CurrentView; } }
       void IViewContainer.RegisterView( IView view ) { ParentContainer.RegisterView( view ); }
       void IViewContainer.UnregisterView( IView view ) { ParentContainer.UnregisterView( view ); }
@@ -109,5 +110,7 @@ namespace WindowsClient.Presentation.Views
       bool IViewContainer.IsPluginLoaded( string plugin ) { return ParentContainer.IsPluginLoaded( plugin ); }
       void IViewContainer.DoAction( ContainerActions action ) { ParentContainer.DoAction( action ); }
       void IViewContainer.WrapServerCall( TaskHandler task, TaskHandler onError, ServiceWrapperBehaviorFlags flags ) { ParentContainer.WrapServerCall( task, onError, flags ); }
+
+      #endregion
    }
 }
