@@ -10,6 +10,7 @@ using WindowsClient.Presentation.Views;
 using WindowsClient.Presentation.Views.Plugins;
 using WindowsClient.Presentation.Views.SAConfig;
 using WindowsClient.Presentation.Views.Users;
+using WindowsClient.Presentation.Views.Welcome;
 using Xunit;
 
 namespace WindowsClient.Tests
@@ -262,6 +263,30 @@ namespace WindowsClient.Tests
 			});
 			Assert.Contains(string.Format(LocalizationProvider.GetToken("StatusServer"), "127.0.0.1", "1.21.0"), text);
 			Assert.Contains(string.Format(LocalizationProvider.GetToken("StatusUser"), "admin"), text);
+		}
+
+		[Fact]
+		public void TheWelcomePageGreetsByRealNameTellsTheLicenceAndShowsATip()
+		{
+			// The program reads BaseDirectory + "tips.xml"; xunit's domain under Mono has no slash at
+			// the end of its base directory, so the file is put where that path points.
+			string tips = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tips.xml");
+			if (AppDomain.CurrentDomain.BaseDirectory + "tips.xml" != tips)
+				File.Copy(tips, AppDomain.CurrentDomain.BaseDirectory + "tips.xml", true);
+			WelcomeView view = new WelcomeView();
+			string greeting = null, licence = null, tip = null;
+			bool trial = false;
+			Open("admin", view, delegate(Robot robot)
+			{
+				greeting = Harness.Get<Label>(view, "lblUsername").Text;
+				licence = Harness.Get<Label>(view, "LicenseInfo").Text;
+				trial = Harness.Get<LinkLabel>(view, "TaskLicenseTrial").Visible;
+				tip = Harness.Get<Label>(view, "lblTip").Text;
+			});
+			Assert.Equal("Administrador", greeting);
+			Assert.Equal(LocalizationProvider.GetToken("InvalidLicenseEx"), licence);
+			Assert.True(trial);
+			Assert.Contains("<tip>" + tip + "</tip>", File.ReadAllText(tips));
 		}
 
 		/// <summary>The text of Mono's message box, which paints it rather than using a label.</summary>
