@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BusinessLogic.BOs;
-using BusinessLogic;
-using WindowsClient.Presentation.Forms;
 using WindowsClient.Presentation.Views;
 using MilaRo.Plugins.Msnp;
 using MsnpClient.Properties;
@@ -179,7 +176,7 @@ namespace MsnpClient.Views.Person.Contact
 
             MsnpPerson oMsnpPerson = ((MsnpPerson)myObject);
 
-            if (oMsnpPerson.Handle != null && oMsnpPerson.Handle.Substring(0, 1) == "/" && 
+            if (!string.IsNullOrEmpty(oMsnpPerson.Handle) && oMsnpPerson.Handle.Substring(0, 1) == "/" && 
                         oMsnpPerson.Handle.Substring(oMsnpPerson.Handle.Length - 1, 1) == "/")
                 this.txtHandle.Text = oMsnpPerson.Handle.Substring(1, oMsnpPerson.Handle.Length - 2);
 
