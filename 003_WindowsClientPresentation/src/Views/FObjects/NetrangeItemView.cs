@@ -10,8 +10,8 @@ namespace WindowsClient.Presentation.Views.FObjects {
 		}
 
 		protected override bool IncludeInRefList(MilaRo.FilterObject instance) {
-			// && binds before ||, so Ip objects pass even when the base check excludes them.
-			return base.IncludeInRefList(instance) && instance.FilterObjectType == MilaRo.FilterObjectTypes.Iprange || instance.FilterObjectType == MilaRo.FilterObjectTypes.Ip;
+			// The object being edited is never offered, whatever its kind.
+			return base.IncludeInRefList(instance) && (instance.FilterObjectType == MilaRo.FilterObjectTypes.Iprange || instance.FilterObjectType == MilaRo.FilterObjectTypes.Ip);
 		}
 
 		protected override bool ValidateEntryData() {

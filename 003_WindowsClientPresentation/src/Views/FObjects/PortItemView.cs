@@ -13,8 +13,8 @@ namespace WindowsClient.Presentation.Views.FObjects {
 		}
 
 		protected override bool IncludeInRefList(MilaRo.FilterObject instance) {
-			// && binds before ||, so Port objects pass even when the base check excludes them.
-			return base.IncludeInRefList(instance) && instance.FilterObjectType == MilaRo.FilterObjectTypes.Portrange || instance.FilterObjectType == MilaRo.FilterObjectTypes.Port;
+			// The object being edited is never offered, whatever its kind.
+			return base.IncludeInRefList(instance) && (instance.FilterObjectType == MilaRo.FilterObjectTypes.Portrange || instance.FilterObjectType == MilaRo.FilterObjectTypes.Port);
 		}
 
 		protected override bool ValidateEntryData() {
