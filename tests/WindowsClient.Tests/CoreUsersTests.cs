@@ -289,6 +289,62 @@ namespace WindowsClient.Tests
 			Assert.Contains("<tip>" + tip + "</tip>", File.ReadAllText(tips));
 		}
 
+		[Fact]
+		public void TheSearchBoxFiltersTheOpenList()
+		{
+			UserView view = new UserView();
+			List<string> rows = new List<string>();
+			Open("admin", view, delegate(Robot robot)
+			{
+				MainWindow main = (MainWindow)view.FindForm();
+				Harness.Get<ToolStripComboBox>(main, "Search").Text = "oper";
+				Harness.Call(main, "tmrDispatchFilterChange_Tick", null, EventArgs.Empty);
+				foreach (ListViewItem i in Harness.Get<CustomListView>(Harness.Get<UserListView>(view, "listView1"), "ItemList").Items)
+					rows.Add(i.Name);
+				Harness.Get<ToolStripComboBox>(main, "Search").Text = "";
+			});
+			Assert.Equal(new string[] { "operador" }, rows);
+		}
+
+		[Fact]
+		public void AListKeepsItsColumnWidthsAndSortInTheConfiguration()
+		{
+			string sorted = null;
+			int width = 0;
+			Harness.OnUiThread(delegate
+			{
+				Program.LoadConfig();
+				using (Form f = new Form())
+				{
+					CustomListView first = NewList(f), second = NewList(f);
+					f.Show();
+					first.LoadConfig();
+					first.Columns[1].Width = 77;
+					Harness.Call(first, "OnColumnClick", new ColumnClickEventArgs(1));
+					Harness.Call(first, "OnColumnClick", new ColumnClickEventArgs(1));
+					second.LoadConfig();
+					width = second.Columns[1].Width;
+					sorted = second.Items[0].Text;
+				}
+			});
+			Assert.Equal(77, width);
+			// Two clicks sort the second column downwards, by number: 10 before 2.
+			Assert.Equal("b", sorted);
+		}
+
+		private static CustomListView NewList(Form f)
+		{
+			CustomListView list = new CustomListView();
+			list.Name = "TestList";
+			list.View = View.Details;
+			list.Columns.Add("NameColumn", "Nome").Name = "NameColumn";
+			list.Columns.Add("RankColumn", "Ordem").Name = "RankColumn";
+			list.Items.Add(new ListViewItem(new string[] { "a", "2" }));
+			list.Items.Add(new ListViewItem(new string[] { "b", "10" }));
+			f.Controls.Add(list);
+			return list;
+		}
+
 		/// <summary>The text of Mono's message box, which paints it rather than using a label.</summary>
 		private static string MessageText(Form f)
 		{
