@@ -13,7 +13,6 @@ using WindowsClient.Presentation.Views.SAConfig;
 using WindowsClient.Presentation.Views.Users;
 using WindowsClient.Presentation.Views.Welcome;
 using WindowsClient.Properties;
-using Tools = WindowsClient.Presentation.Controls.Tools;
 using SAAlertView = WindowsClient.Presentation.Views.SAAlerts.SAAlertView;
 
 namespace WindowsClient {
