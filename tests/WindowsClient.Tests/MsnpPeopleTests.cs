@@ -4,8 +4,11 @@ using MilaRo;
 using MilaRo.Plugins.Msnp;
 using MsnpClient.Views.Group;
 using MsnpClient.Views.Person;
+using MsnpClient.Sidebar;
 using WindowsClient.Presentation;
+using WindowsClient.Presentation.Controls;
 using WindowsClient.Presentation.Views;
+using WindowsClient.Presentation.Views.SAConfig;
 using Xunit;
 
 namespace WindowsClient.Tests
@@ -18,6 +21,7 @@ namespace WindowsClient.Tests
 	public class MsnpPeopleTests : IClassFixture<ServerFixture>
 	{
 		private readonly ServerFixture myServer;
+		private MainWindow myMain;
 
 		public MsnpPeopleTests(ServerFixture server)
 		{
@@ -36,6 +40,7 @@ namespace WindowsClient.Tests
 					robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + myServer.Port, "admin", "admin"); });
 					robot.When(delegate(MainWindow m)
 					{
+						myMain = m;
 						try
 						{
 							m.RegisterView(view);
@@ -106,6 +111,34 @@ namespace WindowsClient.Tests
 			Assert.True(kept(), "kept after No");
 			Answer(robot, DialogResult.Yes);
 			Do(list, "Remove");
+		}
+
+		[Fact]
+		public void TheMsnModuleLoadsFromMsnpClientDllAndItsButtonSwitchesToIt()
+		{
+			// MainWindow looks for <plugin>Client.dll at BaseDirectory + name, and the test host's
+			// BaseDirectory lacks the final separator, so the library is loaded from beside the
+			// program here; MainWindow then finds the module among the loaded assemblies.
+			System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "msnpClient.dll"));
+			SALicenseView licence = new SALicenseView();
+			string context = null, from = null;
+			bool sidebarShown = false;
+			InView(licence, delegate(Robot robot)
+			{
+				foreach (ToolStripItem button in Harness.Get<ToolStrip>(myMain, "ToolBar").Items)
+					if (button is ModuleButton && ((ModuleButton)button).ModuleName == "msnp")
+						button.PerformClick();
+				context = Harness.Get<string>(myMain, "currentContext");
+				foreach (IClientModule module in Harness.Get<System.Collections.Generic.List<IClientModule>>(myMain, "myLoadedModules"))
+					if (module.GetModuleName() == "msnp")
+						from = module.GetType().Assembly.Location;
+				foreach (SidebarItem item in Harness.Get<WindowsClient.Presentation.Controls.Sidebar>(myMain, "Sidebar").GetItems())
+					sidebarShown |= item is MsnpPersonSidebar && item.Visible;
+				Assert.IsType<SALicenseView>(myMain.CurrentView);
+			});
+			Assert.Equal("msnp", context);
+			Assert.True(sidebarShown);
+			Assert.EndsWith("msnpClient.dll", from);
 		}
 
 		[Fact]
