@@ -77,6 +77,22 @@ namespace MsnpClient {
             mySidebarItems.Add(new MsnpPersonSidebar());
             mySidebarItems.Add(new OrganizationSidebar());
             mySidebarItems.Add(new MsnpRulesSidebar());
+
+            // Live sessions, charts, statistics, log search, reports, alerts, settings and user
+            // licences (C14-C28); the activity sidebar comes first, the settings one last.
+            myViews.Add(new Views.MsnpActivity.MsnpActivityView());
+            myViews.Add(new Views.MsnpActivity.MsnpChartView());
+            myViews.Add(new Views.MsnpActivity.MsnpStatisticView());
+            myViews.Add(new Views.MsnpActivity.MsnpAlertView());
+            myViews.Add(new Views.Search.SearchView());
+            myViews.Add(new Views.Search.ConversationView());
+            myViews.Add(new Views.Report.ReportView());
+            myViews.Add(new Views.MsnpConfig.MsnpUsrOptView());
+            myViews.Add(new Views.MsnpConfig.MsnpAlertOptView());
+            myViews.Add(new Views.MsnpConfig.MsnpAdvOptView());
+            myViews.Add(new Views.MsnpConfig.MsnpLicPersonView());
+            mySidebarItems.Insert(0, new MsnpActivitySidebar());
+            mySidebarItems.Add(new MsnpConfigSidebar());
         }
 
         void IClientModule.Terminate() {
