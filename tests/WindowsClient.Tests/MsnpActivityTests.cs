@@ -286,6 +286,8 @@ namespace WindowsClient.Tests
 				view.Detail.AllAllowedActivities = false;
 				view.Detail.AllowedActivities = Activities.None;
 				view.Detail.AllBlockedActivities = false;
+				// From all to one, so the choice changes whatever an earlier run left in msnp.xml.
+				view.Detail.BlockedActivities = Activities.All;
 				view.Detail.BlockedActivities = Activities.Webcam;
 				Assert.True(Do(view.Detail, "Apply"));
 				Assert.Equal(Activities.Webcam, MsnpClientModule.Configuration.UI.Alerts.BlockedActivities);
