@@ -114,7 +114,7 @@ namespace WindowsClient.Tests
 		}
 
 		[Fact]
-		public void TheMsnModuleLoadsFromMsnpClientDllAndItsButtonSwitchesToIt()
+		public void TheMsnModuleLoadsFromMsnpClientDllSwitchesAndKeepsItsSettings()
 		{
 			// MainWindow looks for <plugin>Client.dll at BaseDirectory + name, and the test host's
 			// BaseDirectory lacks the final separator, so the library is loaded from beside the
@@ -135,10 +135,12 @@ namespace WindowsClient.Tests
 				foreach (SidebarItem item in Harness.Get<WindowsClient.Presentation.Controls.Sidebar>(myMain, "Sidebar").GetItems())
 					sidebarShown |= item is MsnpPersonSidebar && item.Visible;
 				Assert.IsType<SALicenseView>(myMain.CurrentView);
+				MsnpClient.MsnpClientModule.Configuration.UI.Graph.Selected = 7;
 			});
 			Assert.Equal("msnp", context);
 			Assert.True(sidebarShown);
 			Assert.EndsWith("msnpClient.dll", from);
+			Assert.Contains("selected=\"7\"", System.IO.File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "msnp.xml"));
 		}
 
 		[Fact]
