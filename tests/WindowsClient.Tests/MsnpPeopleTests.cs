@@ -14,8 +14,9 @@ using Xunit;
 namespace WindowsClient.Tests
 {
 	/// <summary>
-	/// The msnp people screens (C2-C6), each opened behind the licence gate with NavigateTo(IView)
-	/// in a main window logged in as admin; every change is read back by a second session.
+	/// The msnp module (A5) and its people screens (C2-C6), each screen opened behind the licence
+	/// gate with NavigateTo(IView) in a main window logged in as admin; every change is read back
+	/// by a second session.
 	/// </summary>
 	[Collection("UI")]
 	public class MsnpPeopleTests : IClassFixture<ServerFixture>
