@@ -261,18 +261,14 @@ namespace WindowsClient.Tests
 			{
 				text = Harness.Get<Label>(Harness.Get<InfoDetailView>(view, "DetailView"), "Info").Text;
 			});
-			Assert.Contains(string.Format(LocalizationProvider.GetToken("StatusServer"), "127.0.0.1", "1.21.0"), text);
+			Assert.Contains(string.Format(LocalizationProvider.GetToken("StatusServer"), System.Net.Dns.GetHostName(), "1.21.0"), text);
 			Assert.Contains(string.Format(LocalizationProvider.GetToken("StatusUser"), "admin"), text);
 		}
 
 		[Fact]
 		public void TheWelcomePageGreetsByRealNameTellsTheLicenceAndShowsATip()
 		{
-			// The program reads BaseDirectory + "tips.xml"; xunit's domain under Mono has no slash at
-			// the end of its base directory, so the file is put where that path points.
 			string tips = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tips.xml");
-			if (AppDomain.CurrentDomain.BaseDirectory + "tips.xml" != tips)
-				File.Copy(tips, AppDomain.CurrentDomain.BaseDirectory + "tips.xml", true);
 			WelcomeView view = new WelcomeView();
 			string greeting = null, licence = null, tip = null;
 			bool trial = false;

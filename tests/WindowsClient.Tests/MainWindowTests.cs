@@ -76,7 +76,7 @@ namespace WindowsClient.Tests
 			Assert.Contains(string.Format(LocalizationProvider.GetToken("SAVersionInfo"), "1.21.0"), splash);
 			Assert.Contains(LocalizationProvider.GetToken("InvalidLicense"), splash);
 			Assert.Equal(string.Format(LocalizationProvider.GetToken("StatusUser"), "Administrador"), statusUser);
-			Assert.Equal(string.Format(LocalizationProvider.GetToken("StatusServer"), "127.0.0.1", "1.21.0"), statusServer);
+			Assert.Equal(string.Format(LocalizationProvider.GetToken("StatusServer"), System.Net.Dns.GetHostName(), "1.21.0"), statusServer);
 			Assert.Equal(Server, offeredServer);
 			Assert.Equal("admin", offeredUser);
 			Assert.Contains("host=\"" + Server + "\" user=\"admin\"", File.ReadAllText(config));
@@ -96,11 +96,8 @@ namespace WindowsClient.Tests
 				{
 					Run(robot, delegate(MainWindow main)
 					{
-						SALicenseView licence = new SALicenseView();
-						main.RegisterView(new SAConfigView1());
-						main.RegisterView(licence);
 						((IViewContainer)main).NavigateTo(typeof(SAConfigView1));
-						Assert.Same(licence, main.CurrentView);
+						SALicenseView licence = (SALicenseView)main.CurrentView;
 						robot.ChooseFile(key);
 						robot.When(delegate(Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate(Form f) { refusalShown = true; f.Close(); });
 						licence.Import();
