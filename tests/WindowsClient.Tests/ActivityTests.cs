@@ -26,6 +26,8 @@ namespace WindowsClient.Tests
 		public ActivityTests(ServerFixture server)
 		{
 			myServer = server;
+			// The views are built before Run, and their lists read the configuration when built.
+			Program.LoadConfig();
 		}
 
 		/// <summary>Logs in as admin, opens view in the main window, runs atView, then exits.</summary>
