@@ -924,7 +924,7 @@ namespace WindowsClient.Presentation
 
             // applica configs, se tiver conectado
             if (this.myConnection != null) {
-                base.ApplyConfig();
+                this.ApplyConfig();
 
                 // The first licensed module becomes the starting context.
                 if (this.myLoadedModules.Count > 0) {

@@ -162,6 +162,7 @@ namespace WindowsClient.Presentation.Controls
 
         private int myHeight = -1;
         private bool myIsUpdating = false;
+        private bool myEntered = false;
 
         public SidebarItem()
         {
@@ -356,12 +357,17 @@ namespace WindowsClient.Presentation.Controls
             if (!this.DesignMode)
             {
                 State = Program.Configuration.UI.GetSidebarConfig(this).State;
+                myEntered = true;
             }
         }
 
+        /// <summary>
+        /// Saves only after the first EnterContext: hiding an item that was never shown (as
+        /// RegisterContext does) would overwrite the stored state before it is read.
+        /// </summary>
         public virtual void ExitContext()
         {
-            if (!this.DesignMode)
+            if (!this.DesignMode && myEntered)
             {
                 Program.Configuration.UI.GetSidebarConfig(this).State = State;
             }

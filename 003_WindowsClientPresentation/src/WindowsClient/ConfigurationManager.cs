@@ -207,8 +207,9 @@ namespace WindowsClient
 	{
 		[XmlAttribute("name")]
 		public string Name;
+		// A section with no saved state starts open.
 		[XmlAttribute("state")]
-		public bool State;
+		public bool State = true;
 	}
 
 	[Serializable]
