@@ -69,7 +69,9 @@ namespace WindowsClient.Tests
 					menu = Harness.Get<MenuStrip>(main, "MenuBar").Items["mnunorlalor"] != null;
 					foreach (SidebarItem item in Harness.Get<Sidebar>(main, "Sidebar").GetItems())
 					{
-						items += item.Visible ? 1 : 0;
+						if (!item.Visible)
+							continue;
+						items++;
 						foreach (Control c in item.SidebarPanel.Controls)
 						{
 							LinkLabel link = c as LinkLabel;
