@@ -152,14 +152,14 @@ namespace StandInServer
 				case "serialize":
 					return MsnpSerialize(args);
 				case "create":
-					RequireWrite(s, "milaro", null);
+					RequireWrite(s, "msnp", null);
 					return MsnpCreate(Arg(args, 0), Arg(args, 1), ParseBody(body), events);
 				case "commit":
-					RequireWrite(s, "milaro", null);
+					RequireWrite(s, "msnp", null);
 					return MsnpCommit(Arg(args, 0), Arg(args, 1), ParseBody(body), events);
 				case "delete":
 				{
-					RequireWrite(s, "milaro", null);
+					RequireWrite(s, "msnp", null);
 					XmlElement o = MsnpFind(Arg(args, 0), Arg(args, 1));
 					myMsnpObjects.Remove(o);
 					events.Add(MsnpEvent("ObjectCollected", o));
@@ -178,7 +178,7 @@ namespace StandInServer
 					return vars.OuterXml;
 				}
 				case "set-variable":
-					RequireWrite(s, "milaro", null);
+					RequireWrite(s, "msnp", null);
 					if (Arg(args, 0).Length == 0)
 					{
 						throw new Fail(28, "Variable name missing");

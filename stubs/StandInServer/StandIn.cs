@@ -347,7 +347,7 @@ namespace StandInServer
 			}
 			if (target != "milaro")
 			{
-				RequirePlugin(s, target);
+				RequirePlugin(s, target, false);
 			}
 			if (verb == "statistics" && (target == "milaro" || target == "msnp"))
 			{
@@ -940,10 +940,15 @@ namespace StandInServer
 			{
 				throw new Fail(24, "Insufficient permissions");
 			}
+			if (target != "milaro")
+			{
+				RequirePlugin(s, target, true);
+			}
 		}
 
-		/// <summary>A plug-in command needs the plug-in loaded (1) and in the user's plug-ins (24).</summary>
-		private void RequirePlugin(Session s, string plugin)
+		/// <summary>A plug-in command needs the plug-in loaded (1); a write also needs it in the user's plug-ins (24),
+		/// reads do not, as MainWindow loads a module for a user without its plug-in and only greys its button.</summary>
+		private void RequirePlugin(Session s, string plugin, bool write)
 		{
 			XmlElement p = myPlugins.Find(delegate(XmlElement x) { return x.GetAttribute("name") == plugin; });
 			if (p == null || p.GetAttribute("loaded") != "1")
@@ -951,7 +956,7 @@ namespace StandInServer
 				throw new Fail(1, "Plug-in not loaded: " + plugin);
 			}
 			XmlElement u = Find(myObjects["user"], s.User, false);
-			if (u == null || !HasChild(u, "plugin", plugin))
+			if (write && (u == null || !HasChild(u, "plugin", plugin)))
 			{
 				throw new Fail(24, "Insufficient permissions: plug-in " + plugin);
 			}
