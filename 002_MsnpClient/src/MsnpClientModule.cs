@@ -9,10 +9,15 @@ using MsnpClient.Configuration;
 using MsnpClient.Properties;
 using MsnpClient.Sidebar;
 using MsnpClient.Views.Group;
+using MsnpClient.Views.MsnpActivity;
+using MsnpClient.Views.MsnpConfig;
 using MsnpClient.Views.Node;
 using MsnpClient.Views.Objects;
 using MsnpClient.Views.Person;
 using MsnpClient.Views.Relation;
+using MsnpClient.Views.Report;
+using MsnpClient.Views.Search;
+using MsnpClient.Views.Welcome;
 
 namespace MsnpClient {
     /// <summary>
@@ -49,9 +54,7 @@ namespace MsnpClient {
         #region IClientModule Members
 
         /// <summary>
-        /// A missing or unreadable settings file gives the defaults, as config.xml does. Views and
-        /// sidebars of jobs still to come (live sessions, statistics, search, reports, alerts,
-        /// settings) are registered when they join the build.
+        /// A missing or unreadable settings file gives the defaults, as config.xml does.
         /// </summary>
         void IClientModule.Initialize() {
             XmlSerializer serializer = new XmlSerializer(typeof(MsnpConfiguration));
@@ -64,6 +67,14 @@ namespace MsnpClient {
             }
             myConfiguration.PluginName = "msnp";
 
+            myViews.Add(new MsnpWelcome());
+            myViews.Add(new MsnpActivityView());
+            myViews.Add(new MsnpChartView());
+            myViews.Add(new MsnpStatisticView());
+            myViews.Add(new MsnpAlertView());
+            myViews.Add(new SearchView());
+            myViews.Add(new ConversationView());
+            myViews.Add(new ReportView());
             myViews.Add(new UserView());
             myViews.Add(new ProfileView());
             myViews.Add(new ContactView());
@@ -73,25 +84,15 @@ namespace MsnpClient {
             myViews.Add(new TimeView());
             myViews.Add(new ExprView());
             myViews.Add(new ImbitmapView());
+            myViews.Add(new MsnpUsrOptView());
+            myViews.Add(new MsnpAlertOptView());
+            myViews.Add(new MsnpAdvOptView());
+            myViews.Add(new MsnpLicPersonView());
 
+            mySidebarItems.Add(new MsnpActivitySidebar());
             mySidebarItems.Add(new MsnpPersonSidebar());
             mySidebarItems.Add(new OrganizationSidebar());
             mySidebarItems.Add(new MsnpRulesSidebar());
-
-            // Live sessions, charts, statistics, log search, reports, alerts, settings and user
-            // licences (C14-C28); the activity sidebar comes first, the settings one last.
-            myViews.Add(new Views.MsnpActivity.MsnpActivityView());
-            myViews.Add(new Views.MsnpActivity.MsnpChartView());
-            myViews.Add(new Views.MsnpActivity.MsnpStatisticView());
-            myViews.Add(new Views.MsnpActivity.MsnpAlertView());
-            myViews.Add(new Views.Search.SearchView());
-            myViews.Add(new Views.Search.ConversationView());
-            myViews.Add(new Views.Report.ReportView());
-            myViews.Add(new Views.MsnpConfig.MsnpUsrOptView());
-            myViews.Add(new Views.MsnpConfig.MsnpAlertOptView());
-            myViews.Add(new Views.MsnpConfig.MsnpAdvOptView());
-            myViews.Add(new Views.MsnpConfig.MsnpLicPersonView());
-            mySidebarItems.Insert(0, new MsnpActivitySidebar());
             mySidebarItems.Add(new MsnpConfigSidebar());
         }
 
@@ -130,15 +131,14 @@ namespace MsnpClient {
         }
 
         /// <summary>
-        /// MsnpWelcome is the default view and MsnpActivityView the alternate; both wait for the
-        /// live-session and settings views they link to, so until then the users screen opens.
+        /// MsnpWelcome is the default view and MsnpActivityView the alternate.
         /// </summary>
         Type IClientModule.GetDefaultViewType() {
-            return typeof(UserView);
+            return typeof(MsnpWelcome);
         }
 
         Type IClientModule.GetAlternateViewType() {
-            return typeof(UserView);
+            return typeof(MsnpActivityView);
         }
 
         #endregion

@@ -83,6 +83,28 @@ namespace WindowsClient.Tests
 		}
 
 		[Fact]
+		public void TheMsnWelcomePageTellsTheInvalidLicenceAndItsTaskLinksGoThroughTheGate()
+		{
+			string licence = null;
+			bool trial = false;
+			IView landed = null;
+			Run("admin", delegate(MainWindow main, Robot robot)
+			{
+				Msn(main).PerformClick();
+				MsnpClient.Views.Welcome.MsnpWelcome welcome = new MsnpClient.Views.Welcome.MsnpWelcome();
+				main.RegisterView(welcome);
+				((IViewContainer)main).NavigateTo(welcome, null);
+				licence = Harness.Get<Label>(welcome, "LicenseInfo").Text;
+				trial = Harness.Get<LinkLabel>(welcome, "TaskLicenseTrial").Visible;
+				Harness.Call(welcome, "TaskUsers_LinkClicked", welcome, null);
+				landed = main.CurrentView;
+			});
+			Assert.Equal(LocalizationProvider.GetToken("InvalidLicenseEx"), licence);
+			Assert.True(trial);
+			Assert.IsType<WindowsClient.Presentation.Views.SAConfig.SALicenseView>(landed);
+		}
+
+		[Fact]
 		public void AUserWithoutTheMsnpPlugInSeesTheModuleGreyedWhileNorlalorWorks()
 		{
 			bool found = false, enabled = true, norlalor = false;
