@@ -96,6 +96,9 @@ namespace WindowsClient.Tests
 
 		public Robot()
 		{
+			// Mono's file dialog opens in its last folder, else in ~/Desktop, and stops on an error
+			// box when that folder is missing (a new machine has none).
+			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
 			myTimer.Interval = 100;
 			myTimer.Tick += delegate { Step(); };
 			myTimer.Start();
