@@ -241,6 +241,15 @@ namespace WindowsClient.Presentation.Views
 		}
 		#endregion
 
+		/// <summary>
+		/// Drops the rows whose objects are not among the names (the server no longer has them).
+		/// </summary>
+		protected void RemoveRowsNotIn(List<string> names) {
+			for (int i = ItemList.Items.Count - 1; i >= 0; i--)
+				if (!names.Contains(ItemList.Items[i].Name))
+					ItemList.Items.RemoveAt(i);
+		}
+
 		#region Events
 		/// <summary>
 		/// Every second: rows Removed for more than 5 seconds leave the list, rows Added for

@@ -49,9 +49,7 @@ namespace WindowsClient.Presentation.Views.FObjects {
 					AddToList(instance, false, ItemList.Columns.Count);
 				}
 			}
-			for (int i = ItemList.Items.Count - 1; i >= 0; i--)
-				if (!names.Contains(ItemList.Items[i].Name))
-					ItemList.Items.RemoveAt(i);
+			RemoveRowsNotIn(names);
 		}
 
 		protected override void ApplyData(MilaRoObjectBase instance, CustomListViewItem item) {

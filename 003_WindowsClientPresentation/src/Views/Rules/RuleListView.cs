@@ -62,9 +62,7 @@ namespace WindowsClient.Presentation.Views.Rules
 				if (item != null)
 					item.Text = (i + 1).ToString();
 			}
-			for (int i = ItemList.Items.Count - 1; i >= 0; i--)
-				if (!names.Contains(ItemList.Items[i].Name))
-					ItemList.Items.RemoveAt(i);
+			RemoveRowsNotIn(names);
 			ItemList.Sort();
 		}
 
