@@ -80,26 +80,14 @@ namespace MilaRo.Plugins.Msnp
         public void Add(MsnpExprData item)
         {
             AddLiteral(item.ToString());
-            if (!IsAttached)
-            {
-                MsnpRelationEntry entry = new MsnpRelationEntry();
-                entry.Data = item;
-                entry.Type = "data";
-                myEntries.Add(entry);
-            }
+            AddEntry(item, "data");
         }
 
         public void Add(MsnpExpr item)
         {
             SendObjectRegister(item);
             base.Add(item.Name);
-            if (!IsAttached)
-            {
-                MsnpRelationEntry entry = new MsnpRelationEntry();
-                entry.Data = item;
-                entry.Type = "indirect";
-                myEntries.Add(entry);
-            }
+            AddEntry(item, "indirect");
         }
 
         public void Remove(MsnpExprData item)
@@ -161,26 +149,14 @@ namespace MilaRo.Plugins.Msnp
         public void Add(MsnpImBitmapData item)
         {
             AddLiteral(item.ToString());
-            if (!IsAttached)
-            {
-                MsnpRelationEntry entry = new MsnpRelationEntry();
-                entry.Data = item;
-                entry.Type = "data";
-                myEntries.Add(entry);
-            }
+            AddEntry(item, "data");
         }
 
         public void Add(MsnpImBitmap item)
         {
             SendObjectRegister(item);
             base.Add(item.Name);
-            if (!IsAttached)
-            {
-                MsnpRelationEntry entry = new MsnpRelationEntry();
-                entry.Data = item;
-                entry.Type = "indirect";
-                myEntries.Add(entry);
-            }
+            AddEntry(item, "indirect");
         }
 
         public void Remove(MsnpImBitmapData item)

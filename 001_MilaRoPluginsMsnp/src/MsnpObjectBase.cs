@@ -285,6 +285,17 @@ namespace MilaRo.Plugins.Msnp
             return retVal;
         }
 
+        /// <summary>Keeps the entry locally while the object is detached (attached, it comes back from the server).</summary>
+        internal void AddEntry(object data, string type)
+        {
+            if (IsAttached)
+                return;
+            MsnpRelationEntry entry = new MsnpRelationEntry();
+            entry.Data = data;
+            entry.Type = type;
+            myEntries.Add(entry);
+        }
+
         /// <summary>Drops the first detached entry whose text is the literal.</summary>
         internal void RemoveEntry(string literal)
         {
