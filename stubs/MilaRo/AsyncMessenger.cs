@@ -337,18 +337,32 @@ namespace AsyncMessenger
 				words.AddRange(args);
 			}
 			byte[] data = FrameCodec.Encode(FrameCodec.JoinArgs(words), null, body);
+			// The write runs in a finally block, where a Thread.Abort of the caller (the program
+			// aborts its graph workers) waits until the frame is whole: an abandoned request leaves
+			// neither half a frame on the wire nor a closed connection.
+			Exception failure = null;
 			try
 			{
-				lock (myWriteLock)
+			}
+			finally
+			{
+				try
 				{
-					myStream.Write(data, 0, data.Length);
-					myStream.Flush();
+					lock (myWriteLock)
+					{
+						myStream.Write(data, 0, data.Length);
+						myStream.Flush();
+					}
+				}
+				catch (Exception e)
+				{
+					failure = e;
 				}
 			}
-			catch (Exception e)
+			if (failure != null)
 			{
 				Close();
-				throw new IOException("Connection closed", e);
+				throw new IOException("Connection closed", failure);
 			}
 			DateTime deadline = DateTime.UtcNow.AddMilliseconds(timeoutMs);
 			lock (p)

@@ -39,5 +39,31 @@ namespace WindowsClient.Tests
 			Assert.Throws<ConnectionTerminatedException>(delegate { connection.ServerInformation.Refresh(); });
 			Assert.False(connection.IsConnected);
 		}
+
+		/// <summary>The program aborts its graph workers while they may be inside a request.</summary>
+		[Fact]
+		public void RequestsAbandonedByAbortedThreadsLeaveTheSessionWorking()
+		{
+			using (ServerFixture server = new ServerFixture())
+			{
+				RemoteServer connection = new RemoteServer(true);
+				connection.Connect("localhost", server.Port, "admin", "admin");
+				for (int i = 0; i < 200; i++)
+				{
+					System.Threading.Thread worker = new System.Threading.Thread(delegate()
+					{
+						while (true)
+							connection.Statistics.GetAggregatedData(System.DateTime.Today.AddDays(-31), System.DateTime.MinValue, false);
+					});
+					worker.Start();
+					System.Threading.Thread.Sleep(1 + i % 13);
+					worker.Abort();
+					worker.Join();
+					connection.ServerInformation.Refresh();
+				}
+				Assert.True(connection.IsConnected);
+				connection.Disconnect();
+			}
+		}
 	}
 }

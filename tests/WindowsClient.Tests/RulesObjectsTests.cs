@@ -124,8 +124,7 @@ namespace WindowsClient.Tests
 		[Fact]
 		public void RulesAddCloneApplyMoveAndExport()
 		{
-			string file = Path.Combine(Path.GetTempPath(), "regras.xlsx");
-			File.Delete(file);
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".xlsx");
 			RuleView view = new RuleView();
 			InView(view, delegate(Robot robot)
 			{
