@@ -70,7 +70,7 @@ namespace MilaRo.Plugins.Msnp
             RemoveFromList("super", name);
         }
 
-        /// <summary>The names of the groups and sectors that hold this person.</summary>
+        /// <summary>The paths of the sectors that hold this person (groups keep their members themselves).</summary>
         public string[] BackReferences
         {
             get
@@ -78,7 +78,7 @@ namespace MilaRo.Plugins.Msnp
                 List<string> result = new List<string>();
                 if (myPlugin != null)
                     foreach (MsnpObjectBase obj in myPlugin.Objects)
-                        if (obj.References.Contains(Name))
+                        if (obj is MsnpNode && obj.References.Contains(Name))
                             result.Add(obj.Name);
                 return result.ToArray();
             }

@@ -5,6 +5,7 @@ using MilaRo.Plugins.Msnp;
 using MsnpClient.Views.Group;
 using MsnpClient.Views.Person;
 using MsnpClient.Sidebar;
+using MsnpClient.Views;
 using WindowsClient.Presentation;
 using WindowsClient.Presentation.Controls;
 using WindowsClient.Presentation.Views;
@@ -181,6 +182,27 @@ namespace WindowsClient.Tests
 			Assert.Equal("editado", clone.Description);
 			Assert.Equal("10.0.0.1/10.0.0.9", clone.NetworkSource);
 			Assert.Equal(MsnpPersonTypes.User, clone.PersonType);
+		}
+
+		[Fact]
+		public void AUserInAGroupAndASectorIsSavedAndListsOnlyItsSectors()
+		{
+			UserView view = new UserView();
+			InView(view, delegate(Robot robot)
+			{
+				UserListView list = Harness.Get<UserListView>(view, "listView1");
+				ViewBase item = Harness.Get<ViewBase>(view, "detailView1");
+				Select(list, "ana");
+				Assert.Equal("comercial", Harness.Get<ListView>(list, "ItemList").SelectedItems[0].SubItems[5].Text);
+				CheckedListBox sectors = Harness.Get<CheckedListBox>(item, "NodeList");
+				for (int i = 0; i < sectors.Items.Count; i++)
+					sectors.SetItemChecked(i, ((NodeInfo)sectors.Items[i]).Value == "/suporte");
+				Type(item, "txtDescription", "Ana S.");
+				Assert.True(Do(item, "Apply"), "apply");
+			});
+			Assert.Equal("Ana S.", Read("ana").Description);
+			Assert.Equal(new string[] { "/suporte" }, ((MsnpPerson)Read("ana")).BackReferences);
+			Assert.Contains("ana", Harness.Get<System.Collections.Generic.List<string>>(Read("equipe_comercial"), "myItems"));
 		}
 
 		[Fact]
