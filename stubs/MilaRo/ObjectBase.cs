@@ -238,6 +238,7 @@ namespace MilaRo
 	{
 		private readonly RemoteServer myServer;
 		private readonly List<T> myItems = new List<T>();
+		private bool myListed;
 
 		protected MilaRoCollectionBase(RemoteServer server)
 		{
@@ -308,6 +309,7 @@ namespace MilaRo
 			{
 				myItems.Clear();
 				myItems.AddRange(fresh);
+				myListed = true;
 			}
 		}
 
@@ -385,9 +387,13 @@ namespace MilaRo
 			}
 		}
 
-		/// <summary>A snapshot: events may change the collection while it is enumerated.</summary>
+		/// <summary>A snapshot: events may change the collection while it is enumerated. Never listed yet, it lists first.</summary>
 		public IEnumerator<T> GetEnumerator()
 		{
+			if (!myListed)
+			{
+				List();
+			}
 			lock (myItems)
 			{
 				return new List<T>(myItems).GetEnumerator();

@@ -196,6 +196,22 @@ namespace WindowsClient.Tests
 		}
 
 		[Fact]
+		public void OnTheFirstVisitTheRuleEditorOffersTheServersNetworkObjects()
+		{
+			RuleView view = new RuleView();
+			string source = null, port = null;
+			InView(view, delegate(Robot robot)
+			{
+				RuleItemView item = Harness.Get<RuleItemView>(view, "detailView1");
+				SelectRow(Harness.Get<RuleListView>(view, "listView1"), "Redes internas não acessam as portas altas do servidor");
+				source = item.cmbSourceAddr.Text;
+				port = item.cmbDestPort.Text;
+			});
+			Assert.Equal("rede_interna", source);
+			Assert.Equal("portas_altas", port);
+		}
+
+		[Fact]
 		public void RulePluginActionNeedsARealPlugin()
 		{
 			bool withoutPlugin = true, withPlugin = false;
