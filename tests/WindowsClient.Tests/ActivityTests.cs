@@ -33,42 +33,17 @@ namespace WindowsClient.Tests
 		/// <summary>Logs in as admin, opens view in the main window, runs atView, then exits.</summary>
 		private void Run<T>(T view, Action<MainWindow, T, Robot> atView) where T : ViewBase
 		{
-			Exception error = null;
 			Harness.OnUiThread(delegate
 			{
 				Program.LoadConfig();
 				Program.Configuration.UI.ThreadList.Thresholds = new SAThreadListThresholdConfig();
-				using (Robot robot = new Robot())
+				Harness.InMainWindow(myServer.Port, "admin", delegate(MainWindow m, Robot robot)
 				{
-					robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + myServer.Port, "admin", "admin"); });
-					robot.When(delegate(MainWindow m)
-					{
-						try
-						{
-							m.RegisterView(view);
-							((IViewContainer)m).NavigateTo(view, null);
-							atView(m, view, robot);
-						}
-						catch (Exception e) { error = e; }
-						Harness.Call(m, "DoExit", true);
-					});
-					Application.Run(new MainWindow(new string[0]));
-				}
+					m.RegisterView(view);
+					m.NavigateTo(view, null);
+					atView(m, view, robot);
+				});
 			});
-			if (error != null)
-				throw new Exception("Test step failed", error);
-		}
-
-		/// <summary>Pumps the UI thread until the condition holds (the views fill from workers).</summary>
-		private static void Until(Func<bool> condition)
-		{
-			DateTime end = DateTime.Now.AddSeconds(30);
-			while (!condition())
-			{
-				Assert.True(DateTime.Now < end, "Timed out");
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(50);
-			}
 		}
 
 		private RemoteServer Other()
@@ -93,11 +68,11 @@ namespace WindowsClient.Tests
 			Run(new SAActivityView(), delegate(MainWindow main, SAActivityView view, Robot robot)
 			{
 				CustomListView list = ThreadList(view);
-				Until(delegate { return list.Items.Count == count; });
+				Harness.Until(delegate { return list.Items.Count == count; });
 				string name = list.Items[0].Name;
 				list.Items[0].Selected = true;
 				Assert.True(Harness.Get<SAThreadsActions>(Harness.Get<SAThreadsView>(view, "listView1"), "ActionBar").DoAction("ThreadCancel"));
-				Until(delegate { return list.Items.Count == count - 1 && list.CaseSensitiveFind(name, false).Length == 0; });
+				Harness.Until(delegate { return list.Items.Count == count - 1 && list.CaseSensitiveFind(name, false).Length == 0; });
 			});
 			other.Threads.List();
 			Assert.Equal(count - 1, new List<MilaRo.Thread>(other.Threads).Count);
@@ -119,9 +94,9 @@ namespace WindowsClient.Tests
 			Run(new SAActivityView(), delegate(MainWindow main, SAActivityView view, Robot robot)
 			{
 				CustomListView list = ThreadList(view);
-				Until(delegate { return list.Items.Count == received.Count; });
+				Harness.Until(delegate { return list.Items.Count == received.Count; });
 				Harness.Get<NumericUpDown>(Harness.Get<SAThreadsView>(view, "listView1"), "BytesRecv").Value = threshold;
-				Until(delegate { return list.Items.Count == above; });
+				Harness.Until(delegate { return list.Items.Count == above; });
 			});
 			other.Disconnect();
 		}
@@ -151,7 +126,7 @@ namespace WindowsClient.Tests
 					SAGraphInfo info = (SAGraphInfo)graphs.Items[i];
 					GraphConfig config = provider.CreateGraphConfig(info.Graph, info.Period);
 					graphs.SelectedIndex = i;
-					Until(delegate { return graph.Visible && graph.GraphPane.Title.Text == config.GraphTitle; });
+					Harness.Until(delegate { return graph.Visible && graph.GraphPane.Title.Text == config.GraphTitle; });
 					Assert.Equal(config.IntervalCount, graph.GraphPane.CurveList[0].Points.Count);
 					Assert.Equal(info.Graph == SAGraphs.ProxyThreads ? 1 : 2, graph.GraphPane.CurveList.Count);
 				}
@@ -171,7 +146,7 @@ namespace WindowsClient.Tests
 			Assert.True(day < week && week < month);
 			Run(new SAStatisticView(), delegate(MainWindow main, SAStatisticView view, Robot robot)
 			{
-				Until(delegate { return Harness.Get<StatisticsData>(view.Detail, "daily") != null && Harness.Get<StatisticsData>(view.Detail, "monthly") != null; });
+				Harness.Until(delegate { return Harness.Get<StatisticsData>(view.Detail, "daily") != null && Harness.Get<StatisticsData>(view.Detail, "monthly") != null; });
 				Assert.Equal(day, Harness.Get<StatisticsData>(view.Detail, "daily")[key]);
 				Assert.Equal(week, Harness.Get<StatisticsData>(view.Detail, "weekly")[key]);
 				Assert.Equal(month, Harness.Get<StatisticsData>(view.Detail, "monthly")[key]);
@@ -204,7 +179,7 @@ namespace WindowsClient.Tests
 					break;
 				}
 				other.Disconnect();
-				Until(delegate { return Harness.Get<object[]>(main, "myNotification") != null; });
+				Harness.Until(delegate { return Harness.Get<object[]>(main, "myNotification") != null; });
 				Assert.Equal(typeof(SAActivityView), Harness.Get<object[]>(main, "myNotification")[0]);
 			});
 		}
@@ -218,7 +193,7 @@ namespace WindowsClient.Tests
 			{
 				CustomListView list = ThreadList(view);
 				SAThreadsActions actions = Harness.Get<SAThreadsActions>(Harness.Get<SAThreadsView>(view, "listView1"), "ActionBar");
-				Until(delegate { return actions.IsActionEnabled("ExportToExcel"); });
+				Harness.Until(delegate { return actions.IsActionEnabled("ExportToExcel"); });
 				foreach (ListViewItem item in list.Items)
 					names.Add(item.SubItems[12].Text);
 				robot.ChooseFile(file);

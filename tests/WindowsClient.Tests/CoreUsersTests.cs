@@ -32,26 +32,7 @@ namespace WindowsClient.Tests
 		/// <summary>Logs in as user (password = user name), opens view and runs act on it.</summary>
 		private void Open(string user, IView view, Action<Robot> act)
 		{
-			Exception error = null;
-			Harness.OnUiThread(delegate
-			{
-				Program.LoadConfig();
-				using (Robot robot = new Robot())
-				{
-					MainWindow main = new MainWindow(new string[0]);
-					robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + myServer.Port, user, user); });
-					robot.When(delegate(MainWindow m)
-					{
-						m.RegisterView(view);
-						try { m.NavigateTo(view, null); act(robot); }
-						catch (Exception e) { error = e; }
-						Harness.Call(m, "DoExit", true);
-					});
-					Application.Run(main);
-				}
-			});
-			if (error != null)
-				throw new Exception("in the view", error);
+			Harness.InView(myServer.Port, user, view, delegate(MainWindow m, Robot robot) { act(robot); });
 		}
 
 		private RemoteServer Connect(string user, string password)

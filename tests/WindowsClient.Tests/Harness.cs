@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using StandInServer;
+using WindowsClient.Presentation;
+using WindowsClient.Presentation.Views;
 
 namespace WindowsClient.Tests
 {
@@ -45,6 +47,55 @@ namespace WindowsClient.Tests
 				throw new TimeoutException("UI thread did not finish");
 			if (error != null)
 				throw new Exception("UI thread failed", error);
+		}
+
+		/// <summary>
+		/// On the calling (UI) thread: runs a main window as Program does, logs in through its login
+		/// window as user (password = user name), runs atMain once the window shows, then exits.
+		/// </summary>
+		public static void InMainWindow(int port, string user, Action<MainWindow, Robot> atMain)
+		{
+			Exception error = null;
+			using (Robot robot = new Robot())
+			{
+				robot.When(delegate(LoginWindow login) { Login(login, "localhost:" + port, user, user); });
+				robot.When(delegate(MainWindow m)
+				{
+					try { atMain(m, robot); }
+					catch (Exception e) { error = e; }
+					Call(m, "DoExit", true);
+				});
+				Application.Run(new MainWindow(new string[0]));
+			}
+			if (error != null)
+				throw new Exception("in the main window", error);
+		}
+
+		/// <summary>On a new UI thread with the configuration loaded: InMainWindow, with view registered and opened first.</summary>
+		public static void InView(int port, string user, IView view, Action<MainWindow, Robot> act)
+		{
+			OnUiThread(delegate
+			{
+				Program.LoadConfig();
+				InMainWindow(port, user, delegate(MainWindow m, Robot robot)
+				{
+					m.RegisterView(view);
+					m.NavigateTo(view, null);
+					act(m, robot);
+				});
+			});
+		}
+
+		/// <summary>Pumps the UI thread until the condition holds (views fill from workers and events).</summary>
+		public static void Until(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(30);
+			while (!condition())
+			{
+				Xunit.Assert.True(DateTime.Now < end, "Timed out");
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
 		}
 
 		/// <summary>Fills the login fields as a user types them and presses Conectar.</summary>

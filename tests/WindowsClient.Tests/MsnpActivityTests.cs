@@ -39,40 +39,7 @@ namespace WindowsClient.Tests
 
 		private void Run<T>(T view, Action<MainWindow, T, Robot> atView) where T : ViewBase
 		{
-			Exception error = null;
-			Harness.OnUiThread(delegate
-			{
-				Program.LoadConfig();
-				using (Robot robot = new Robot())
-				{
-					robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + myServer.Port, "admin", "admin"); });
-					robot.When(delegate(MainWindow m)
-					{
-						try
-						{
-							m.RegisterView(view);
-							((IViewContainer)m).NavigateTo(view, null);
-							atView(m, view, robot);
-						}
-						catch (Exception e) { error = e; }
-						Harness.Call(m, "DoExit", true);
-					});
-					Application.Run(new MainWindow(new string[0]));
-				}
-			});
-			if (error != null)
-				throw new Exception("Test step failed", error);
-		}
-
-		private static void Until(Func<bool> condition)
-		{
-			DateTime end = DateTime.Now.AddSeconds(30);
-			while (!condition())
-			{
-				Assert.True(DateTime.Now < end, "Timed out");
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(50);
-			}
+			Harness.InView(myServer.Port, "admin", view, delegate(MainWindow m, Robot robot) { atView(m, view, robot); });
 		}
 
 		private static bool Do(object view, string action)
@@ -128,7 +95,7 @@ namespace WindowsClient.Tests
 			Run(new MsnpThreadsView(), delegate(MainWindow main, MsnpThreadsView view, Robot robot)
 			{
 				CustomListView list = Harness.Get<CustomListView>(view, "ItemList");
-				Until(delegate { return list.Items.Count == 2; });
+				Harness.Until(delegate { return list.Items.Count == 2; });
 				Assert.Equal(Ana, list.Items.Find("thread_101", false)[0].SubItems[0].Text);
 				list.Items.Find("thread_102", false)[0].Selected = true;
 				Assert.True(Do(view, "ThreadCancel"));
@@ -148,7 +115,7 @@ namespace WindowsClient.Tests
 			{
 				MsnpThreadsView list = Harness.Get<MsnpThreadsView>(view, "listView1");
 				CustomListView items = Harness.Get<CustomListView>(list, "ItemList");
-				Until(delegate { return items.Items.Find("thread_101", false).Length == 1; });
+				Harness.Until(delegate { return items.Items.Find("thread_101", false).Length == 1; });
 				items.Items.Find("thread_101", false)[0].Selected = true;
 				Assert.True(Do(list, "FilterGraphAndStats"));
 				MsnpGraphStatsView pane = Harness.Get<MsnpGraphStatsView>(view, "detailView1");
@@ -169,7 +136,7 @@ namespace WindowsClient.Tests
 				ZedGraph.ZedGraphControl graph = Harness.Get<ZedGraph.ZedGraphControl>(view.Detail, "zedGraphControl1");
 				Assert.Equal(66, graphs.Items.Count);
 				graphs.SelectedIndex = (int)MsnpGraphs.Messages * 3 + (int)MsnpGraphPeriod.Last7Days;
-				Until(delegate { return graph.Visible && graph.GraphPane.CurveList.Count > 0; });
+				Harness.Until(delegate { return graph.Visible && graph.GraphPane.CurveList.Count > 0; });
 				double all = 0;
 				foreach (ZedGraph.CurveItem curve in graph.GraphPane.CurveList)
 					for (int i = 0; i < curve.Points.Count; i++)
@@ -178,7 +145,7 @@ namespace WindowsClient.Tests
 				graph.Visible = false;
 				view.LeaveView();
 				view.EnterView(new object[] { Ana });
-				Until(delegate { return graph.Visible; });
+				Harness.Until(delegate { return graph.Visible; });
 			});
 		}
 
@@ -194,7 +161,7 @@ namespace WindowsClient.Tests
 			Assert.True(month > 0);
 			Run(new MsnpStatisticView(), delegate(MainWindow main, MsnpStatisticView view, Robot robot)
 			{
-				Until(delegate { return Harness.Get<StatisticsData>(view.Detail, "monthly") != null && Harness.Get<StatisticsData>(view.Detail, "daily") != null; });
+				Harness.Until(delegate { return Harness.Get<StatisticsData>(view.Detail, "monthly") != null && Harness.Get<StatisticsData>(view.Detail, "daily") != null; });
 				Assert.Equal(day, Harness.Get<StatisticsData>(view.Detail, "daily")[key]);
 				Assert.Equal(month, Harness.Get<StatisticsData>(view.Detail, "monthly")[key]);
 			});
@@ -293,7 +260,7 @@ namespace WindowsClient.Tests
 				Assert.Equal(Activities.Webcam, MsnpClientModule.Configuration.UI.Alerts.BlockedActivities);
 				myServer.Server.MsnpTraffic("Message", "<message blocked=\"0\"/>");
 				myServer.Server.MsnpTraffic("Invite", "<invite activity=\"webcam\" blocked=\"1\"/>");
-				Until(delegate { return Harness.Get<object[]>(main, "myNotification") != null; });
+				Harness.Until(delegate { return Harness.Get<object[]>(main, "myNotification") != null; });
 				Assert.Contains("webcam", (string)Harness.Get<object[]>(main, "myNotification")[1]);
 			});
 		}

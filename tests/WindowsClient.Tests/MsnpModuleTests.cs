@@ -35,24 +35,11 @@ namespace WindowsClient.Tests
 
 		private void Run(string user, Action<MainWindow, Robot> atMain)
 		{
-			Exception error = null;
 			Harness.OnUiThread(delegate
 			{
 				Program.LoadConfig();
-				using (Robot robot = new Robot())
-				{
-					robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + myServer.Port, user, user); });
-					robot.When(delegate(MainWindow m)
-					{
-						try { atMain(m, robot); }
-						catch (Exception e) { error = e; }
-						Harness.Call(m, "DoExit", true);
-					});
-					Application.Run(new MainWindow(new string[0]));
-				}
+				Harness.InMainWindow(myServer.Port, user, atMain);
 			});
-			if (error != null)
-				throw new Exception("in the main window", error);
 		}
 
 		private static ModuleButton Msn(MainWindow main)

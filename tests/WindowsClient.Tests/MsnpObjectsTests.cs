@@ -35,35 +35,18 @@ namespace WindowsClient.Tests
 		/// </summary>
 		private void Open<T>(Func<MsnpPlugin, object[]> parameters, Action<T, Robot> act) where T : ViewBase, new()
 		{
-			Exception error = null;
 			Harness.OnUiThread(delegate
 			{
 				Program.LoadConfig();
-				using (Robot robot = new Robot())
+				Harness.InMainWindow(myServer.Port, "admin", delegate(MainWindow m, Robot robot)
 				{
-					MainWindow main = new MainWindow(new string[0]);
-					robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + myServer.Port, "admin", "admin"); });
-					robot.When(delegate(MainWindow m)
-					{
-						try
-						{
-							T view = new T();
-							m.RegisterView(view);
-							MsnpPlugin msnp = (MsnpPlugin)Harness.Get<RemoteServer>(m, "myConnection").Plugins["msnp"].Interface;
-							m.NavigateTo(view, parameters == null ? null : parameters(msnp));
-							act(view, robot);
-						}
-						catch (Exception e)
-						{
-							error = e;
-						}
-						Harness.Call(m, "DoExit", true);
-					});
-					Application.Run(main);
-				}
+					T view = new T();
+					m.RegisterView(view);
+					MsnpPlugin msnp = (MsnpPlugin)Harness.Get<RemoteServer>(m, "myConnection").Plugins["msnp"].Interface;
+					m.NavigateTo(view, parameters == null ? null : parameters(msnp));
+					act(view, robot);
+				});
 			});
-			if (error != null)
-				throw new Exception("View failed", error);
 		}
 
 		/// <summary>A second session's fresh view of the msnp objects.</summary>

@@ -32,31 +32,7 @@ namespace WindowsClient.Tests
 		/// <summary>Logs in, registers and opens the view as the container does, runs act, exits.</summary>
 		private void InView(IView view, Action<Robot> act)
 		{
-			Exception error = null;
-			Harness.OnUiThread(delegate
-			{
-				Program.LoadConfig();
-				using (Robot robot = new Robot())
-				{
-					MainWindow main = new MainWindow(new string[0]);
-					robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + myServer.Port, "admin", "admin"); });
-					robot.When(delegate(MainWindow m)
-					{
-						try
-						{
-							myMain = m;
-							m.RegisterView(view);
-							m.NavigateTo(view, null);
-							act(robot);
-						}
-						catch (Exception e) { error = e; }
-						Harness.Call(m, "DoExit", true);
-					});
-					Application.Run(main);
-				}
-			});
-			if (error != null)
-				throw new Exception("view failed", error);
+			Harness.InView(myServer.Port, "admin", view, delegate(MainWindow m, Robot robot) { myMain = m; act(robot); });
 		}
 
 		private RemoteServer Client()

@@ -29,20 +29,7 @@ namespace WindowsClient.Tests
 		/// <summary>Runs one main window logged in as admin on port, runs atMain on it and exits.</summary>
 		private static void Run(int port, Action<MainWindow> atMain)
 		{
-			Exception error = null;
-			using (Robot robot = new Robot())
-			{
-				robot.When(delegate(LoginWindow login) { Harness.Login(login, "localhost:" + port, "admin", "admin"); });
-				robot.When(delegate(MainWindow m)
-				{
-					try { atMain(m); }
-					catch (Exception e) { error = e; }
-					Harness.Call(m, "DoExit", true);
-				});
-				Application.Run(new MainWindow(new string[0]));
-			}
-			if (error != null)
-				throw new Exception("in the main window", error);
+			Harness.InMainWindow(port, "admin", delegate(MainWindow m, Robot robot) { atMain(m); });
 		}
 
 		private static SidebarItem Item(MainWindow main, string name)
