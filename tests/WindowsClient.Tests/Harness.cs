@@ -59,7 +59,7 @@ namespace WindowsClient.Tests
 			using (Robot robot = new Robot())
 			{
 				robot.When(delegate(LoginWindow login) { Login(login, "localhost:" + port, user, user); });
-				robot.When(delegate(MainWindow m)
+				robot.WhenLoggedIn(delegate(MainWindow m)
 				{
 					try { atMain(m, robot); }
 					catch (Exception e) { error = e; }
@@ -163,6 +163,15 @@ namespace WindowsClient.Tests
 		public void When<T>(Action<T> act) where T : Form
 		{
 			When(delegate(Form f) { return f is T; }, delegate(Form f) { act((T)f); });
+		}
+
+		/// <summary>
+		/// Runs act on the main window once it is logged in and shows its first view. The window is
+		/// visible before that, behind its login dialog, where it has no connection yet.
+		/// </summary>
+		public void WhenLoggedIn(Action<MainWindow> act)
+		{
+			When(delegate(Form f) { return f is MainWindow && ((MainWindow)f).CurrentView != null; }, delegate(Form f) { act((MainWindow)f); });
 		}
 
 		/// <summary>Types the path into an open or save file dialog and accepts it.</summary>

@@ -33,7 +33,7 @@ namespace WindowsClient.Tests
 		{
 			MainWindow main = new MainWindow(new string[0]);
 			robot.When(delegate(LoginWindow login) { Harness.Login(login, Server, "admin", "admin"); });
-			robot.When(delegate(MainWindow m) { atMain(m); });
+			robot.WhenLoggedIn(atMain);
 			Application.Run(main);
 			return main;
 		}
