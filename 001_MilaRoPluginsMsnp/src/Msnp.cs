@@ -248,7 +248,7 @@ namespace MilaRo.Plugins.Msnp
         /// <summary>
         /// Only log things which are not blocked
         /// </summary>
-        NoBlocked = 0,
+        NoBlocked = 2,
         None = All
     }
     /// <summary>
