@@ -1,6 +1,7 @@
 using System;
 using MsnpClient.Views;
 using WindowsClient;
+using System.Xml;
 using System.Xml.Serialization;
 using MilaRo.Plugins.Msnp;
 
@@ -130,13 +131,19 @@ namespace MsnpClient.Configuration {
     }
 
     /// <summary>
-    /// Has no Xml attributes, so the fields are written as elements under their own names. A
-    /// TimeSpan is serialized by XmlSerializer as an empty element, so ConversationTime does not
-    /// survive a save and reload.
+    /// Apart from ConversationTime, the fields have no Xml attributes, so they are written as
+    /// elements under their own names. ConversationTime is written through a string property as
+    /// a duration value, under its own element name.
     /// </summary>
     [Serializable]
     public class MsnpThreadListThresholdConfig {
+        [XmlIgnore]
         public TimeSpan ConversationTime;
+        [XmlElement( "ConversationTime" )]
+        public String ConversationTimeXml {
+            get { return XmlConvert.ToString( ConversationTime ); }
+            set { ConversationTime = String.IsNullOrEmpty( value ) ? TimeSpan.Zero : XmlConvert.ToTimeSpan( value ); }
+        }
         public ulong MessagesBlocked = 0;
         public ulong MessagesSent = 0;
         public ulong MessagesReceived = 0;
