@@ -94,10 +94,9 @@ namespace MsnpClient.Views.Group
             {
                 if (group[i] is MsnpGroup)
                 {
-                    // FindString matches by prefix, not exact name, so a name that begins another
-                    // name can check the wrong row; -1 means the entry has no row, for instance a
-                    // person that is neither Person nor Contact.
-                    int index = RefList.FindString(((MsnpGroup)group[i]).Name);
+                    // FindStringExact matches the whole name; -1 means the entry has no row, for
+                    // instance a person that is neither Person nor Contact.
+                    int index = RefList.FindStringExact(((MsnpGroup)group[i]).Name);
                     if (index != -1)
                     {
                         RefList.SetItemChecked(index, true);
@@ -105,7 +104,7 @@ namespace MsnpClient.Views.Group
                 }
                 else
                 {
-                    int index = MemberList.FindString(((MsnpPerson)group[i]).Name);
+                    int index = MemberList.FindStringExact(((MsnpPerson)group[i]).Name);
                     if (index != -1)
                     {
                         MemberList.SetItemChecked(index, true);
@@ -155,7 +154,7 @@ namespace MsnpClient.Views.Group
                     objs[i].PersonType == MsnpPersonTypes.Contact)
                 {
                     int index = -1;
-                    index = MemberList.FindString(objs[i].Name);
+                    index = MemberList.FindStringExact(objs[i].Name);
                     // The duplicate check lets this run again when the filter is switched off: it
                     // only adds back the unchecked rows and keeps the checked ones with their
                     // marks.
@@ -177,7 +176,7 @@ namespace MsnpClient.Views.Group
                 if (myObject.Name == null || objs[i].Name != myObject.Name)
                 {
                     int index = -1;
-                    index = RefList.FindString(objs[i].Name);
+                    index = RefList.FindStringExact(objs[i].Name);
                     if (index == -1)
                     {
                         RefList.Items.Add(objs[i].Name);
@@ -303,15 +302,15 @@ namespace MsnpClient.Views.Group
             {
                 if (e.Instance is MsnpGroup)
                 {
-                    // e.OldName is looked up by prefix, so renaming can change the first row whose
-                    // name begins with the old name.
-                    int index = RefList.FindString(e.OldName);
+                    // e.OldName is looked up as a whole name, so only the row with that name is
+                    // renamed.
+                    int index = RefList.FindStringExact(e.OldName);
                     if (index != -1)
                         RefList.Items[index] = e.NewName;
                 }
                 else if (e.Instance is MsnpPerson)
                 {
-                    int index = MemberList.FindString(e.OldName);
+                    int index = MemberList.FindStringExact(e.OldName);
                     if (index != -1)
                         MemberList.Items[index] = e.NewName;
                 }
