@@ -269,14 +269,14 @@ namespace MsnpClient.Views.Node {
 		}
 
 		/// <summary>
-		/// Rewrites descendant keys after a rename. Replace swaps every occurrence of the old name,
-		/// not just the prefix, and StartsWith also matches siblings such as "/ab" when the old
+		/// Rewrites descendant keys after a rename. Only the leading old name is swapped for the new
+		/// one, and StartsWith also matches siblings such as "/ab" when the old
 		/// name is "/a".
 		/// </summary>
 		private void RecurseRename(TreeNodeCollection treeNodeCollection, string p, string p_3) {
 			foreach (TreeNode i in treeNodeCollection) {
 				if (i.Name.StartsWith(p)) {
-					i.Name = i.Name.Replace(p, p_3);
+					i.Name = p_3 + i.Name.Substring(p.Length);
 				}
 				if (i.Nodes.Count > 0) RecurseRename(i.Nodes, p, p_3);
 			}
