@@ -96,7 +96,7 @@ namespace MsnpClient.Views.Objects
                 // are shown as entries in the item list.
                 if (msnpObj[i] is MsnpRelationObject)
                 {
-                    int index = this.RefList.FindString(((MsnpRelationObject)(object)msnpObj[i]).Name);
+                    int index = this.RefList.FindStringExact(((MsnpRelationObject)(object)msnpObj[i]).Name);
                     // A referenced object that is not offered as a candidate stays unchecked and
                     // is not shown.
                     if (index != -1)
@@ -140,7 +140,7 @@ namespace MsnpClient.Views.Objects
                 if (this.IncludeRefInList(objects[i]))
                 {
                     int index = -1;
-                    index = this.RefList.FindString(((MsnpRelationObject)objects[i]).Name);
+                    index = this.RefList.FindStringExact(((MsnpRelationObject)objects[i]).Name);
                     // Skips names already listed, so reloading after the filter adds back only the
                     // unchecked names.
                     if (index == -1)
