@@ -238,10 +238,10 @@ namespace MsnpClient.Views.Objects.Time
                     if (DateTime.TryParse(txtStartTime.Text, out parsedTime) && DateTime.TryParse(txtEndTime.Text, out parsedTime)) {
                         hasTime = true;
                     }
-                    if (cblDays.CheckedIndices.Count > 0) {
+                    if (cblDays.CheckedIndices.Count > 0 || AllDays.Checked) {
                         hasTime = true;
                     }
-                    if (cblMonths.CheckedIndices.Count > 0) {
+                    if (cblMonths.CheckedIndices.Count > 0 || AllMonths.Checked) {
                         hasTime = true;
                     }
                     if (!hasTime) {
@@ -444,10 +444,12 @@ namespace MsnpClient.Views.Objects.Time
         /// </summary>
         private void AllMonths_CheckedChanged(object sender, EventArgs e) {
             cblMonths.Enabled = !this.AllMonths.Checked;
+            ValidateData();
         }
 
         private void AllDays_CheckedChanged(object sender, EventArgs e) {
             cblDays.Enabled = !this.AllDays.Checked;
+            ValidateData();
         }
         #region "Component Designer generated code"
         /// <summary>
