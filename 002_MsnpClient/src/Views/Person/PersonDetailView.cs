@@ -38,8 +38,8 @@ namespace MsnpClient.Views.Person {
             LoadRefList();
             // Names in Supers that are not in the profile list are left unchecked and not shown.
             foreach (string s in p.Supers) {
-                if (SuperList.FindString(s) != -1)
-                    SuperList.SetItemChecked(SuperList.FindString(s), true);
+                if (SuperList.Items.IndexOf(s) != -1)
+                    SuperList.SetItemChecked(SuperList.Items.IndexOf(s), true);
             }
             SuperList.EndUpdate();
             // Filtering happens after the checks are applied, otherwise every item would still be
@@ -75,7 +75,7 @@ namespace MsnpClient.Views.Person {
                 foreach (MsnpPerson a in Plugin.Objects.PersonObjects) {
                     if (a.Name != p.Name && a.PersonType == MsnpPersonTypes.Role) {
                         int index = -1;
-                        index = SuperList.FindString(a.Name);
+                        index = SuperList.Items.IndexOf(a.Name);
                         if (index == -1)
                             SuperList.Items.Add(a.Name);
                     }
@@ -159,7 +159,7 @@ namespace MsnpClient.Views.Person {
             if (e.Instance is MsnpPerson) {
                 if (((MsnpPerson)e.Instance).PersonType == MsnpPersonTypes.Role)
                     if (myObject != null && e.Instance.Name != myObject.Name || myObject == null)
-                        if (SuperList.FindString(e.Instance.Name) == -1)
+                        if (SuperList.Items.IndexOf(e.Instance.Name) == -1)
                             SuperList.Items.Add(e.Instance.Name);
             }
         }
@@ -184,10 +184,10 @@ namespace MsnpClient.Views.Person {
             base.Server_ObjectRenamed(sender, e);
             if (e.Instance is MsnpPerson)
                 if (((MsnpPerson)e.Instance).PersonType == MsnpPersonTypes.Role)
-                    if (SuperList.FindString(e.OldName) != -1) {
+                    if (SuperList.Items.IndexOf(e.OldName) != -1) {
                         // A renamed role that was not listed is added under its new name, even
                         // while only selected items are shown.
-                        SuperList.Items[SuperList.FindString(e.OldName)] = e.NewName;
+                        SuperList.Items[SuperList.Items.IndexOf(e.OldName)] = e.NewName;
                     } else
                         SuperList.Items.Add(e.NewName);
         }
