@@ -203,6 +203,9 @@ namespace MsnpClient.Views.Person.Profile
         protected override void LoadData()
         {
             base.LoadData();
+            myIsLoading = true;
+            txtNetworkSource.Text = ((MsnpPerson)myObject).NetworkSource;
+            myIsLoading = false;
         }
 
         protected override bool ValidateEntryData()
