@@ -645,8 +645,11 @@ namespace MsnpClient.Views.Person.User
 		{
             // ItemCheck fires before the new check state is applied, so validation here runs
             // against the previous state.
-            this.hasChanges = true;
-            this.ValidateEntryData();
+            if (!myIsLoading)
+            {
+                this.hasChanges = true;
+                this.ValidateEntryData();
+            }
 		}
 
 
