@@ -148,10 +148,20 @@ namespace MsnpClient.Views.Report
             // File_Transfer for this query alone.
             if (mySearchContentType == Configuration.SearchContentTypes.FileName)
             {
-                myAllowedActivities = Activities.File_Transfer;
-                myBlockedActivities = Activities.File_Transfer;
+                myAllowedActivities = originalAllowed & Activities.File_Transfer;
+                myBlockedActivities = originalBlocked & Activities.File_Transfer;
             }
-            DataTable data = base.GetServerData(plugin);
+            DataTable data;
+            try
+            {
+                data = base.GetServerData(plugin);
+            }
+            catch
+            {
+                myAllowedActivities = originalAllowed;
+                myBlockedActivities = originalBlocked;
+                throw;
+            }
 
             // Rows are removed while the loop runs, so it walks backwards to keep the remaining
             // indexes valid.
@@ -179,7 +189,7 @@ namespace MsnpClient.Views.Report
             }
 
             // Puts back the filters the caller set, so the narrowing done above does not leak into
-            // later queries. The restore is skipped if the base query throws.
+            // later queries. If the base query throws, the catch above restores them instead.
             if (mySearchContentType == Configuration.SearchContentTypes.FileName)
             {
                 myAllowedActivities = originalAllowed;
