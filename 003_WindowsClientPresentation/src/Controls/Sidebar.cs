@@ -131,6 +131,8 @@ namespace WindowsClient.Presentation.Controls
                 this.Controls[i].Top = currentTop;
                 currentTop += this.Controls[i].Height + 12;
             }
+
+            myTop = currentTop - 12;
         }
 
         public void Remove(SidebarItem item)
@@ -138,8 +140,8 @@ namespace WindowsClient.Presentation.Controls
             // removes from controls
             this.Controls.Remove(item);
 
-            // changes myTop value back
-            myTop -= item.OriginalHeight + 10;
+            // relays out remaining items and recomputes myTop
+            RefreshStates();
         }
 
         public void RemoveAt(int index)
