@@ -109,7 +109,7 @@ namespace WindowsClient.Presentation {
         }
 
         private void Retry_Click(object sender, EventArgs e) {
-            this.DialogResult = DialogResult.Cancel;
+            this.DialogResult = DialogResult.Retry;
         }
 
         /// <summary>
