@@ -180,8 +180,11 @@ namespace WindowsClient.Presentation.Views.FObjects {
                 myObject.BeginTransaction();
 			}, delegate() { Cancel(); });
 
-			// Raised even when the server call fails and the fallback has already cancelled the
-			// view.
+			if (myObject == null)
+				return;
+
+			// Not raised when the server call fails, because the fallback has already cancelled
+			// the view.
 			OnActionApply(new EventArgs());
 			SetControlEnabled(true);
 		}
@@ -283,9 +286,11 @@ namespace WindowsClient.Presentation.Views.FObjects {
 					// and BeginTransaction still run after it.
 					myObject = Server.FilterObjects[name];
 				});
-				LoadData();
-				myObject.BeginTransaction();
-				SetControlEnabled(true);
+				if (myObject != null) {
+					LoadData();
+					myObject.BeginTransaction();
+					SetControlEnabled(true);
+				} else ResetView();
 			}
 			base.EnterView(parameters);
 		}
