@@ -107,20 +107,25 @@ namespace WindowsClient.Presentation.Views.Rules
             }
             else if (parameters[0] is Int32)
             {
-                // An integer parameter is looked up by index and a string by name. Only the name
-                // lookup checks for null, so a failed index lookup reaches LoadData with myObject
-                // unset.
+                // An integer parameter is looked up by index and a string by name. A failed index
+                // lookup leaves myObject null, so the view is cleared and left disabled.
                 TaskHandler query = delegate
                 {
                     myObject = Server.Rules[(Int32)parameters[0]];
                 };
 
+                myObject = null;
                 WrapServerCall(query);
 
-                LoadData();
-                myObject.BeginTransaction();
+                if (myObject != null)
+                {
+                    LoadData();
+                    myObject.BeginTransaction();
 
-                SetControlEnabled(true);
+                    SetControlEnabled(true);
+                }
+                else
+                    ResetView();
             }
             else if (parameters[0] is String)
             {
