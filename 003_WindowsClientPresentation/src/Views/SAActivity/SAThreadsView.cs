@@ -736,10 +736,10 @@ namespace WindowsClient.Presentation.Views.SAActivity
             item.SubItems[4].Text = instance.DestinationPort.ToString();
             item.SubItems[5].Text = instance.GetStatistics("bytes-in").ToString();
             item.SubItems[6].Text = instance.GetStatistics("bytes-out").ToString();
-            item.SubItems[7].Text = instance.GetStatistics("data-in").ToString();
-            item.SubItems[8].Text = instance.GetStatistics("data-out").ToString();
-            item.SubItems[9].Text = instance.GetStatistics("data-in-blocked").ToString();
-            item.SubItems[10].Text = instance.GetStatistics("data-out-blocked").ToString();
+            item.SubItems[7].Text = instance.GetStatistics("data-out").ToString();
+            item.SubItems[8].Text = instance.GetStatistics("data-in").ToString();
+            item.SubItems[9].Text = instance.GetStatistics("data-out-blocked").ToString();
+            item.SubItems[10].Text = instance.GetStatistics("data-in-blocked").ToString();
 
             // Duplicate plugin names are shown once, in first-seen order. For example, "a","b","a"
             // is shown as "a, b". A thread with no plugins shows "n/a".
@@ -769,16 +769,16 @@ namespace WindowsClient.Presentation.Views.SAActivity
         public bool ValidateFilter(MilaRo.Thread thread)
         {
             long bytesRecv = 0;
-            long.TryParse(thread.GetStatistics("bytes-in").ToString(), out bytesRecv);
+            long.TryParse(Convert.ToString(thread.GetStatistics("bytes-in")), out bytesRecv);
 
             long bytesSent = 0;
-            long.TryParse(thread.GetStatistics("bytes-out").ToString(), out bytesSent);
+            long.TryParse(Convert.ToString(thread.GetStatistics("bytes-out")), out bytesSent);
 
             long dataBlockedIn = 0;
-            long.TryParse(thread.GetStatistics("data-in-blocked").ToString(), out dataBlockedIn);
+            long.TryParse(Convert.ToString(thread.GetStatistics("data-in-blocked")), out dataBlockedIn);
 
             long dataBlockedOut = 0;
-            long.TryParse(thread.GetStatistics("data-out-blocked").ToString(), out dataBlockedOut);
+            long.TryParse(Convert.ToString(thread.GetStatistics("data-out-blocked")), out dataBlockedOut);
 
 
             if (thread.GetStatistics("bytes-in") != null && bytesRecv < BytesRecv.Value)
@@ -813,13 +813,13 @@ namespace WindowsClient.Presentation.Views.SAActivity
             {
                 ListViewItem item = ItemList.Items[i];
 
-                if (long.Parse(item.SubItems[5].Text) < BytesRecv.Value)
+                if (CellValue(item.SubItems[5].Text) < BytesRecv.Value)
                     remUsers.Add(item);
-                else if (long.Parse(item.SubItems[6].Text) < BytesSent.Value)
+                else if (CellValue(item.SubItems[6].Text) < BytesSent.Value)
                     remUsers.Add(item);
-                else if (long.Parse(item.SubItems[9].Text) < DataBlockedIn.Value)
+                else if (CellValue(item.SubItems[9].Text) < DataBlockedOut.Value)
                     remUsers.Add(item);
-                else if (long.Parse(item.SubItems[10].Text) < DataBlockedOut.Value)
+                else if (CellValue(item.SubItems[10].Text) < DataBlockedIn.Value)
                     remUsers.Add(item);
             }
 
@@ -827,6 +827,13 @@ namespace WindowsClient.Presentation.Views.SAActivity
             {
                 ItemList.Items.Remove(item);
             }
+        }
+
+        private static long CellValue(string text)
+        {
+            long value = 0;
+            long.TryParse(text, out value);
+            return value;
         }
 
         private void BytesSent_ValueChanged(object sender, EventArgs e)
