@@ -205,10 +205,12 @@ namespace WindowsClient.Presentation.Views.SAAlerts
       public AlertFlags Alerts
       {
          get { return myAlertFlags; }
-         // The setter only checks boxes whose flag is set; it never unchecks boxes and does not
-         // store the value, so the getter still returns the last applied flags.
+         // The setter only checks boxes whose flag is set; it never unchecks boxes. It stores the
+         // value, so the getter returns the flags last assigned or applied.
          set
          {
+            myAlertFlags = value;
+            myIsLoadingOptions = true;
             if( (value & AlertFlags.BlockedConnections) == AlertFlags.BlockedConnections )
             {
                BlockAlert.Checked = true;
@@ -221,6 +223,7 @@ namespace WindowsClient.Presentation.Views.SAAlerts
             {
                ConnectionEstablishedAlert.Checked = true;
             }
+            myIsLoadingOptions = false;
          }
       }
       protected virtual void OnActionApply( EventArgs e )
