@@ -143,12 +143,13 @@ namespace WindowsClient.Presentation.Views.Users
 
                 txtUser.Text = myObject.Name;
                 txtRealName.Text = myObject.RealName;
+                txtDescription.Text = myObject.Description;
                 // Setting Value above Maximum throws, so larger levels are clamped to 65535.
                 numLevel.Value = myObject.Level < numLevel.Maximum ? myObject.Level : numLevel.Maximum;
 
                 foreach (string s in myObject.Plugins)
                 {
-                    int i = RefList.FindString(s);
+                    int i = RefList.Items.IndexOf(s);
                     if (i > -1) { RefList.SetItemChecked(i, true); }
                 }
 
@@ -189,7 +190,7 @@ namespace WindowsClient.Presentation.Views.Users
                         string s = p.Name;
                         int i = -1;
 
-                        i = RefList.FindString(p.Name);
+                        i = RefList.Items.IndexOf(p.Name);
                         if (i == -1) { RefList.Items.Add(s); }
                     }
                 });
@@ -519,7 +520,7 @@ namespace WindowsClient.Presentation.Views.Users
         private void txtUser_Leave(object sender, EventArgs e)
         {
             // An empty field is never written back, so clearing it keeps the stored name.
-            if (txtUser.Text != "" && txtUser.Text != myObject.Name)
+            if (myObject != null && txtUser.Text != "" && txtUser.Text != myObject.Name)
             {
                 myObject.Name = txtUser.Text;
             }
