@@ -68,7 +68,14 @@ namespace WindowsClient.Tests
 			Run(new SAActivityView(), delegate(MainWindow main, SAActivityView view, Robot robot)
 			{
 				CustomListView list = ThreadList(view);
+				SAThreadsView threads = Harness.Get<SAThreadsView>(view, "listView1");
 				Harness.Until(delegate { return list.Items.Count == count; });
+				foreach (MilaRo.Thread t in other.Threads)
+				{
+					ListViewItem row = list.CaseSensitiveFind(t.Name, false)[0];
+					Harness.Until(delegate { return row.SubItems[Harness.Get<ColumnHeader>(threads, "PacketsTxColumn").Index].Text == t.GetStatistics("data-out").ToString(); });
+					Assert.Equal(t.GetStatistics("data-in-blocked").ToString(), row.SubItems[Harness.Get<ColumnHeader>(threads, "PacketsRxBlColumn").Index].Text);
+				}
 				string name = list.Items[0].Name;
 				list.Items[0].Selected = true;
 				Assert.True(Harness.Get<SAThreadsActions>(Harness.Get<SAThreadsView>(view, "listView1"), "ActionBar").DoAction("ThreadCancel"));

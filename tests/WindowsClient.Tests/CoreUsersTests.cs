@@ -98,6 +98,7 @@ namespace WindowsClient.Tests
 				UserListView list = Harness.Get<UserListView>(view, "listView1");
 				UserItemView item = Harness.Get<UserItemView>(view, "detailView1");
 				Select(list, "admin");
+				Assert.Equal("Administrador do servidor", Harness.Get<TextBox>(item, "txtDescription").Text);
 				Bar(list).DoAction("Clone");
 				Type(item, "txtUser", "copia");
 				Password(robot, "copia");

@@ -202,6 +202,9 @@ namespace WindowsClient.Tests
 				days.SetItemChecked(6, true);
 				Assert.True(add.Enabled);
 				add.PerformClick();
+				Assert.False(add.Enabled);
+				Harness.Get<CheckBox>(detail, "AllMonths").Checked = true;
+				Assert.True(add.Enabled);
 			});
 		}
 

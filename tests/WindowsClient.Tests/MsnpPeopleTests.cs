@@ -114,11 +114,14 @@ namespace WindowsClient.Tests
 					sidebarShown |= item is MsnpPersonSidebar && item.Visible;
 				Assert.IsType<SALicenseView>(myMain.CurrentView);
 				MsnpClient.MsnpClientModule.Configuration.UI.Graph.Selected = 7;
+				MsnpClient.MsnpClientModule.Configuration.UI.ThreadList.ConversationThresholds.ConversationTime = TimeSpan.FromMinutes(15);
 			});
 			Assert.Equal("msnp", context);
 			Assert.True(sidebarShown);
 			Assert.EndsWith("msnpClient.dll", from);
 			Assert.Contains("selected=\"7\"", System.IO.File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "msnp.xml"));
+			using (System.IO.StreamReader reader = System.IO.File.OpenText(AppDomain.CurrentDomain.BaseDirectory + "msnp.xml"))
+				Assert.Equal(TimeSpan.FromMinutes(15), ((MsnpClient.Configuration.MsnpConfiguration)new System.Xml.Serialization.XmlSerializer(typeof(MsnpClient.Configuration.MsnpConfiguration)).Deserialize(reader)).UI.ThreadList.ConversationThresholds.ConversationTime);
 		}
 
 		[Fact]
@@ -169,6 +172,7 @@ namespace WindowsClient.Tests
 				UserListView list = Harness.Get<UserListView>(view, "listView1");
 				ViewBase item = Harness.Get<ViewBase>(view, "detailView1");
 				Select(list, "ana");
+				Assert.False(Harness.Get<ActionBarBase>(item, "ActionBar").IsActionEnabled("Apply"), "unchanged after load");
 				Assert.Equal("comercial", Harness.Get<ListView>(list, "ItemList").SelectedItems[0].SubItems[5].Text);
 				CheckedListBox sectors = Harness.Get<CheckedListBox>(item, "NodeList");
 				for (int i = 0; i < sectors.Items.Count; i++)
@@ -192,9 +196,13 @@ namespace WindowsClient.Tests
 				Select(list, "padrao");
 				Do(list, "Clone");
 				Type(item, "txtName", "gerencia");
+				Type(item, "txtNetworkSource", "10.0.0.1/10.0.0.9");
 				Assert.True(Do(item, "Apply"), "apply 4");
 				Assert.Equal(new string[0], ((MsnpPerson)Read("gerencia")).Supers);
+				Select(list, "padrao");
+				Assert.Equal("", Harness.Get<TextBox>(item, "txtNetworkSource").Text);
 				Select(list, "gerencia");
+				Assert.Equal("10.0.0.1/10.0.0.9", Harness.Get<TextBox>(item, "txtNetworkSource").Text);
 				RemoveAfterNo(robot, list, delegate { return Read("gerencia") != null; });
 			});
 			Assert.Null(Read("gerencia"));
