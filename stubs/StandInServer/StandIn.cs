@@ -527,7 +527,7 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// The generic ops applier (server.md §4.3) on a copy of obj: &lt;set field&gt; (name = rename, only the
+		/// The generic ops applier on a copy of obj: &lt;set field&gt; (name = rename, only the
 		/// attribute changes), &lt;add field [type]&gt; and &lt;del field&gt; (matched on the text) on the list fields;
 		/// an added member of type data is wrapped as &lt;member type="data"&gt;&lt;KIND&gt;spec&lt;/KIND&gt;&lt;/member&gt;.
 		/// </summary>

@@ -21,7 +21,7 @@ using Xunit;
 namespace WindowsClient.Tests
 {
 	/// <summary>
-	/// The msnp activity and settings screens (C14-C28), each opened behind the licence gate with
+	/// The msnp activity and settings screens, each opened behind the licence gate with
 	/// NavigateTo(IView) in a main window logged in as admin, against the seeded stand-in.
 	/// </summary>
 	[Collection("UI")]

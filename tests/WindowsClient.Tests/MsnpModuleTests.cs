@@ -12,7 +12,7 @@ using Xunit;
 namespace WindowsClient.Tests
 {
 	/// <summary>
-	/// The msnp module in the shell (issue 6, section 4): greyed for a user without the plug-in,
+	/// The msnp module in the shell: greyed for a user without the plug-in,
 	/// greyed and left when the plug-in is unloaded, enabled when it is loaded again, and each of
 	/// its sidebar links behind the licence gate.
 	/// </summary>

@@ -16,7 +16,7 @@ using ListViewBase = MsnpClient.Views.ListViewBase;
 namespace WindowsClient.Tests
 {
 	/// <summary>
-	/// Sectors, relations, time objects, expressions and resources (C7-C13), each view registered
+	/// Sectors, relations, time objects, expressions and resources, each view registered
 	/// with the main window and entered through NavigateTo(IView), behind the invalid licence.
 	/// </summary>
 	[Collection("UI")]

@@ -15,7 +15,7 @@ using Xunit;
 namespace WindowsClient.Tests
 {
 	/// <summary>
-	/// The msnp module (A5) and its people screens (C2-C6), each screen opened behind the licence
+	/// The msnp module and its people screens, each screen opened behind the licence
 	/// gate with NavigateTo(IView) in a main window logged in as admin; every change is read back
 	/// by a second session.
 	/// </summary>

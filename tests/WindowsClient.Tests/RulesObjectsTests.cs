@@ -15,7 +15,7 @@ using Xunit;
 namespace WindowsClient.Tests
 {
 	/// <summary>
-	/// Rules (B12, B13), network objects (B18) and proxy users (B17), each view opened behind the
+	/// Rules, network objects and proxy users, each view opened behind the
 	/// licence gate with NavigateTo(IView) in a main window logged in as admin.
 	/// </summary>
 	[Collection("UI")]

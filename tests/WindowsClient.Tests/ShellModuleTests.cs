@@ -13,7 +13,7 @@ using Xunit;
 namespace WindowsClient.Tests
 {
 	/// <summary>
-	/// The shell jobs that need the core module (jobs.md A5, A7, A8, A10, A22, A23), through
+	/// The shell jobs that need the core module, through
 	/// MainWindow as Program runs it, after a real login as admin.
 	/// </summary>
 	[Collection("UI")]
