@@ -639,14 +639,14 @@ namespace WindowsClient.Presentation
 			}
 		}
 
-		private void EnableOrDisableControls(bool p)
+		private void EnableOrDisableControls(bool enabled)
 		{
-			Connect.Enabled = p;
-			Cancel.Enabled = p;
-			HelpMe.Enabled = p;
-			txtPassword.Enabled = p;
-			txtUsername.Enabled = p;
-			cboServerName.Enabled = p;
+			Connect.Enabled = enabled;
+			Cancel.Enabled = enabled;
+			HelpMe.Enabled = enabled;
+			txtPassword.Enabled = enabled;
+			txtUsername.Enabled = enabled;
+			cboServerName.Enabled = enabled;
 		}
 
 		public string Username

@@ -39,20 +39,20 @@ namespace MsnpClient.Views.Group
             myIsLoading = false;
         }
 
-        protected override void SetControlEnabled(bool p)
+        protected override void SetControlEnabled(bool enabled)
         {
             // Internal objects are always shown read-only, whatever the caller asked for.
             if (myObject != null)
             {
                 if (myObject.Internal)
-                    p = false;
+                    enabled = false;
             }
 
-            base.SetControlEnabled(p);
-            RefList.Enabled = p;
-            MemberList.Enabled = p;
+            base.SetControlEnabled(enabled);
+            RefList.Enabled = enabled;
+            MemberList.Enabled = enabled;
 
-            if (p)
+            if (enabled)
             {
                 // When the controls are re-enabled, Apply and Rollback are decided again by the
                 // validation rules and not simply switched on.

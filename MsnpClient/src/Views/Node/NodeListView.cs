@@ -68,15 +68,15 @@ namespace MsnpClient.Views.Node {
 							// A transaction is opened only on objects already attached to the
 							// server, then committed in the same order after Add reparents the
 							// node.
-							bool ppMute = newParent.IsAttached;
-							bool pMute = node.IsAttached;
+							bool parentAttached = newParent.IsAttached;
+							bool nodeAttached = node.IsAttached;
 
-							if (ppMute) newParent.BeginTransaction();
-							if (pMute) node.BeginTransaction();
+							if (parentAttached) newParent.BeginTransaction();
+							if (nodeAttached) node.BeginTransaction();
 
 							newParent.Add(node);
-							if (ppMute) newParent.CommitTransaction();
-							if (pMute) node.CommitTransaction();
+							if (parentAttached) newParent.CommitTransaction();
+							if (nodeAttached) node.CommitTransaction();
 						}
 					});
 				}
@@ -273,24 +273,24 @@ namespace MsnpClient.Views.Node {
 		/// one, and StartsWith also matches siblings such as "/ab" when the old
 		/// name is "/a".
 		/// </summary>
-		private void RecurseRename(TreeNodeCollection treeNodeCollection, string p, string p_3) {
+		private void RecurseRename(TreeNodeCollection treeNodeCollection, string oldName, string newName) {
 			foreach (TreeNode i in treeNodeCollection) {
-				if (i.Name.StartsWith(p)) {
-					i.Name = p_3 + i.Name.Substring(p.Length);
+				if (i.Name.StartsWith(oldName)) {
+					i.Name = newName + i.Name.Substring(oldName.Length);
 				}
-				if (i.Nodes.Count > 0) RecurseRename(i.Nodes, p, p_3);
+				if (i.Nodes.Count > 0) RecurseRename(i.Nodes, oldName, newName);
 			}
 		}
 
 		/// <summary>
-		/// Adds any server node missing from the tree under its parent p, matching by full name,
+		/// Adds any server node missing from the tree under its parent, matching by full name,
 		/// and refreshes its text. With highlight set, new entries turn green and get a stamp so
 		/// the tick can clear them. Tree entries absent on the server are never removed here.
 		/// </summary>
-		private void recurseTree(MsnpNode root, TreeNode p, bool highlight) {
+		private void recurseTree(MsnpNode root, TreeNode parent, bool highlight) {
 			for (int i = 0; i < root.Count; i++) {
 				if (root[i] is MsnpNode) {
-					TreeNode t = NodeFind(p, root[i].Name);
+					TreeNode t = NodeFind(parent, root[i].Name);
 					if (t == null) {
 						t = new CustomTreeNode();
 						t.Name = root[i].Name;
@@ -298,7 +298,7 @@ namespace MsnpClient.Views.Node {
 							t.BackColor = Added;
 							((CustomTreeNode)t).Stamp = DateTime.Now;
 						}
-						NodeAdd(p, t);
+						NodeAdd(parent, t);
 					}
 
 					// Shown text falls back to the last path segment, so "/a/b" displays "b" when
@@ -312,31 +312,31 @@ namespace MsnpClient.Views.Node {
 			}
 		}
 
-		        private void NodeAdd(TreeNode p, TreeNode item) {
-			if (p==null) {
+		        private void NodeAdd(TreeNode parent, TreeNode item) {
+			if (parent==null) {
 				treeView1.Nodes.Add(item); 
 				return;
 			}
-			p.Nodes.Add(item);
+			parent.Nodes.Add(item);
 		}
 
 		/// <summary>
 		/// Only direct children are searched, since full names are unique per level.
 		/// </summary>
-		private TreeNode NodeFind(TreeNode p, string p_2) {
-			if (p==null)
-				return NodeCsFind(treeView1.Nodes.Find(p_2, false), p_2);
+		private TreeNode NodeFind(TreeNode parent, string name) {
+			if (parent==null)
+				return NodeCsFind(treeView1.Nodes.Find(name, false), name);
 			else
-				return NodeCsFind(p.Nodes.Find(p_2, false), p_2);
+				return NodeCsFind(parent.Nodes.Find(name, false), name);
 		}
 
 		/// <summary>
 		/// Find matches keys case-insensitively, so this keeps only the exact case-sensitive match.
 		/// It returns null when there is none.
 		/// </summary>
-		private TreeNode NodeCsFind(TreeNode[] list, string p_2) {
+		private TreeNode NodeCsFind(TreeNode[] list, string name) {
 			return Array.Find<TreeNode>(list, delegate(TreeNode t) {
-				return t.Name == p_2;
+				return t.Name == name;
 			});
 		}
 

@@ -44,16 +44,16 @@ namespace MsnpClient.Views.Objects
             this.myIsLoading = false;
         }
 
-        protected override void SetControlEnabled(bool p)
+        protected override void SetControlEnabled(bool enabled)
         {
-            base.SetControlEnabled(p);
+            base.SetControlEnabled(enabled);
 
-            this.RefList.Enabled = p;
+            this.RefList.Enabled = enabled;
 
-            this.Add.Enabled = p;
-            this.Remove.Enabled = p;
+            this.Add.Enabled = enabled;
+            this.Remove.Enabled = enabled;
 
-            if (p == true)
+            if (enabled == true)
             {
                 this.ActionBar.EnableAction("Apply");
                 this.ActionBar.EnableAction("Cancel");

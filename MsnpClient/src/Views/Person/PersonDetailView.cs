@@ -91,11 +91,11 @@ namespace MsnpClient.Views.Person {
             myIsLoading = false;
         }
 
-        protected override void SetControlEnabled(bool p) {
-            base.SetControlEnabled(p);
-            txtFriendly.Enabled = p;
-            txtHandle.Enabled = p;
-            SuperList.Enabled = p;
+        protected override void SetControlEnabled(bool enabled) {
+            base.SetControlEnabled(enabled);
+            txtFriendly.Enabled = enabled;
+            txtHandle.Enabled = enabled;
+            SuperList.Enabled = enabled;
         }
 
         protected override MilaRo.MilaRoObjectBase LoadObjectByName(string name) {

@@ -67,19 +67,19 @@ namespace MsnpClient.Views.Relation {
             base.ResetView();
         }
 
-        protected override void SetControlEnabled(bool p) {
+        protected override void SetControlEnabled(bool enabled) {
 
-            base.SetControlEnabled(p);
+            base.SetControlEnabled(enabled);
 
-            cboAction.Enabled = p;
-            cboDirection.Enabled = p;
-            cboContact.Enabled = p;
-            RestrictionList.Enabled = p;
-            IsEnabled.Enabled = p;
+            cboAction.Enabled = enabled;
+            cboDirection.Enabled = enabled;
+            cboContact.Enabled = enabled;
+            RestrictionList.Enabled = enabled;
+            IsEnabled.Enabled = enabled;
 
             // Enabling defers the Apply and Rollback states to ValidateEntryData, while Cancel is
             // always available.
-            if (p) {
+            if (enabled) {
                 ValidateEntryData();
                 ActionBar.EnableAction("Cancel");
             }

@@ -74,18 +74,18 @@ namespace WindowsClient.Presentation.Views.FObjects {
 			}
 		}
 
-		private void SetControlEnabled(bool p) {
-			txtName.Enabled = p;
-			txtDescription.Enabled = p;
-			EntryList.Enabled = p;
-			txtData1.Enabled = p;
-			txtData2.Enabled = p;
-			RefList.Enabled = p;
-			SelectedOnly.Enabled = p;
+		private void SetControlEnabled(bool enabled) {
+			txtName.Enabled = enabled;
+			txtDescription.Enabled = enabled;
+			EntryList.Enabled = enabled;
+			txtData1.Enabled = enabled;
+			txtData2.Enabled = enabled;
+			RefList.Enabled = enabled;
+			SelectedOnly.Enabled = enabled;
 
 			// ValidateEntryData runs here only for its Add-button side effect, but it also sets
 			// hasChanges. That is why Rollback is re-evaluated afterwards.
-			if (p) {
+			if (enabled) {
 				ValidateFilterObjectData();
 				ValidateEntryData();
 				ActionBar.EnableAction("Cancel");

@@ -110,11 +110,11 @@ namespace WindowsClient.Presentation.Views.ProxyUsers
 			});
 		}
 
-		private void SetControlEnabled(bool p)
+		private void SetControlEnabled(bool enabled)
 		{
-			txtName.Enabled = p;
-			txtDescription.Enabled = p;
-			if (p)
+			txtName.Enabled = enabled;
+			txtDescription.Enabled = enabled;
+			if (enabled)
 			{
 				ValidateData();
 				ActionBar.EnableAction("Cancel");

@@ -233,23 +233,23 @@ namespace WindowsClient.Presentation.Views.Rules
 
         #region Private Members
 
-        private void SetControlEnabled(Boolean p)
+        private void SetControlEnabled(Boolean enabled)
         {
-            cmbSourceAddr.Enabled = p;
-            cmbSourcePort.Enabled = p;
-            cmbDestAddr.Enabled = p;
-            cmbDestPort.Enabled = p;
+            cmbSourceAddr.Enabled = enabled;
+            cmbSourcePort.Enabled = enabled;
+            cmbDestAddr.Enabled = enabled;
+            cmbDestPort.Enabled = enabled;
             // The plugin list is only enabled when the plugin action is selected, even when the
             // rest of the view is enabled.
-            cmbPlugin.Enabled = p && RulePlug.Checked;
-            RulePass.Enabled = p;
-            RuleBlock.Enabled = p;
-            RulePlug.Enabled = p;
-            txtDescription.Enabled = p;
-            TrackingRelated.Enabled = p;
-            TrackingMultishot.Enabled = p;
+            cmbPlugin.Enabled = enabled && RulePlug.Checked;
+            RulePass.Enabled = enabled;
+            RuleBlock.Enabled = enabled;
+            RulePlug.Enabled = enabled;
+            txtDescription.Enabled = enabled;
+            TrackingRelated.Enabled = enabled;
+            TrackingMultishot.Enabled = enabled;
 
-            if (!p)
+            if (!enabled)
             {
                 ActionBar.DisableAction("Apply");
                 ActionBar.DisableAction("Cancel");

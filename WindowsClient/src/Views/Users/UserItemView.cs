@@ -84,16 +84,16 @@ namespace WindowsClient.Presentation.Views.Users
         /// <summary>
         /// Habilita ou não os controles para edília dos dados.
         /// </summary>
-        protected void SetControlEnabled(bool p)
+        protected void SetControlEnabled(bool enabled)
         {
             // txtUser is not switched here; further down it is enabled only while the user is not
             // attached, so an existing login stays read-only.
-            txtRealName.Enabled = p;
-            numLevel.Enabled = p;
-            RefList.Enabled = p;
-            txtDescription.Enabled = p;
+            txtRealName.Enabled = enabled;
+            numLevel.Enabled = enabled;
+            RefList.Enabled = enabled;
+            txtDescription.Enabled = enabled;
 
-            if (p)
+            if (enabled)
             {
                 ValidateEntryData();
 

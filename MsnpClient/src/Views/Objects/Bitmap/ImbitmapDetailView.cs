@@ -60,28 +60,28 @@ namespace MsnpClient.Views.Objects.Bitmap
         /// Triggers when the view is inactive.
         /// </summary>
         /// <param name="p">A value indicating whether the control is enabled or disabled.</param>
-        protected override void SetControlEnabled(bool p)
+        protected override void SetControlEnabled(bool enabled)
         {
-            base.SetControlEnabled(p);
+            base.SetControlEnabled(enabled);
 
-            this.SelectAllAdvanced.Enabled = p;
-            this.SelectAllGames.Enabled = p;
-            this.SelectAllResources.Enabled = p;
+            this.SelectAllAdvanced.Enabled = enabled;
+            this.SelectAllGames.Enabled = enabled;
+            this.SelectAllResources.Enabled = enabled;
 
             foreach (Control check in this.DataTab.Controls["Basic"].Controls)
             {
                 if (check is CheckBox)
-                    check.Enabled = p;
+                    check.Enabled = enabled;
             }
             foreach (Control check in this.AdvancedTab.Controls["Advanced"].Controls)
             {
                 if (check is CheckBox)
-                    check.Enabled = p;
+                    check.Enabled = enabled;
             }
             foreach (Control check in this.GamesTab.Controls["Games"].Controls)
             {
                 if (check is CheckBox)
-                    check.Enabled = p;
+                    check.Enabled = enabled;
             }
         }
         /// <summary>
@@ -240,9 +240,9 @@ namespace MsnpClient.Views.Objects.Bitmap
         protected override bool IncludeRefInList(MsnpRelationObject instance)
         {
             // The list offers only other resource sets, which excludes the object itself.
-            bool a = myObject != null && instance.Name == myObject.Name; // Is the same as the object in the view
-            bool b = instance is MsnpImBitmap; // Is a resource set
-            return (!a && b);
+            bool isSelf = myObject != null && instance.Name == myObject.Name;
+            bool isResourceSet = instance is MsnpImBitmap;
+            return (!isSelf && isResourceSet);
         }
         /// <summary>
         /// Applies the flag options to the object.
@@ -260,23 +260,23 @@ namespace MsnpClient.Views.Objects.Bitmap
                 // Each checkbox's Name must match an MsnpImBitmapType member when case is ignored,
                 // because the name is parsed straight into the enum. Renaming a checkbox in the
                 // designer makes Enum.Parse throw an ArgumentException here.
-                MsnpImBitmapType _enum = (MsnpImBitmapType)Enum.Parse(typeof(MsnpImBitmapType), (sender as CheckBox).Name, true);
+                MsnpImBitmapType type = (MsnpImBitmapType)Enum.Parse(typeof(MsnpImBitmapType), (sender as CheckBox).Name, true);
 
-                MsnpImBitmapData _data = new MsnpImBitmapData();
-                _data.ACL = _enum;
+                MsnpImBitmapData data = new MsnpImBitmapData();
+                data.ACL = type;
 
                 // A new MsnpImBitmapData is built for the removal. Only the ACL value can identify
                 // the entry being removed, so the collection has to match by value for Remove to
                 // take effect.
                 if ((sender as CheckBox).Checked)
-                    (myObject as MsnpImBitmap).Add(_data);
+                    (myObject as MsnpImBitmap).Add(data);
                 else
-                    (myObject as MsnpImBitmap).Remove(_data);
+                    (myObject as MsnpImBitmap).Remove(data);
 
                 // Ticking a feature also ticks the basic features it depends on. Those Checked
                 // assignments raise this handler again, nested, and add the dependencies to the
                 // object. Unticking never unticks a dependency.
-                switch (_enum)
+                switch (type)
                 {
                     case MsnpImBitmapType.None:
                         // None (Default is the same value) only needs command_receive_message. The guard

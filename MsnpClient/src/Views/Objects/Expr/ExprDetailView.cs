@@ -49,22 +49,22 @@ namespace MsnpClient.Views.Objects.Expr
             }
             base.Server_ObjectChanged(sender, e);
         }
-        protected override void SetControlEnabled(bool p)
+        protected override void SetControlEnabled(bool enabled)
         {
-            base.SetControlEnabled(p);
-            this.cboType.Enabled = p;
-            this.txtContent.Enabled = p;
-            this.FileName.Enabled = p;
-            this.CaseSensitive.Enabled = p;
-            this.Body.Enabled = p;
-            this.Invert.Enabled = p;
-            this.NewLine.Enabled = p;
+            base.SetControlEnabled(enabled);
+            this.cboType.Enabled = enabled;
+            this.txtContent.Enabled = enabled;
+            this.FileName.Enabled = enabled;
+            this.CaseSensitive.Enabled = enabled;
+            this.Body.Enabled = enabled;
+            this.Invert.Enabled = enabled;
+            this.NewLine.Enabled = enabled;
         }
 
         protected override bool ValidateEntryData()
         {
-            bool flag = base.ValidateEntryData();
-            if (flag)
+            bool isValid = base.ValidateEntryData();
+            if (isValid)
             {
                 // Apply needs valid data plus either unsaved edits or changes pending on the
                 // object.
@@ -98,7 +98,7 @@ namespace MsnpClient.Views.Objects.Expr
             {
                 this.ActionBar.DisableAction("Rollback");
             }
-            return flag;
+            return isValid;
         }
         public override void ResetView()
         {
@@ -128,9 +128,9 @@ namespace MsnpClient.Views.Objects.Expr
         {
             // Excludes the object being edited, so it cannot refer to itself, and offers only
             // other expressions.
-            bool flag1 = (this.myObject != null && instance.Name == this.myObject.Name);
-            bool b = instance is MsnpExpr;
-            return (!flag1 && b);
+            bool isSelf = (this.myObject != null && instance.Name == this.myObject.Name);
+            bool isExpr = instance is MsnpExpr;
+            return (!isSelf && isExpr);
         }
         private bool ValidateData()
         {

@@ -68,16 +68,16 @@ namespace MsnpClient.Views.Objects.Time
         /// Keeps the type selector, the date panel, both lists and all four time fields in step
         /// with the base controls' enabled state.
         /// </summary>
-        protected override void SetControlEnabled(bool p) {
-            base.SetControlEnabled(p);
-            cboType.Enabled = p;
-            Fixed.Enabled = p;
-            cblDays.Enabled = p;
-            cblMonths.Enabled = p;
-            txtStartTime.Enabled = p;
-            txtEndDate.Enabled = p;
-            txtEndTime.Enabled = p;
-            txtStartDate.Enabled = p;
+        protected override void SetControlEnabled(bool enabled) {
+            base.SetControlEnabled(enabled);
+            cboType.Enabled = enabled;
+            Fixed.Enabled = enabled;
+            cblDays.Enabled = enabled;
+            cblMonths.Enabled = enabled;
+            txtStartTime.Enabled = enabled;
+            txtEndDate.Enabled = enabled;
+            txtEndTime.Enabled = enabled;
+            txtStartDate.Enabled = enabled;
         }
 
         /// <summary>
@@ -179,10 +179,10 @@ namespace MsnpClient.Views.Objects.Time
         protected override bool IncludeRefInList(MsnpRelationObject instance) {
             // Offers only other MsnpTime objects, compared by name, so a rule cannot reference
             // itself. With no object loaded, every MsnpTime is listed.
-            bool t1 = (myObject == null || (instance.Name != myObject.Name));
-            bool t2 = (instance is MsnpTime);
+            bool isOther = (myObject == null || (instance.Name != myObject.Name));
+            bool isTime = (instance is MsnpTime);
 
-            return (t1 && t2);
+            return (isOther && isTime);
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace MsnpClient.Views.Objects.Time
         /// least one day, or at least one month. Any other type always passes.
         /// </summary>
         private bool ValidateData() {
-            bool foundError = true;
+            bool isValid = true;
             switch (cboType.SelectedIndex) {
                 case 0: // relative
                     bool hasTime = false;
@@ -245,11 +245,11 @@ namespace MsnpClient.Views.Objects.Time
                         hasTime = true;
                     }
                     if (!hasTime) {
-                        foundError = false;
+                        isValid = false;
                     }
                     break;
             }
-            if (!foundError) {
+            if (!isValid) {
                 Add.Enabled = false;
             }
             else {
@@ -263,7 +263,7 @@ namespace MsnpClient.Views.Objects.Time
             else {
                 Remove.Enabled = false;
             }
-            return foundError;
+            return isValid;
         }
 
         private void Add_Click(object sender, EventArgs e) {

@@ -94,11 +94,11 @@ namespace MsnpClient.Views.Person.Contact
             Info.TabPages.Remove(ProfileTab);
         }
 
-        protected override void SetControlEnabled(bool p)
+        protected override void SetControlEnabled(bool enabled)
         {
-            base.SetControlEnabled(p);
+            base.SetControlEnabled(enabled);
 
-            if(p)            
+            if(enabled)            
             {
                 ActionBar.EnableAction("Apply");
                 ActionBar.EnableAction("Cancel");

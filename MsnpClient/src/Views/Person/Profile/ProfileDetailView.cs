@@ -171,11 +171,11 @@ namespace MsnpClient.Views.Person.Profile
 			this.Name = "ProfileDetailView";
 		}
 
-        protected override void SetControlEnabled(bool p)
+        protected override void SetControlEnabled(bool enabled)
         {
-            base.SetControlEnabled(p);
+            base.SetControlEnabled(enabled);
 
-            if (p)
+            if (enabled)
             {
                 ActionBar.EnableAction("Apply");
                 ActionBar.EnableAction("Cancel");

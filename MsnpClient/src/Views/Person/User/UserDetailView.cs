@@ -179,21 +179,21 @@ namespace MsnpClient.Views.Person.User
             base.Apply();
         }
 
-        protected override void SetControlEnabled(bool p)
+        protected override void SetControlEnabled(bool enabled)
         {
-            base.SetControlEnabled(p);
-            this.UserEnabled.Enabled = p;
-            this.FixedPrivacy.Enabled = p;
-            this.FixedFriendly.Enabled = p;
-            this.NoLogs.Enabled = p;
-            this.NoWarnings.Enabled = p;
-            this.cmbFixedState.Enabled = p;
-            this.txtPSM.Enabled = p;
-            this.txtPMM.Enabled = p;
-            this.txtAutoReply.Enabled = p;
-            this.txtNetworkSource.Enabled = p;
-            this.txtUsername.Enabled = p;
-            this.NodeList.Enabled = p;
+            base.SetControlEnabled(enabled);
+            this.UserEnabled.Enabled = enabled;
+            this.FixedPrivacy.Enabled = enabled;
+            this.FixedFriendly.Enabled = enabled;
+            this.NoLogs.Enabled = enabled;
+            this.NoWarnings.Enabled = enabled;
+            this.cmbFixedState.Enabled = enabled;
+            this.txtPSM.Enabled = enabled;
+            this.txtPMM.Enabled = enabled;
+            this.txtAutoReply.Enabled = enabled;
+            this.txtNetworkSource.Enabled = enabled;
+            this.txtUsername.Enabled = enabled;
+            this.NodeList.Enabled = enabled;
         }
 
         public override void ResetView()
