@@ -83,18 +83,18 @@ namespace WindowsClient.Presentation {
             b.Append("]\r\n\r\nStacktrace:\r\n");
             b.Append(e.StackTrace);
             if (e is MilaRo.MilaRoException) {
-                MilaRo.MilaRoException sax = ((MilaRo.MilaRoException)e);
-                if (sax.ThreadName != null) {
+                MilaRo.MilaRoException milaRoException = ((MilaRo.MilaRoException)e);
+                if (milaRoException.ThreadName != null) {
                     b.Append("\r\n\r\nThread Name: ");
-                    b.Append(sax.ThreadName);
+                    b.Append(milaRoException.ThreadName);
                 }
                 // Header and response body are appended only when the exception carries a server
                 // response.
-                if (sax.Response != null) {
+                if (milaRoException.Response != null) {
                     b.Append("\r\n\r\nHeader data:\r\n");
-                    b.Append(sax.Response.Header.HeaderContents);
+                    b.Append(milaRoException.Response.Header.HeaderContents);
                     b.Append("\r\nResponse Data:\r\n");
-                    b.Append(sax.Response.Content);
+                    b.Append(milaRoException.Response.Content);
                 }
             }
             b.Append("\r\n\r\n\r\n");

@@ -473,8 +473,7 @@ namespace WindowsClient.Presentation
                                 throw;
                             }
                         }
-                    } catch (TimeoutException tex) {
-                        ExceptionWindow ex1 = new ExceptionWindow(tex, true);
+                    } catch (TimeoutException) {
                         DialogResult status = MessageBox.Show(
                             LocalizationProvider.GetToken("ConnectionTerminatedRetry"),
                             "Norlalor",
@@ -502,8 +501,7 @@ namespace WindowsClient.Presentation
                                 onError();
                             }
                         }
-                    } catch (ConnectionTerminatedException ce) {
-                        ExceptionWindow ex1 = new ExceptionWindow(ce, true);
+                    } catch (ConnectionTerminatedException) {
                         DialogResult status = MessageBox.Show(
                             LocalizationProvider.GetToken("ConnectionTerminatedRetry"),
                             "Norlalor",
@@ -525,8 +523,8 @@ namespace WindowsClient.Presentation
                         }
                     } catch (ConnectionException ce) {
                         ce.ThreadName = System.Threading.Thread.CurrentThread.Name;
-                        ExceptionWindow ex1 = new ExceptionWindow(ce, true);
-                        DialogResult status = ex1.ShowDialog();
+                        ExceptionWindow errorWindow = new ExceptionWindow(ce, true);
+                        DialogResult status = errorWindow.ShowDialog();
                         if (status == DialogResult.Retry) {
                             try {
                                 conn.Reconnect();
@@ -637,8 +635,8 @@ namespace WindowsClient.Presentation
                             case 38:
                             case 39:
                             case 40:
-                                ExceptionWindow ex3 = new ExceptionWindow(se);
-                                DialogResult status = ex3.ShowDialog();
+                                ExceptionWindow errorWindow = new ExceptionWindow(se);
+                                DialogResult status = errorWindow.ShowDialog();
                                 if (status == DialogResult.Retry) {
                                     retry = true;
                                 } else {

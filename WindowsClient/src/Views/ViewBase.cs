@@ -329,12 +329,12 @@ namespace WindowsClient.Presentation.Views
 		/// Accepts only ASCII letters, digits and underscores. For example, "a_1" is valid, while
 		/// "a-1", "é" and "" are not. Null returns false.
 		/// </summary>
-		protected static bool IsValidName(string p) {
-			if (p == null || p == "")
+		protected static bool IsValidName(string name) {
+			if (name == null || name == "")
 				return false;
 
-			for (int i = 0; i < p.Length; i++) {
-				char c = p[i];
+			for (int i = 0; i < name.Length; i++) {
+				char c = name[i];
 				if ((c < 'a' || c > 'z') && (c < 'A' || c > 'Z') && (c < '0' || c > '9') && c != '_') 
 					return false;
 			}

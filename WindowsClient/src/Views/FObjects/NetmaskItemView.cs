@@ -21,8 +21,8 @@ namespace WindowsClient.Presentation.Views.FObjects {
 			return isValid && base.ValidateEntryData();
 		}
 
-		private bool validateIpAddr(string p) {
-			string[] IpAddr = p.Trim().Split('.');
+		private bool validateIpAddr(string address) {
+			string[] IpAddr = address.Trim().Split('.');
 			if (IpAddr.Length != 4) return false;
 			string s;
 			byte result;

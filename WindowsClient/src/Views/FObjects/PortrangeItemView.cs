@@ -21,9 +21,9 @@ namespace WindowsClient.Presentation.Views.FObjects {
 			return isValid && base.ValidateEntryData();
 		}
 
-		private bool validatePort(string p) {
+		private bool validatePort(string port) {
 			ushort result;
-			return ushort.TryParse(p, out result) && result >= 1;
+			return ushort.TryParse(port, out result) && result >= 1;
 		}
 	}
 }

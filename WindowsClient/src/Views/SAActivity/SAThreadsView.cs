@@ -685,12 +685,12 @@ namespace WindowsClient.Presentation.Views.SAActivity
         /// Rows are not dropped at once. They are stamped and marked Removed, tmrUpdate removes
         /// them 5 seconds later, and a row already marked keeps its first stamp.
         /// </summary>
-        private void RemoveFromList(string p)
+        private void RemoveFromList(string name)
         {
             ListViewItem clvi = null;
             foreach (ListViewItem i in ItemList.Items)
             {
-                if ((i as Controls.CustomListViewItem).Name == p)
+                if ((i as Controls.CustomListViewItem).Name == name)
                 {
                     clvi = i;
                     break;

@@ -421,9 +421,9 @@ namespace MsnpClient.Views.Person.User
             return ret;
         }
 
-        private bool validateIpAddr(string p)
+        private bool validateIpAddr(string address)
         {
-            string[] octets = p.Split('.');
+            string[] octets = address.Split('.');
             if (octets.Length != 4)
             {
                 return false;
