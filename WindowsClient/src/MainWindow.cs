@@ -301,7 +301,7 @@ namespace WindowsClient.Presentation
                                 pluginInfo.name = module.GetModuleLabel();
                                 pluginInfo.loaded = licensed;                                
                                 pluginInfo.currentVersion = plusVersion;
-                                pluginInfo.requiredVersion = (Version)module.GetMinSAVersionRequired();
+                                pluginInfo.requiredVersion = module.GetMinSAVersionRequired();
 
                                 // Every module found, licensed or not, is recorded for the
                                 // loaded-modules window shown after login.

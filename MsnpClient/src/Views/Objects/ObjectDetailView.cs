@@ -21,7 +21,7 @@ namespace MsnpClient.Views.Objects
         protected override void AddObjectToServer(MilaRo.MilaRoObjectBase myObject)
         {
             base.AddObjectToServer(myObject);
-            Plugin.Objects.Add((MsnpObjectBase)(MsnpRelationObject)(object)myObject);
+            Plugin.Objects.Add((MsnpRelationObject)myObject);
         }
 
         public override void EnterView(object[] parameters)
@@ -70,7 +70,7 @@ namespace MsnpClient.Views.Objects
         protected override MilaRo.MilaRoObjectBase LoadObjectByName(string name)
         {
             // Returns null when the named object is not a relation object.
-            return (object)Plugin.Objects[name] as MsnpRelationObject;
+            return Plugin.Objects[name] as MsnpRelationObject;
         }
 
         protected override void LoadData()
@@ -87,7 +87,7 @@ namespace MsnpClient.Views.Objects
             // reference needs its name already present.
             this.LoadRefList();
 
-            MsnpRelationObject msnpObj = (MsnpRelationObject)(object)myObject;
+            MsnpRelationObject msnpObj = (MsnpRelationObject)myObject;
             this.ItemList.BeginUpdate();
             this.ItemList.Items.Clear();
             for (int i = 0; i < msnpObj.Count; i++)
@@ -96,7 +96,7 @@ namespace MsnpClient.Views.Objects
                 // are shown as entries in the item list.
                 if (msnpObj[i] is MsnpRelationObject)
                 {
-                    int index = this.RefList.FindStringExact(((MsnpRelationObject)(object)msnpObj[i]).Name);
+                    int index = this.RefList.FindStringExact(((MsnpRelationObject)msnpObj[i]).Name);
                     // A referenced object that is not offered as a candidate stays unchecked and
                     // is not shown.
                     if (index != -1)
@@ -106,7 +106,7 @@ namespace MsnpClient.Views.Objects
                 }
                 else
                 {
-                    this.ItemList.Items.Add(new EntryInfo((IRelationObjectData)(object)msnpObj[i]));
+                    this.ItemList.Items.Add(new EntryInfo((IRelationObjectData)msnpObj[i]));
                 }
             }
             this.ItemList.EndUpdate();

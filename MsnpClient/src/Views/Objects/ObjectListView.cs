@@ -78,7 +78,7 @@ namespace MsnpClient.Views.Objects {
             if ( !item.CheckVersionNumber( instance ) ) {
                 return;
             }
-            MsnpRelationObject obj = (MsnpRelationObject) (object) instance;
+            MsnpRelationObject obj = (MsnpRelationObject)instance;
             List<string> entries = new List<string>();
             for ( int i = 0; i < obj.Count; ++i ) {
                 if ( obj[ i ] is MsnpRelationObject ) {

@@ -43,7 +43,7 @@ namespace MsnpClient.Views.Objects.Expr
             }
             // Reloads only when this object changed and the response came from the same origin as
             // the event.
-            if ((object)e.Instance == (object)this.myObject && ((MilaRo.ResponseMessage)e.Message).Header.From == ((MilaRo.ResponseMessage)e.Message).Header.GetHeaderInfo("Event-From"))
+            if (e.Instance == this.myObject && e.Message.Header.From == e.Message.Header.GetHeaderInfo("Event-From"))
             {
                 this.LoadData();
             }
@@ -181,7 +181,7 @@ namespace MsnpClient.Views.Objects.Expr
             item.Body = this.Body.Checked;
             item.Inverse = this.Invert.Checked;
             item.NewLine = this.NewLine.Checked;
-            ((MsnpExpr)(object)this.myObject).Add(item);
+            ((MsnpExpr)this.myObject).Add(item);
             this.ItemList.Items.Add(new EntryInfo(item));
 
             // Fields return to the defaults used by a reset, with Body checked, ready for the next
@@ -208,15 +208,15 @@ namespace MsnpClient.Views.Objects.Expr
             // matching entry from the object.
             if (this.ItemList.Items[this.ItemList.SelectedIndex] is EntryInfo)
             {
-                ((MsnpExpr)(object)this.myObject).Remove((MsnpExprData)((EntryInfo)this.ItemList.Items[this.ItemList.SelectedIndex]).Value);
+                ((MsnpExpr)this.myObject).Remove((MsnpExprData)((EntryInfo)this.ItemList.Items[this.ItemList.SelectedIndex]).Value);
             }
             else if (this.ItemList.Items[this.ItemList.SelectedIndex] is string)
             {
-                ((MsnpExpr)(object)this.myObject).Remove((string)this.ItemList.Items[this.ItemList.SelectedIndex]);
+                ((MsnpExpr)this.myObject).Remove((string)this.ItemList.Items[this.ItemList.SelectedIndex]);
             }
             else if (this.ItemList.Items[this.ItemList.SelectedIndex] is MsnpExprData)
             {
-                ((MsnpExpr)(object)this.myObject).Remove((MsnpExprData)this.ItemList.Items[this.ItemList.SelectedIndex]);
+                ((MsnpExpr)this.myObject).Remove((MsnpExprData)this.ItemList.Items[this.ItemList.SelectedIndex]);
             }
             // Requires a selected item; Remove is enabled only while one is selected.
             this.ItemList.Items.RemoveAt(this.ItemList.SelectedIndex);
@@ -244,11 +244,11 @@ namespace MsnpClient.Views.Objects.Expr
                 // reference is added or removed.
                 if (e.NewValue == CheckState.Checked)
                 {
-                    ((MsnpExpr)(object)this.myObject).Add((object)Plugin.Objects[this.RefList.Items[e.Index] as string] as MsnpExpr);
+                    ((MsnpExpr)this.myObject).Add(Plugin.Objects[this.RefList.Items[e.Index] as string] as MsnpExpr);
                 }
                 else
                 {
-                    ((MsnpExpr)(object)this.myObject).Remove((object)Plugin.Objects[this.RefList.Items[e.Index] as string] as MsnpExpr);
+                    ((MsnpExpr)this.myObject).Remove(Plugin.Objects[this.RefList.Items[e.Index] as string] as MsnpExpr);
                 }
                 this.ValidateEntryData();
             }

@@ -267,10 +267,10 @@ namespace MsnpClient.Views.Person.Profile
         {
             // Assumes the edited object is an MsnpPerson; any other type throws
             // InvalidCastException here.
-            MsnpPerson myPerson = (MsnpPerson)(object)myObject;
-            if (txtNetworkSource.Text != myPerson.NetworkSource)
+            MsnpPerson person = (MsnpPerson)myObject;
+            if (txtNetworkSource.Text != person.NetworkSource)
             {
-                myPerson.NetworkSource = txtNetworkSource.Text;
+                person.NetworkSource = txtNetworkSource.Text;
             }
         }
 

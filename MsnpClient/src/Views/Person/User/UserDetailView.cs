@@ -171,7 +171,7 @@ namespace MsnpClient.Views.Person.User
             // The apply still goes ahead.
             if (!person.IsAttached && Additions.Count == 0)
             {
-                MessageBox.Show((string)WindowsClient.Presentation.LocalizationProvider.GetToken("NewPersonWithNoSectors"),
+                MessageBox.Show(WindowsClient.Presentation.LocalizationProvider.GetToken("NewPersonWithNoSectors"),
                     "Norlalor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
