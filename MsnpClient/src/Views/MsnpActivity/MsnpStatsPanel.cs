@@ -33,9 +33,9 @@ namespace MsnpClient.Views.MsnpActivity
 			// The header row uses slot 0 of each period column for the column titles. It must be
 			// added first so that its position matches its MetricRow value.
 			mtrItem = this.AddMetric(MetricRow.Header.ToString(), MetricType.Numeric);
-			mtrItem.SetItemText((int)MetricPeriod.Daily,0,LocalizationProvider.GetToken("Metric24Hours"));
-			mtrItem.SetItemText((int)MetricPeriod.Weekly,0,LocalizationProvider.GetToken("Metric7Days"));
-			mtrItem.SetItemText((int)MetricPeriod.Monthly,0,LocalizationProvider.GetToken("Metric30Days"));
+			mtrItem.SetItemText((int)MetricPeriod.Daily,(int)MetricSubItem.Default,LocalizationProvider.GetToken("Metric24Hours"));
+			mtrItem.SetItemText((int)MetricPeriod.Weekly,(int)MetricSubItem.Default,LocalizationProvider.GetToken("Metric7Days"));
+			mtrItem.SetItemText((int)MetricPeriod.Monthly,(int)MetricSubItem.Default,LocalizationProvider.GetToken("Metric30Days"));
 
 			mtrItem = this.AddMetric(MetricRow.UserLogins.ToString(), MetricType.Numeric);
 			mtrItem.Text = LocalizationProvider.GetToken("GraphUnitConnections");

@@ -34,9 +34,9 @@ namespace WindowsClient.Presentation.Views.SAActivity
             // add the header
             mi = AddMetric(MetricRow.Header.ToString(), MetricType.SingleValue);
             // The header row holds only the column titles, one per period in column order.
-            mi.SetItemText(0, 0, LocalizationProvider.GetToken("Metric24Hours"));
-            mi.SetItemText(1, 0, LocalizationProvider.GetToken("Metric7Days"));
-            mi.SetItemText(2, 0, LocalizationProvider.GetToken("Metric30Days"));
+            mi.SetItemText((int)MetricPeriod.Daily, (int)MetricSubItem.Default, LocalizationProvider.GetToken("Metric24Hours"));
+            mi.SetItemText((int)MetricPeriod.Weekly, (int)MetricSubItem.Default, LocalizationProvider.GetToken("Metric7Days"));
+            mi.SetItemText((int)MetricPeriod.Monthly, (int)MetricSubItem.Default, LocalizationProvider.GetToken("Metric30Days"));
 
             // connections allowed
             mi=AddMetric(MetricRow.ConnectionsPass.ToString(),MetricType.SingleValue);

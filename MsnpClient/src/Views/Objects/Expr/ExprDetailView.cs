@@ -106,7 +106,7 @@ namespace MsnpClient.Views.Objects.Expr
 
             this.myIsLoading = true;
 
-            this.cboType.SelectedIndex = 0;
+            this.cboType.SelectedIndex = (int)ExprType.Glob;
             this.txtContent.Text = "";
             this.FileName.Checked = false;
             this.CaseSensitive.Checked = false;
@@ -118,7 +118,7 @@ namespace MsnpClient.Views.Objects.Expr
             // Remove buttons are refreshed.
             this.myIsLoading = false;
             
-            this.cboType.SelectedIndex = 0;
+            this.cboType.SelectedIndex = (int)ExprType.Glob;
         }
         private void cboType_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -186,7 +186,7 @@ namespace MsnpClient.Views.Objects.Expr
 
             // Fields return to the defaults used by a reset, with Body checked, ready for the next
             // entry.
-            this.cboType.SelectedIndex = 0;
+            this.cboType.SelectedIndex = (int)ExprType.Glob;
             this.txtContent.Text = "";
             this.FileName.Checked = false;
             this.CaseSensitive.Checked = false;
