@@ -133,7 +133,7 @@ namespace WindowsClient.Presentation.Views
         }
 
         // Property to manage our titlebar icon
-        [Editor("System.Windows.Forms.ImageEditorIndex, System.Design", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("System.Drawing.Design.ImageEditor, System.Drawing.Design", typeof(System.Drawing.Design.UITypeEditor))]
         public Image Image
         {
             get
