@@ -50,12 +50,12 @@ namespace MsnpClient.Views
             {
                 // Throws rather than returning null when the msnp plugin has no MsnpPlugin
                 // interface.
-                MsnpPlugin Interface = ((Plugin)Server.Plugins["msnp"]).Interface as MsnpPlugin;
-                if (Interface == null)
+                MsnpPlugin msnp = ((Plugin)Server.Plugins["msnp"]).Interface as MsnpPlugin;
+                if (msnp == null)
                 {
                     throw new InvalidOperationException(LocalizationProvider.GetToken("PluginNotLoadedException"));
                 }
-                return Interface;
+                return msnp;
             }
         }
 
@@ -323,27 +323,26 @@ namespace MsnpClient.Views
         /// </summary>
         protected virtual void RemoveFromList(string name, bool highlight)
         {
-            CustomListViewItem Item = null;
+            CustomListViewItem row = null;
             ListViewItem[] found = ItemList.CaseSensitiveFind(name, false);
             if (found != null &&
                 found.Length > 0)
             {
-                Item = found[0] as CustomListViewItem;
+                row = found[0] as CustomListViewItem;
             }
-            if (Item != null)
+            if (row != null)
             {
-                if ((Item != null) && (highlight != false))
+                if ((row != null) && (highlight != false))
                 {
-                    CustomListViewItem Item2 = Item;
-                    if (Item2.State != ItemStates.Deleting)
+                    if (row.State != ItemStates.Deleting)
                     {
-                        Item2.Stamp = DateTime.Now;
-                        Item2.State = ItemStates.Deleting;
+                        row.Stamp = DateTime.Now;
+                        row.State = ItemStates.Deleting;
                     }
                 }
                 else
                 {
-                    ItemList.Items.Remove(Item);
+                    ItemList.Items.Remove(row);
                 }
             }
         }
@@ -370,29 +369,29 @@ namespace MsnpClient.Views
             List<ListViewItem> RemoveList = new List<ListViewItem>();
             for (int i = 0; i < ItemList.Items.Count; i++)
             {
-                CustomListViewItem Item = ItemList.Items[i] as CustomListViewItem;
-                DateTime time = Item.Stamp;
+                CustomListViewItem row = ItemList.Items[i] as CustomListViewItem;
+                DateTime time = row.Stamp;
 
-                if (Item.State == ItemStates.Deleting)
+                if (row.State == ItemStates.Deleting)
                 {
                     if (time.AddSeconds(5) < DateTime.Now)
                     {
-                        RemoveList.Add(Item);
+                        RemoveList.Add(row);
                     }
                 }
-                else if (Item.State == ItemStates.Created)
+                else if (row.State == ItemStates.Created)
                 {
                     if (time.AddSeconds(5) < DateTime.Now)
                     {
-                        Item.State = ItemStates.None;
+                        row.State = ItemStates.None;
                     }
                 }
             }
             if (RemoveList.Count > 0)
             {
-                foreach (ListViewItem Item in RemoveList)
+                foreach (ListViewItem row in RemoveList)
                 {
-                    ItemList.Items.Remove(Item);
+                    ItemList.Items.Remove(row);
                 }
             }
 
