@@ -167,21 +167,21 @@ namespace MilaRo.Plugins.Msnp
         IEnumerator<MsnpObjectBase> IEnumerable<MsnpObjectBase>.GetEnumerator()
         {
             // Create a new list
-            List<MsnpObjectBase> myList = new List<MsnpObjectBase>();
+            List<MsnpObjectBase> members = new List<MsnpObjectBase>();
             // Get all the items
-            MsnpObjectBase myItem;
+            MsnpObjectBase member;
             // Names that do not resolve are skipped, so the enumeration can yield fewer items than
             // Count. The list is a snapshot, so changing the group while enumerating does not
             // disturb it.
-            foreach (string newName in myItems)
+            foreach (string name in myItems)
             {
                 // Try to get the item
-                myItem = base.SendObjectRequest(newName) as MsnpObjectBase;
-                if (myItem != null)
-                    myList.Add(myItem);
+                member = base.SendObjectRequest(name) as MsnpObjectBase;
+                if (member != null)
+                    members.Add(member);
             }
             // Now return its enumerator
-            return myList.GetEnumerator();
+            return members.GetEnumerator();
 
         }
 

@@ -261,12 +261,12 @@ namespace WindowsClient.Presentation
                         if (module != null) {
                             bool modLoaded = false;
                             // check if module already loaded
-                            foreach (IClientModule myModule in myLoadedModules) {
+                            foreach (IClientModule loadedModule in myLoadedModules) {
                                 // Module names must be unique. A second type with the same name is
                                 // ignored whether the earlier one was licensed or not, because
                                 // both kinds are recorded. That check is against myLoadedModules,
                                 // which holds licensed modules only.
-                                if (myModule.GetModuleName() == module.GetModuleName()) {
+                                if (loadedModule.GetModuleName() == module.GetModuleName()) {
                                     modLoaded = true;
                                     break;
                                 }
@@ -600,14 +600,14 @@ namespace WindowsClient.Presentation
                             case 1006:
                                 {
                                     string localToken = "ErrCode" + se.Response.Header.ReturnCode.ToString();
-                                    string p2 = se.Response.Header.ReturnMessage;
-                                    // p1 is the last space-separated word of the server message.
-                                    // For "policy differs from X", p1 is "X". If the message has
-                                    // no space, the whole message is used. The token can refer to
-                                    // p1 as {2}.
-                                    string p1 = p2.Substring(p2.LastIndexOf(" ") + 1, p2.Length - p2.LastIndexOf(" ") - 1);
+                                    string serverMessage = se.Response.Header.ReturnMessage;
+                                    // lastWord is the last space-separated word of the server
+                                    // message. For "policy differs from X", lastWord is "X". If the
+                                    // message has no space, the whole message is used. The token
+                                    // can refer to lastWord as {2}.
+                                    string lastWord = serverMessage.Substring(serverMessage.LastIndexOf(" ") + 1, serverMessage.Length - serverMessage.LastIndexOf(" ") - 1);
 
-                                    string translatedError = String.Format(LocalizationProvider.GetToken(localToken), se.Response.Header.ReturnCode, se.Response.Header.ReturnMessage, p1);
+                                    string translatedError = String.Format(LocalizationProvider.GetToken(localToken), se.Response.Header.ReturnCode, se.Response.Header.ReturnMessage, lastWord);
                                     if (translatedError == localToken) {
                                         translatedError = se.Response.Header.ReturnMessage;
                                     }
@@ -1261,14 +1261,14 @@ namespace WindowsClient.Presentation
 
         private void NavigationHome_Click(object sender, EventArgs e)
         {
-            IClientModule myActiveModule = this.myLoadedModules.Find(
+            IClientModule activeModule = this.myLoadedModules.Find(
                 delegate(IClientModule icm)
                 {
                     return icm.GetModuleName() == this.currentContext;
                 }
             );
-            if (myActiveModule != null) {
-                Type viewType = myActiveModule.GetDefaultViewType();
+            if (activeModule != null) {
+                Type viewType = activeModule.GetDefaultViewType();
                 this.NavigateTo(viewType, null);
             }
         }

@@ -91,8 +91,8 @@ namespace MsnpClient.Views.Objects {
 					if (dates.Length > 0) {
 						long dt;
 						if (Int64.TryParse(dates[0], out dt)) {
-							DateTime unixTime = new DateTime(1970, 1, 1);
-							DateTime t = unixTime.AddSeconds(dt);
+							DateTime epoch = new DateTime(1970, 1, 1);
+							DateTime t = epoch.AddSeconds(dt);
 							result += LocalizationProvider.GetToken("FromTime") + " " + t.ToString("dd/MM/yyyy HH:mm:ss") + " ";
 						}
 					}
@@ -100,8 +100,8 @@ namespace MsnpClient.Views.Objects {
 					if (dates.Length > 1) {
 						long tt;
 						if (Int64.TryParse(dates[1], out tt)) {
-							DateTime unixTime = new DateTime(1970, 1, 1);
-							DateTime t = unixTime.AddSeconds(tt);
+							DateTime epoch = new DateTime(1970, 1, 1);
+							DateTime t = epoch.AddSeconds(tt);
 							result += LocalizationProvider.GetToken("ToTime") + " " + t.ToString("dd/MM/yyyy HH:mm:ss") + " ";
 						}
 					}

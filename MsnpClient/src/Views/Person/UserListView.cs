@@ -45,19 +45,19 @@ namespace MsnpClient.Views.Person
         {
             base.ApplyData(instance, item);
 
-            List<string> mybrvs= new List<string>();
+            List<string> sectorNames= new List<string>();
             // Shows the last path segment of each back reference, e.g. "a/b/sales" gives "sales";
             // an empty last segment, as in "a/", shows the localized root node name.
             for (int i = 0; i < ((MsnpPerson)instance).BackReferences.Length; i++)
             {
                 string backRef = ((MsnpPerson)instance).BackReferences[i];
-                string[] arrayName = backRef.Split('/');
-                string lastName = arrayName[arrayName.Length - 1];
-                if ((lastName == null) || (lastName == ""))
-                    lastName = LocalizationProvider.GetToken("RootNodeName");
-                mybrvs.Add(lastName);
+                string[] parts = backRef.Split('/');
+                string sectorName = parts[parts.Length - 1];
+                if ((sectorName == null) || (sectorName == ""))
+                    sectorName = LocalizationProvider.GetToken("RootNodeName");
+                sectorNames.Add(sectorName);
             }
-            item.SubItems[5].Text = string.Join(", ", mybrvs.ToArray());
+            item.SubItems[5].Text = string.Join(", ", sectorNames.ToArray());
             // The column shows enabled status, so Disabled true shows "No".
             item.SubItems[6].Text = (((MsnpPerson)instance).Disabled) ? LocalizationProvider.GetToken("No") : LocalizationProvider.GetToken("Yes");
         }
