@@ -178,18 +178,18 @@ namespace MilaRo.Plugins.Msnp
             string[] arr = Spec.Split('@');
             if (arr.Length > 0)
             {
-                string[] days = arr[0].Split(',');
-                foreach (string day in days)
+                string[] tokens = arr[0].Split(',');
+                foreach (string token in tokens)
                 {
-                    if (day.Length == 3)
+                    if (token.Length == 3)
                     {
-                        Month month = ShortStrToMonth(day);
+                        Month month = ShortStrToMonth(token);
                         this.AddMonth(month);
                     }
-                    else if (day.Length == 2)
+                    else if (token.Length == 2)
                     {
-                        DayOfWeek dweek = ShortStrToDayOfWeek(day);
-                        this.AddDay(dweek);
+                        DayOfWeek dayOfWeek = ShortStrToDayOfWeek(token);
+                        this.AddDay(dayOfWeek);
                     }
                 }
             }

@@ -53,40 +53,40 @@ namespace MsnpClient.Sidebar
         {
             // The menu item and the sidebar link both navigate to the same view, so a change to
             // one target must be made in both places.
-            ToolStripMenuItem items1 = new ToolStripMenuItem("Horários", Times.Image, delegate(object sender, EventArgs e)
+            ToolStripMenuItem timesItem = new ToolStripMenuItem("Horários", Times.Image, delegate(object sender, EventArgs e)
             {
                 base.ViewContainer.NavigateTo(typeof(MsnpClient.Views.Objects.TimeView), null);
             },
             "TimeMenu");
             // Shortcut: Ctrl+Shift+H for schedules.
-            items1.ShortcutKeys = Keys.H | Keys.Shift | Keys.Control;
-            items1.ShowShortcutKeys = true;
+            timesItem.ShortcutKeys = Keys.H | Keys.Shift | Keys.Control;
+            timesItem.ShowShortcutKeys = true;
 
-            ToolStripMenuItem items2 = new ToolStripMenuItem("Expressões", Expressions.Image, delegate(object sender, EventArgs e)
+            ToolStripMenuItem expressionsItem = new ToolStripMenuItem("Expressões", Expressions.Image, delegate(object sender, EventArgs e)
             {
                 base.ViewContainer.NavigateTo(typeof(MsnpClient.Views.Objects.ExprView), null);
             },
             "ExpressionMenu");
             // Shortcut: Ctrl+Shift+X for expressions.
-            items2.ShortcutKeys = Keys.X | Keys.Shift | Keys.Control;
-            items2.ShowShortcutKeys = true;
+            expressionsItem.ShortcutKeys = Keys.X | Keys.Shift | Keys.Control;
+            expressionsItem.ShowShortcutKeys = true;
 
-            ToolStripMenuItem items3 = new ToolStripMenuItem("Recursos", Resources.Image, delegate(object sender, EventArgs e)
+            ToolStripMenuItem resourcesItem = new ToolStripMenuItem("Recursos", Resources.Image, delegate(object sender, EventArgs e)
             {
                 base.ViewContainer.NavigateTo(typeof(MsnpClient.Views.Objects.ImbitmapView), null);
             },
             "ResourceMenu");
             // Shortcut: Ctrl+Shift+E for resources.
-            items3.ShortcutKeys = Keys.E | Keys.Shift | Keys.Control;
-            items3.ShowShortcutKeys = true;
+            resourcesItem.ShortcutKeys = Keys.E | Keys.Shift | Keys.Control;
+            resourcesItem.ShowShortcutKeys = true;
 
             myMenu.Text = this.Text;
             myMenu.Name = "RulesMenu";
             // Menu order is Resources, Times, Expressions, matching the sidebar order rather than
             // the order the items are built.
-            myMenu.DropDownItems.Add(items3);
-            myMenu.DropDownItems.Add(items1);
-            myMenu.DropDownItems.Add(items2);
+            myMenu.DropDownItems.Add(resourcesItem);
+            myMenu.DropDownItems.Add(timesItem);
+            myMenu.DropDownItems.Add(expressionsItem);
         }
 
         protected override void InitializeSideBar()

@@ -410,14 +410,14 @@ namespace MsnpClient.Views.MsnpConfig {
 		}
 
 		private void RecurseNode(MsnpNode node, int level) {
-			string tmpName = "";
+			string indent = "";
 			for (int i = 0; i < level; i++) {
-				tmpName += "  ";
+				indent += "  ";
 			}
-			string []test = node.Name.Split('/');
-			string name = test[test.Length-1];
-			NodeInfo tmp = new NodeInfo(tmpName + name, node.Name);
-			guestsJail.Items.Add(tmp);
+			string []parts = node.Name.Split('/');
+			string name = parts[parts.Length-1];
+			NodeInfo info = new NodeInfo(indent + name, node.Name);
+			guestsJail.Items.Add(info);
 
 			for (int i = 0; i < node.Count; i++) {
 				if (node[i] is MsnpNode) {
