@@ -142,26 +142,16 @@ namespace MsnpClient.Views.Report
         /// <seealso cref="Report.GetServerData"/>
         public override DataTable GetServerData(MilaRo.Plugins.Msnp.MsnpPlugin plugin)
         {
-            Activities originalAllowed = myAllowedActivities;
-            Activities originalBlocked = myBlockedActivities;
+            Activities allowed = myAllowedActivities;
+            Activities blocked = myBlockedActivities;
             // A file-name search only matches file transfers, so both filters are narrowed to
-            // File_Transfer for this query alone.
+            // File_Transfer for this query alone; the caller's filters stay as they were.
             if (mySearchContentType == Configuration.SearchContentTypes.FileName)
             {
-                myAllowedActivities = originalAllowed & Activities.File_Transfer;
-                myBlockedActivities = originalBlocked & Activities.File_Transfer;
+                allowed &= Activities.File_Transfer;
+                blocked &= Activities.File_Transfer;
             }
-            DataTable data;
-            try
-            {
-                data = base.GetServerData(plugin);
-            }
-            catch
-            {
-                myAllowedActivities = originalAllowed;
-                myBlockedActivities = originalBlocked;
-                throw;
-            }
+            DataTable data = base.GetServerData(plugin);
 
             // Rows are removed while the loop runs, so it walks backwards to keep the remaining
             // indexes valid.
@@ -174,26 +164,18 @@ namespace MsnpClient.Views.Report
                 // remain.
                 if ((bool)row["blocked"])
                 {
-                    if (!CanIncludeRow(row, myBlockedActivities))
+                    if (!CanIncludeRow(row, blocked))
                     {
                         data.Rows.Remove(row);
                     }
                 }
                 else
                 {
-                    if (!CanIncludeRow(row, myAllowedActivities))
+                    if (!CanIncludeRow(row, allowed))
                     {
                         data.Rows.Remove(row);
                     }
                 }
-            }
-
-            // Puts back the filters the caller set, so the narrowing done above does not leak into
-            // later queries. If the base query throws, the catch above restores them instead.
-            if (mySearchContentType == Configuration.SearchContentTypes.FileName)
-            {
-                myAllowedActivities = originalAllowed;
-                myBlockedActivities = originalBlocked;
             }
 
             return data;
