@@ -768,17 +768,13 @@ namespace WindowsClient.Presentation.Views.SAActivity
         /// </summary>
         public bool ValidateFilter(MilaRo.Thread thread)
         {
-            long bytesRecv = 0;
-            long.TryParse(Convert.ToString(thread.GetStatistics("bytes-in")), out bytesRecv);
+            long bytesRecv = ParseCount(Convert.ToString(thread.GetStatistics("bytes-in")));
 
-            long bytesSent = 0;
-            long.TryParse(Convert.ToString(thread.GetStatistics("bytes-out")), out bytesSent);
+            long bytesSent = ParseCount(Convert.ToString(thread.GetStatistics("bytes-out")));
 
-            long dataBlockedIn = 0;
-            long.TryParse(Convert.ToString(thread.GetStatistics("data-in-blocked")), out dataBlockedIn);
+            long dataBlockedIn = ParseCount(Convert.ToString(thread.GetStatistics("data-in-blocked")));
 
-            long dataBlockedOut = 0;
-            long.TryParse(Convert.ToString(thread.GetStatistics("data-out-blocked")), out dataBlockedOut);
+            long dataBlockedOut = ParseCount(Convert.ToString(thread.GetStatistics("data-out-blocked")));
 
 
             if (thread.GetStatistics("bytes-in") != null && bytesRecv < BytesRecv.Value)
@@ -813,13 +809,13 @@ namespace WindowsClient.Presentation.Views.SAActivity
             {
                 ListViewItem item = ItemList.Items[i];
 
-                if (CellValue(item.SubItems[5].Text) < BytesRecv.Value)
+                if (ParseCount(item.SubItems[5].Text) < BytesRecv.Value)
                     remUsers.Add(item);
-                else if (CellValue(item.SubItems[6].Text) < BytesSent.Value)
+                else if (ParseCount(item.SubItems[6].Text) < BytesSent.Value)
                     remUsers.Add(item);
-                else if (CellValue(item.SubItems[9].Text) < DataBlockedOut.Value)
+                else if (ParseCount(item.SubItems[9].Text) < DataBlockedOut.Value)
                     remUsers.Add(item);
-                else if (CellValue(item.SubItems[10].Text) < DataBlockedIn.Value)
+                else if (ParseCount(item.SubItems[10].Text) < DataBlockedIn.Value)
                     remUsers.Add(item);
             }
 
@@ -829,7 +825,7 @@ namespace WindowsClient.Presentation.Views.SAActivity
             }
         }
 
-        private static long CellValue(string text)
+        private static long ParseCount(string text)
         {
             long value = 0;
             long.TryParse(text, out value);
