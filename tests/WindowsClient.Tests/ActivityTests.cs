@@ -149,11 +149,18 @@ namespace WindowsClient.Tests
 			ulong day = other.Statistics.GetAggregatedData(DateTime.Today, DateTime.MinValue, false)[key];
 			ulong week = other.Statistics.GetAggregatedData(DateTime.Today.AddDays(-7), DateTime.MinValue, false)[key];
 			ulong month = other.Statistics.GetAggregatedData(DateTime.Today.AddDays(-31), DateTime.MinValue, false)[key];
+			// Received packets, as the panel writes a count.
+			string packetsIn = ((double)other.Statistics.GetAggregatedData(DateTime.Today, DateTime.MinValue, false)["milaro:stats-conn-data-in"]).ToString("#,###,###,##0.##");
 			other.Disconnect();
 			Assert.True(day < week && week < month);
+			string packetsInRow = null;
 			Run(new SAStatisticView(), delegate(MainWindow main, SAStatisticView view, Robot robot)
 			{
 				Harness.Until(delegate { return Harness.Get<StatisticsData>(view.Detail, "daily") != null && Harness.Get<StatisticsData>(view.Detail, "monthly") != null; });
+				foreach (Control row in Harness.Get<SAMetricsPanel>(view.Detail, "Metrics").Controls)
+					if (row.Text == LocalizationProvider.GetToken("GraphUnitDataRecv"))
+						Harness.Until(delegate { return (packetsInRow = Harness.Get<string[]>(Harness.Get<Array>(row, "_columnData").GetValue(0), "data")[0]) != null; });
+				Assert.Equal(packetsIn, packetsInRow);
 				Assert.Equal(day, Harness.Get<StatisticsData>(view.Detail, "daily")[key]);
 				Assert.Equal(week, Harness.Get<StatisticsData>(view.Detail, "weekly")[key]);
 				Assert.Equal(month, Harness.Get<StatisticsData>(view.Detail, "monthly")[key]);
@@ -167,6 +174,9 @@ namespace WindowsClient.Tests
 					text += cell.GetString() + "\n";
 				Assert.Contains("Resumo de movimentação", text);
 				Assert.Contains(LocalizationProvider.GetToken("GraphUnitProxyThreads"), text);
+				// The sheet lists what comes in before what goes out, each under its own label.
+				Assert.True(text.IndexOf(LocalizationProvider.GetToken("GraphUnitBytesRecv")) < text.IndexOf(LocalizationProvider.GetToken("GraphUnitBytesSent")));
+				Assert.True(text.IndexOf(LocalizationProvider.GetToken("GraphUnitDataRecv")) < text.IndexOf(LocalizationProvider.GetToken("GraphUnitDataSent")));
 			}
 		}
 

@@ -47,18 +47,18 @@ namespace WindowsClient.Presentation.Views.SAActivity
             // proxy threads
             mi=AddMetric(MetricRow.ProxyThreads.ToString(),MetricType.SingleValue);
             mi.Text=LocalizationProvider.GetToken("GraphUnitProxyThreads");
-            // bytes/second sent
-            mi=AddMetric(MetricRow.BytesSent.ToString(),MetricType.SingleValue);
-            mi.Text=LocalizationProvider.GetToken("GraphUnitBytesSent");
             // bytes/second received
             mi=AddMetric(MetricRow.BytesRecv.ToString(),MetricType.SingleValue);
             mi.Text=LocalizationProvider.GetToken("GraphUnitBytesRecv");
-            // bytes sent
-            mi=AddMetric(MetricRow.DataSent.ToString(),MetricType.SingleValue);
-            mi.Text=LocalizationProvider.GetToken("GraphUnitDataSent");
+            // bytes/second sent
+            mi=AddMetric(MetricRow.BytesSent.ToString(),MetricType.SingleValue);
+            mi.Text=LocalizationProvider.GetToken("GraphUnitBytesSent");
             // bytes recv
             mi=AddMetric(MetricRow.DataRecv.ToString(),MetricType.SingleValue);
             mi.Text=LocalizationProvider.GetToken("GraphUnitDataRecv");
+            // bytes sent
+            mi=AddMetric(MetricRow.DataSent.ToString(),MetricType.SingleValue);
+            mi.Text=LocalizationProvider.GetToken("GraphUnitDataSent");
         }
 
         /// <summary>

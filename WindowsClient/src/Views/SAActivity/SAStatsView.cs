@@ -106,16 +106,16 @@ namespace WindowsClient.Presentation.Views.SAActivity
                     unitLabel = LocalizationProvider.GetToken("GraphUnitProxyThreads");
                     break;
                 case "milaro:stats-conn-bytes-out":
-                    unitLabel = LocalizationProvider.GetToken("GraphUnitBytesRecv");
-                    break;
-                case "milaro:stats-conn-bytes-in":
                     unitLabel = LocalizationProvider.GetToken("GraphUnitBytesSent");
                     break;
+                case "milaro:stats-conn-bytes-in":
+                    unitLabel = LocalizationProvider.GetToken("GraphUnitBytesRecv");
+                    break;
                 case "milaro:stats-conn-data-out":
-                    unitLabel = LocalizationProvider.GetToken("GraphUnitDataRecv");
+                    unitLabel = LocalizationProvider.GetToken("GraphUnitDataSent");
                     break;
                 case "milaro:stats-conn-data-in":
-                    unitLabel = LocalizationProvider.GetToken("GraphUnitDataSent");
+                    unitLabel = LocalizationProvider.GetToken("GraphUnitDataRecv");
                     break;
             }
 
