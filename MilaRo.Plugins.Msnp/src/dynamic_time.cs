@@ -442,7 +442,7 @@ namespace MilaRo.Plugins.Msnp
             {
                 MsnpRelationObject.MsnpRelationEntry entry = this.myEntries.Find(delegate(MsnpRelationObject.MsnpRelationEntry item)
                 {
-                    return (string)item.Data == time.ToString();
+                    return item.Data.ToString() == time.ToString();
                 });
 
                 if (entry != null) this.myEntries.Remove(entry);

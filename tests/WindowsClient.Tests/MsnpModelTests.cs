@@ -77,6 +77,11 @@ namespace WindowsClient.Tests
 				weekend.StartTime = DateTime.Today.AddHours(9);
 				weekend.EndTime = DateTime.Today.AddHours(13);
 				time.Add(weekend);
+				// A new time object that refers to another lets it go again before it is saved.
+				MsnpTime shifts = new MsnpTime("turnos");
+				shifts.Add(time);
+				shifts.Remove(time);
+				Assert.Equal(0, shifts.Count);
 				msnp.Objects.Add(time);
 
 				MsnpTime copy = (MsnpTime)Connect(server).Objects["plantao"];
