@@ -528,11 +528,11 @@ namespace WindowsClient.Presentation
                         if (status == DialogResult.Retry) {
                             try {
                                 conn.Reconnect();
+                                retry = true;
                             } catch {
                                 forceExit = true;
                                 retry = false;
                             }
-                            retry = true;
                         } else {
                             retry = false;
                             throw;
