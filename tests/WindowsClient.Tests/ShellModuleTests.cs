@@ -45,7 +45,7 @@ namespace WindowsClient.Tests
 		{
 			List<string> landed = new List<string>();
 			int links = 0, items = 0;
-			bool button = false, menu = false;
+			bool button = false, menu = false, overflows = false, lastReached = false;
 			Harness.OnUiThread(delegate
 			{
 				Program.LoadConfig();
@@ -54,6 +54,13 @@ namespace WindowsClient.Tests
 					foreach (ToolStripItem t in Harness.Get<ToolStrip>(main, "ToolBar").Items)
 						button |= t is ModuleButton && ((ModuleButton)t).ModuleName == "norlalor" && ((ModuleButton)t).Checked;
 					menu = Harness.Get<MenuStrip>(main, "MenuBar").Items["mnunorlalor"] != null;
+					// Sections that outgrow the sidebar scroll into view.
+					Sidebar sidebar = Harness.Get<Sidebar>(main, "Sidebar");
+					SidebarItem[] sections = sidebar.GetItems();
+					SidebarItem last = Array.FindLast(sections, delegate(SidebarItem s) { return s.Visible; });
+					overflows = last.Bottom > sidebar.ClientSize.Height;
+					sidebar.ScrollControlIntoView(last);
+					lastReached = last.Bottom <= sidebar.ClientSize.Height;
 					foreach (SidebarItem item in Harness.Get<Sidebar>(main, "Sidebar").GetItems())
 					{
 						if (!item.Visible)
@@ -75,6 +82,8 @@ namespace WindowsClient.Tests
 			});
 			Assert.True(button);
 			Assert.True(menu);
+			Assert.True(overflows);
+			Assert.True(lastReached);
 			Assert.Equal(5, items);
 			Assert.Equal(15, links);
 			Assert.Equal(links, landed.Count);

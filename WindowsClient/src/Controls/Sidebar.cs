@@ -20,6 +20,7 @@ namespace WindowsClient.Presentation.Controls
 
         public Sidebar()
         {
+            InitializeComponent();
             myTop = 0;
             this.BackColor = System.Drawing.SystemColors.Window;
             
