@@ -229,6 +229,15 @@ namespace WindowsClient.Tests
 					if (d[0] == "rede")
 						Harness.Get<ListView>(item, "RefList").Items.Find("faixa", false)[0].Checked = true;
 					Do(item, "Apply");
+					if (d[0] == "rede")
+					{
+						// A copy is a new object: the original keeps its name.
+						((ViewBase)list).RefreshView();
+						SelectRow(list, "rede");
+						Do(list, "Clone");
+						Type(item, "txtName", "rede_copia");
+						Do(item, "Apply");
+					}
 					if (d[0] == "portas")
 					{
 						((ViewBase)list).RefreshView();
@@ -259,8 +268,28 @@ namespace WindowsClient.Tests
 				entries.Add(e.Name + ":" + e.Type);
 			entries.Sort();
 			Assert.Equal(new[] { "10.0.0.0/255.0.0.0:Innate", "faixa:Netrange" }, entries.ToArray());
+			List<string> copied = new List<string>();
+			foreach (FilterObject.EntryData e in objects["rede_copia"])
+				copied.Add(e.Name + ":" + e.Type);
+			copied.Sort();
+			Assert.Equal(entries, copied);
 			Assert.True(keptAfterNo);
 			Assert.False(objects.ContainsKey("portas"));
+		}
+
+		[Fact]
+		public void AViewOpenedFromAPanelViewGetsItsParameters()
+		{
+			NetmaskView masks = new NetmaskView();
+			NetrangeView ranges = new NetrangeView();
+			string shown = null;
+			InView(masks, delegate(Robot robot)
+			{
+				myMain.RegisterView(ranges);
+				((IViewContainer)masks).NavigateTo(ranges, new object[] { "faixa_dhcp" });
+				shown = Harness.Get<TextBox>(Harness.Get<FObjectItemView>(ranges, "detailView1"), "txtName").Text;
+			});
+			Assert.Equal("faixa_dhcp", shown);
 		}
 
 		[Fact]

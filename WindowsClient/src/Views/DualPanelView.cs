@@ -207,8 +207,7 @@ namespace WindowsClient.Presentation.Views
 
         void IViewContainer.NavigateTo(IView view, object[] parameters)
         {
-            // The parameters are not passed on; the host always receives null here.
-            this.ViewContainer.NavigateTo(view, null);
+            this.ViewContainer.NavigateTo(view, parameters);
         }
 
         void IViewContainer.AttachToServer(RemoteServer connection)

@@ -176,7 +176,19 @@ namespace WindowsClient.Presentation.Views.FObjects
 			string name = ListView.SelectedItemName;
 			try
 			{
-				this.ItemView.EnterView(new object[] { name });
+				// The copy opens as a new object with the original's type, description and
+				// entries, and needs a name of its own.
+				FilterObject source = Server.FilterObjects[name];
+				FilterObject clonedObject = new FilterObject(source.FilterObjectType);
+				clonedObject.Description = source.Description;
+				foreach (FilterObject.EntryData info in source)
+				{
+					if (info.Type == FilterObjectTypes.Innate)
+						clonedObject.AddEntry(info.Name);
+					else
+						clonedObject.AddEntry(Server.FilterObjects[info.Name]);
+				}
+				this.ItemView.EnterView(new object[] { clonedObject });
 			}
 			catch
 			{
