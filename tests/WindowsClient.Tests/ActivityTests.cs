@@ -146,11 +146,12 @@ namespace WindowsClient.Tests
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".xlsx");
 			RemoteServer other = Other();
 			string key = "milaro:stats-conn-bytes-in";
-			ulong day = other.Statistics.GetAggregatedData(DateTime.Today, DateTime.MinValue, false)[key];
+			StatisticsData today = other.Statistics.GetAggregatedData(DateTime.Today, DateTime.MinValue, false);
+			ulong day = today[key];
 			ulong week = other.Statistics.GetAggregatedData(DateTime.Today.AddDays(-7), DateTime.MinValue, false)[key];
 			ulong month = other.Statistics.GetAggregatedData(DateTime.Today.AddDays(-31), DateTime.MinValue, false)[key];
 			// Received packets, as the panel writes a count.
-			string packetsIn = ((double)other.Statistics.GetAggregatedData(DateTime.Today, DateTime.MinValue, false)["milaro:stats-conn-data-in"]).ToString("#,###,###,##0.##");
+			string packetsIn = ((double)today["milaro:stats-conn-data-in"]).ToString("#,###,###,##0.##");
 			other.Disconnect();
 			Assert.True(day < week && week < month);
 			string packetsInRow = null;

@@ -66,6 +66,16 @@ namespace WindowsClient.Tests
 			return found;
 		}
 
+		/// <summary>The object's entries as "name:type", sorted.</summary>
+		private static string[] Entries(FilterObject filterObject)
+		{
+			List<string> entries = new List<string>();
+			foreach (FilterObject.EntryData e in filterObject)
+				entries.Add(e.Name + ":" + e.Type);
+			entries.Sort();
+			return entries.ToArray();
+		}
+
 		private static void Type(object view, string box, string text)
 		{
 			Harness.Get<TextBox>(view, box).Text = text;
@@ -263,16 +273,8 @@ namespace WindowsClient.Tests
 			client.Disconnect();
 			Assert.Equal(FilterObjectTypes.Netrange, objects["faixa"].FilterObjectType);
 			Assert.Equal(FilterObjectTypes.Port, objects["porta"].FilterObjectType);
-			List<string> entries = new List<string>();
-			foreach (FilterObject.EntryData e in objects["rede"])
-				entries.Add(e.Name + ":" + e.Type);
-			entries.Sort();
-			Assert.Equal(new[] { "10.0.0.0/255.0.0.0:Innate", "faixa:Netrange" }, entries.ToArray());
-			List<string> copied = new List<string>();
-			foreach (FilterObject.EntryData e in objects["rede_copia"])
-				copied.Add(e.Name + ":" + e.Type);
-			copied.Sort();
-			Assert.Equal(entries, copied);
+			Assert.Equal(new[] { "10.0.0.0/255.0.0.0:Innate", "faixa:Netrange" }, Entries(objects["rede"]));
+			Assert.Equal(Entries(objects["rede"]), Entries(objects["rede_copia"]));
 			Assert.True(keptAfterNo);
 			Assert.False(objects.ContainsKey("portas"));
 		}

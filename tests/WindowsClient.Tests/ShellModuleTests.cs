@@ -61,7 +61,7 @@ namespace WindowsClient.Tests
 					overflows = last.Bottom > sidebar.ClientSize.Height;
 					sidebar.ScrollControlIntoView(last);
 					lastReached = last.Bottom <= sidebar.ClientSize.Height;
-					foreach (SidebarItem item in Harness.Get<Sidebar>(main, "Sidebar").GetItems())
+					foreach (SidebarItem item in sections)
 					{
 						if (!item.Visible)
 							continue;
